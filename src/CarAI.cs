@@ -300,10 +300,10 @@ public class CarAI : MonoBehaviour
 		blink comp_blink;
 		
 		comp_blink = transform.Find("Light_0").GetComponent<blink>();
-		comp_blink.BlinkStart(120);
+		comp_blink.BlinkStart(120, true);
 		
 		comp_blink = transform.Find("Light_1").GetComponent<blink>();
-		comp_blink.BlinkStart(120);
+		comp_blink.BlinkStart(120, true);
 	}
 	
 	void Path_Slop_Update(int _nColliderID)

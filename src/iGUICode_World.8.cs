@@ -6,7 +6,6 @@ using Facebook;
 using Facebook.MiniJSON;
 using iGUI;
 using CodeStage.AntiCheat.ObscuredTypes;
-using Photon;
 
 public partial class iGUICode_World : MonoBehaviour {
   private void Sel_Track_Next()

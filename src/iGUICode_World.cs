@@ -1,9 +1,9 @@
 /*
- * Keeps the widget references and plain state fields of one iGUI screen, and handles four Unity
- * callbacks on them. Start stores the running component in the static instance field. OnDestroy
+ * Keeps the widget references and plain state fields of one iGUI screen, and handles two Unity
+ * callbacks on them. OnDestroy
  * passes _Main.g_str_FB_LinkContent to FB.AppRequest whenever _Main.g_str_FB_LinkURL is non-null.
  * OnApplicationPause acts only on resume, and plays bgmMusic when _Main.g_iMusic.muteMusic(-1)
- * returns true. Update and OnLevelWasLoaded have empty bodies. The class is partial, so every part
+ * returns true. OnLevelWasLoaded has an empty body. The class is partial, so every part
  * compiled with it reads and writes these same fields, and the static ones (root1, instance, mj)
  * are shared by all instances rather than owned by one.
  */
@@ -71,8 +71,8 @@ public partial class iGUICode_World : MonoBehaviour{
 	/// </summary>
 	[HideInInspector] public static iGUIRoot root1;
 	/// <summary>
-	/// Private static and assigned in Start, so it is null until the first Start runs. If two
-	/// components of this class exist, whichever runs Start last leaves its own reference here.
+	/// Private static and assigned in Awake, so it is null until the first Awake runs. If two
+	/// components of this class exist, whichever runs Awake last leaves its own reference here.
 	/// </summary>
 	private static iGUICode_World instance;
 	
@@ -834,19 +834,6 @@ public partial class iGUICode_World : MonoBehaviour{
 	#endregion
 	
 	#region  Unity_In_Out
-	// Use this for initialization
-	void Start () {
-		   // Each Start overwrites the static field, so with more than one iGUICode_World in play
-		   // the last one to start wins. A read of instance from another component's Awake, which
-		   // runs before any Start, still sees null.
-		   instance = this;	   
-		   
-	}
-	
-	// Update is called once per frame
-	void Update () {
-	}
-	
 	/// <summary>
 	/// Unity calls this after a scene finishes loading and passes that scene's build index in
 	/// level. The body is empty, so the index is ignored and nothing here reacts to the load.

@@ -1,0 +1,4 @@
+namespace Facebook
+{
+	public delegate void FacebookDelegate(FBResult result);
+}

@@ -1,0 +1,8 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SwiftShadow : UnityEngine.MonoBehaviour
+{
+}

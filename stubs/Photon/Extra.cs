@@ -1,0 +1,2 @@
+public class Room : RoomInfo { }
+public class TypedLobby { }

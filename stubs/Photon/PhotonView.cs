@@ -1,0 +1,9 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PhotonView : Photon.MonoBehaviour
+{
+	public void RPC(string methodName, PhotonTargets target, params object[] parameters) { }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace iGUI
+{
+	public class iGUIRoot : iGUI.iGUIContainer
+	{
+		public bool dynamicFontResizing { get; set; }
+	}
+}
