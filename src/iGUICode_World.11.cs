@@ -714,6 +714,6 @@ public partial class iGUICode_World : MonoBehaviour
 				
 			}
 		}
-		
+		label5.label.text=strContent;
 	}
 }

@@ -218,49 +218,49 @@ public partial class iGUICode_World : MonoBehaviour
 	public void button91_ClickUp (iGUIButton caller)
 	{
 		XML_DB.SndEffect_Play(0);
+		CarDetail_Sel_Reset();
 		CarDetail_Display_Update(1);
 		CarDetail_Grade_Arrow(0);
-		CarDetail_Sel_Reset();
 	}
 	
 	public void button92_ClickUp (iGUIButton caller)
 	{
 		XML_DB.SndEffect_Play(0);
+		CarDetail_Sel_Reset();
 		CarDetail_Display_Update(2);
 		CarDetail_Grade_Arrow(0);
-		CarDetail_Sel_Reset();
 	}
 	
 	public void button93_ClickUp (iGUIButton caller)
 	{
 		XML_DB.SndEffect_Play(0);
+		CarDetail_Sel_Reset();
 		CarDetail_Display_Update(3);
 		CarDetail_Grade_Arrow(0);
-		CarDetail_Sel_Reset();
 	}
 	
 	public void button96_ClickUp (iGUIButton caller)
 	{
 		XML_DB.SndEffect_Play(0);
+		CarDetail_Sel_Reset();
 		CarDetail_Display_Update(4);
 		CarDetail_Grade_Arrow(0);
-		CarDetail_Sel_Reset();
 	}
 	
 	public void button97_ClickUp (iGUIButton caller)
 	{
 		XML_DB.SndEffect_Play(0);
+		CarDetail_Sel_Reset();
 		CarDetail_Display_Update(5);
 		CarDetail_Grade_Arrow(0);
-		CarDetail_Sel_Reset();
 	}
 	
 	public void button3_ClickUp (iGUIButton caller)
 	{
 		XML_DB.SndEffect_Play(0);
+		CarDetail_Sel_Reset();
 		CarDetail_Display_Update(6);
 		CarDetail_Grade_Arrow(0);
-		CarDetail_Sel_Reset();
 	}
 	
 	public void button94_ClickUp(iGUIButton caller)
@@ -610,7 +610,7 @@ public partial class iGUICode_World : MonoBehaviour
 			container2.setEnabled(false);
 			container6.setEnabled(true);
 			iGUICode_pelsalia.root2.setEnabled(true);
-			iGUICode_pelsalia.container1.setEnabled(false);
+			iGUICode_pelsalia.container1.setEnabled(true);
 			root1.setEnabled(false);
 			NetCoreWork.g_b_ReqUpdate = true;
 		}

@@ -127,7 +127,7 @@ public partial class iGUICode_World : MonoBehaviour
 
                 intHorizontalSlider2.max = XML_DB.lis_CarData.Count;
                 intHorizontalSlider2.allowedMax = XML_DB.lis_CarData.Count;
-                intHorizontalSlider2.setValueSilent((int)XML_DB.g_lis_GV_I[51].nValue + 1);
+                intHorizontalSlider2.setValueSilent((int)XML_DB.g_lis_GV_I[33].nValue + 1);
                 break;
 
             case 12:
@@ -355,7 +355,7 @@ public partial class iGUICode_World : MonoBehaviour
         strRow1 = XML_Get_ITEM_Text("LB_T_18", 6) + nCoin.ToString("c0");
         strRow7 = XML_Get_ITEM_Text("LB_T_46", 1);
 
-        label46.label.text = "strTmp6   " + strRow5 + "   " + strRow6 + "   " + strRow1 + "   " + "strTmp6";
+        label46.label.text = strRow7 + "   " + strRow5 + "   " + strRow6 + "   " + strRow1 + "   " + strRow7;
     }
 
     private void Update_Label_moeny_now()
