@@ -137,8 +137,8 @@ public class JetAI : MonoBehaviour {
 			break;
 
 		case 2:		// 射擊
-			if(g_nItem_Gun>0){
-				g_nItem_Gun--;
+			if((nPara0==0 && g_nItem_Gun>0) || (nPara0==1 && g_nItem_Gun_S>0)){
+				if(nPara0==0){	g_nItem_Gun--;	}else{	g_nItem_Gun_S--;	}
 				if(g_GunShotSide==0){
 					if(g_Script_Now_Gun0){
 						g_Script_Now_Gun0.Fire_Start(0, nPara0, g_nWD_L_Gun);
@@ -344,8 +344,8 @@ public class JetAI : MonoBehaviour {
 	public void Init_Set_TargetPos(){
 		if(!flight){
 			flight = GetComponent<Jet_Fight_System>();
-			flight.g_f_LineID=g_fRaceTrackLineID;
 		}
+		flight.g_f_LineID=g_fRaceTrackLineID;
 	}
 	int				g_nChangeLineCount=0;
 	float			g_fSteerWheel = 0.0f;

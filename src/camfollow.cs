@@ -50,7 +50,7 @@ public class camfollow : MonoBehaviour {
 			x = 0.0f;
 			y = 0.0f;
 			
-			int nfar = (int)XML_DB.g_lis_GV_I[7].nValue;
+			int nfar = (int)XML_DB.g_lis_GV_I[17].nValue;
 			if(nfar == 0)
 			{
 				camera.farClipPlane = 450.0f;

@@ -46,6 +46,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 			else {
                 g_bWin = false;
             }
+            _script = g_scpt_PlayerAI;
         }
 
         if (_script.g_bRun && container2.enabled == false) {
@@ -53,8 +54,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
             float _fDistPointer = _script.g_Race_fAccDistance + _script.g_Race_fRunLength;
             if ((int)XML_DB.g_lis_GV_I[50].nValue >= 10) {
                 _nPlayerRank = g_nTotalCar;
-                for (k = 1; k < g_nTotalCar; k++) {
+                for (k = 0; k < g_nTotalCar; k++) {
                     _script = gobjs_Car[k].GetComponent<JetAI>();
+                    if (_script == g_scpt_PlayerAI) continue;
                     float _f_checkPointer = _script.g_Race_fAccDistance + _script.g_Race_fRunLength;
                     if (_fDistPointer > _f_checkPointer) {
                         _nPlayerRank -= 1;
@@ -615,7 +617,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 
             g_b_All_Net_InGameReady = true;
             for (int i = 0; i < NetCoreWork.g_lis_RoomMemeber.Count; i++) {
-                if (NetCoreWork.g_lis_RoomMemeber[i].nStatus == 2 &&
+                if (NetCoreWork.g_lis_RoomMemeber[i].bUse &&
+				    NetCoreWork.g_lis_RoomMemeber[i].nStatus == 2 &&
 				    NetCoreWork.g_lis_RoomMemeber[i].bInGameReady == false) {
 
                     g_b_All_Net_InGameReady = false;

@@ -697,6 +697,11 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 						scpZeroAI.g_nItem_Missile = (int)XML_DB.g_lis_GV_I[3].nValue;
 						scpZeroAI.g_nItem_Mine = (int)XML_DB.g_lis_GV_I[4].nValue;
 						scpZeroAI.g_nItem_Gun_S = (int)XML_DB.g_lis_GV_I[10].nValue;
+						scpZeroAI.g_nItem_Missile_SRAM_S = (int)XML_DB.g_lis_GV_I[5].nValue;
+						scpZeroAI.g_nItem_Missile_LRCM_G = (int)XML_DB.g_lis_GV_I[6].nValue;
+						scpZeroAI.g_nItem_Missile_LRCM_S = (int)XML_DB.g_lis_GV_I[7].nValue;
+						scpZeroAI.g_nItem_Missile_AMM_G = (int)XML_DB.g_lis_GV_I[8].nValue;
+						scpZeroAI.g_nItem_Missile_AMM_S = (int)XML_DB.g_lis_GV_I[9].nValue;
 						scpZeroAI.g_bPlayerControl = true;
 
 						scpZeroAI.g_PlayerControlType = (int)XML_DB.g_lis_GV_I[12].nValue;

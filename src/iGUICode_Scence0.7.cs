@@ -549,6 +549,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 			g_nAntiSlipOut = 0;
 		}
         button31.label.text = XML_Get_ITEM_Text("button31", g_nAntiSlipOut);
+		XML_DB.g_lis_GV_I[34].nValue = g_nAntiSlipOut;
 		XML_DB.GV_Save();
 		AntiSlipOut_Update();
 	}
