@@ -181,7 +181,7 @@ public class NetCoreWork : MonoBehaviour
 				udp_client.DropMulticastGroup(group_address);
 				
 			}
-			if(XML_DB.g_lis_GV_I[50].nValue==20){
+			if(XML_DB.g_lis_GV_I[50].nValue==20 && udp_client!=null){
 				udp_client.Close();
 			}			
 		}
@@ -435,7 +435,7 @@ public class NetCoreWork : MonoBehaviour
 		if(XML_DB.g_lis_GV_I[50].nValue!=25){
 			g_str_Msg1+="eee"+sA+"\n";
 			if(nMode==0){
-				g_networkView.RPC("NetMsg2",RPCMode.Server,g_str_PlayerID,sA,sB, sC, sD);
+				g_networkView.RPC("NetMsg2",RPCMode.All,g_str_PlayerID,sA,sB, sC, sD);
 			}
 			else{
 				g_networkView.RPC("NetMsg2",RPCMode.Others,g_str_PlayerID,sA,sB, sC, sD);

@@ -6,6 +6,6 @@ namespace UnityEngine
 {
 	public enum RPCMode
 	{
-		Others, Server
+		Server, Others, All
 	}
 }
