@@ -1,12 +1,18 @@
+// Stand-in for UnityEngine.Random (Unity engine): Unity's ranges over System.Random.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class Random
 	{
-		public static float Range(float min, float max) { throw new System.NotImplementedException(); }
-		public static int Range(int min, int max) { throw new System.NotImplementedException(); }
+		static System.Random s_rng = new System.Random();
+		static int s_seed;
+
+		public static int seed { get { return s_seed; } set { s_seed = value; s_rng = new System.Random(value); } }
+		public static float value { get { return (float)s_rng.NextDouble(); } }
+		// min and max inclusive
+		public static float Range(float min, float max) { return min + (max - min) * (float)s_rng.NextDouble(); }
+		// max exclusive
+		public static int Range(int min, int max) { return max <= min ? min : s_rng.Next(min, max); }
 	}
 }
