@@ -1,16 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public class _Main
 {
-	public static _Main._Main_iMusic_Placeholder g_iMusic;
-	public static string g_str_FB_LinkContent;
-	public static string g_str_FB_LinkURL;
-	public class _Main_iMusic_Placeholder
+	public	static	string		g_str_FB_LinkURL		;
+	public	static	string		g_str_FB_LinkContent	;
+	public	static	clsMusic	g_iMusic				= new clsMusic();
+	
+	public class clsMusic
 	{
-		public bool muteMusic(int n) { throw new System.NotImplementedException(); }
+		// n = -1 only asks; 0 or 1 sets the music setting (GV_I[14]) first. Answers whether the music is on.
+		public bool muteMusic(int n)
+		{
+			if(n >= 0)
+				XML_DB.g_lis_GV_I[14].nValue = n;
+			return XML_DB.g_lis_GV_I[14].nValue == 1;
+		}
 	}
 }
