@@ -1,12 +1,12 @@
+// Stand-in for UnityEngine.AsyncOperation (Unity engine): the progress of Application.LoadLevelAsync; done once the level is loaded.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class AsyncOperation : UnityEngine.YieldInstruction
 	{
-		public bool isDone { get; }
-		public float progress { get; }
+		internal int m_Level;
+		public bool isDone { get; internal set; }
+		public float progress { get; internal set; }
 	}
 }

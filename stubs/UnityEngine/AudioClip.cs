@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.AudioClip (Unity engine): a named sound asset; nothing is played.
 namespace UnityEngine
 {
 	public class AudioClip : UnityEngine.Object
 	{
+		public float length { get; set; }
 	}
 }

@@ -1,11 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.AudioRolloffMode (Unity engine): values as Unity's.
 namespace UnityEngine
 {
 	public enum AudioRolloffMode
 	{
-		Logarithmic
+		Logarithmic = 0, Linear = 1, Custom = 2
 	}
 }

@@ -1,20 +1,28 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.AudioSource (Unity engine): holds its settings and whether it plays (Play sets isPlaying and
+// counts plays, Stop clears); no sound is made.
 namespace UnityEngine
 {
 	public class AudioSource : UnityEngine.Behaviour
 	{
+		float m_Volume = 1f, m_Pitch = 1f, m_Min = 1f, m_Max = 500f;
+
 		public AudioSource() { }
-		public void Play() { }
-		public void Stop() { }
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
-		public float maxDistance { get; set; }
-		public float minDistance { get; set; }
-		public float pitch { get; set; }
+		public bool mute { get; set; }
+		public bool playOnAwake { get; set; }
+		public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
+		public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
+		public float minDistance { get { return m_Min; } set { m_Min = value; } }
+		public float maxDistance { get { return m_Max; } set { m_Max = value; } }
 		public AudioRolloffMode rolloffMode { get; set; }
-		public float volume { get; set; }
+		public bool isPlaying { get; private set; }
+		public int playCount { get; private set; }
+		public AudioClip lastPlayed { get; private set; }
+
+		public void Play() { isPlaying = true; playCount++; lastPlayed = clip; }
+		public void Stop() { isPlaying = false; }
+		public void PlayOneShot(AudioClip clip) { playCount++; lastPlayed = clip; }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { PlayOneShot(clip); }
 	}
 }

@@ -1,3 +1,4 @@
+// Stand-in for UnityEngine.Behaviour (Unity engine): a component that can be enabled; a MonoBehaviour gets OnEnable/OnDisable on a change.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,6 +7,19 @@ namespace UnityEngine
 {
 	public class Behaviour : UnityEngine.Component
 	{
-		public bool enabled { get; set; }
+		bool m_Enabled = true;
+		public bool enabled
+		{
+			get { return m_Enabled; }
+			set
+			{
+				if (m_Enabled == value)
+					return;
+				m_Enabled = value;
+				if (this is MonoBehaviour mb && m_GameObject != null && !m_GameObject.m_IsAsset && GameObject.s_Defer == 0)
+					mb.Refresh();
+			}
+		}
+		public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy; } }
 	}
 }

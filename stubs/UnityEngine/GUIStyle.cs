@@ -1,16 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.GUIStyle (Unity engine): style values, held.
 namespace UnityEngine
 {
 	public class GUIStyle
 	{
-		public GUIStyle() { }
+		public GUIStyle() { normal = new GUIStyleState(); onNormal = new GUIStyleState(); hover = new GUIStyleState(); onHover = new GUIStyleState(); }
 		public TextAnchor alignment { get; set; }
 		public int fontSize { get; set; }
 		public GUIStyleState normal { get; set; }
-		public GUIStyleState onHover { get; set; }
 		public GUIStyleState onNormal { get; set; }
+		public GUIStyleState hover { get; set; }
+		public GUIStyleState onHover { get; set; }
 	}
 }

@@ -1,6 +1,5 @@
+// Stand-in for UnityEngine.Handheld (Unity engine): a phone's vibration, which does nothing here.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {

@@ -1,6 +1,5 @@
+// Stand-in for UnityEngine.HideInInspector (Unity engine): an editor marker with no effect here.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {

@@ -1,12 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.JointSpring (Unity engine): spring values, held.
 namespace UnityEngine
 {
 	public struct JointSpring
 	{
-		public float damper;
 		public float spring;
+		public float damper;
+		public float targetPosition;
 	}
 }

@@ -1,15 +1,29 @@
+// Stand-in for UnityEngine.Material (Unity engine): holds its shader, colour and textures by property name; nothing is drawn.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class Material : UnityEngine.Object
 	{
-		public Texture GetTexture(int nameID) { throw new System.NotImplementedException(); }
-		public void SetTexture(string propertyName, Texture texture) { }
-		public Color color { get; set; }
-		public Texture mainTexture { get; set; }
+		Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
+
+		public Material() { color = Color.white; }
+		public Material(Shader shader) : this() { this.shader = shader; }
+		public Material(Material source)
+		{
+			name = source.name;
+			shader = source.shader;
+			color = source.color;
+			m_Textures = new Dictionary<string, Texture>(source.m_Textures);
+		}
 		public Shader shader { get; set; }
+		public Color color { get; set; }
+		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public Texture GetTexture(string propertyName) { Texture t; return m_Textures.TryGetValue(propertyName, out t) ? t : null; }
+		public Texture GetTexture(int nameID) { return GetTexture(Shader.IDToProperty(nameID) ?? ""); }
+		public void SetTexture(string propertyName, Texture texture) { m_Textures[propertyName] = texture; }
+		public void SetTexture(int nameID, Texture texture) { SetTexture(Shader.IDToProperty(nameID) ?? "", texture); }
+		public bool HasProperty(string propertyName) { return m_Textures.ContainsKey(propertyName); }
 	}
 }

@@ -1,11 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.NetworkConnectionError (Unity's old networking).
 namespace UnityEngine
 {
 	public enum NetworkConnectionError
 	{
-		
+		NoError, ConnectionFailed, AlreadyConnectedToAnotherServer
 	}
 }

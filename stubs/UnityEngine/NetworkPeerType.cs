@@ -1,11 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.NetworkPeerType (Unity's old networking).
 namespace UnityEngine
 {
 	public enum NetworkPeerType
 	{
-		Disconnected
+		Disconnected, Server, Client, Connecting
 	}
 }

@@ -1,11 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.NetworkReachability (Unity engine): values as Unity's.
 namespace UnityEngine
 {
 	public enum NetworkReachability
 	{
-		NotReachable
+		NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2
 	}
 }

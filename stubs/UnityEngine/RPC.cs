@@ -1,9 +1,9 @@
+// Stand-in for UnityEngine.RPC (Unity's old networking): marks a method that RPCs may call.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	[AttributeUsage(AttributeTargets.Method)]
 	public class RPC : Attribute
 	{
 		public RPC() { }

@@ -1,7 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.RPCMode (Unity's old networking): who receives an RPC.
 namespace UnityEngine
 {
 	public enum RPCMode

@@ -1,7 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.RenderSettings (Unity engine): the scene's fog values, held; nothing is drawn.
 namespace UnityEngine
 {
 	public class RenderSettings : UnityEngine.Object
@@ -9,7 +6,7 @@ namespace UnityEngine
 		public static bool fog { get; set; }
 		public static Color fogColor { get; set; }
 		public static float fogDensity { get; set; }
-		public static float fogEndDistance { get; set; }
 		public static float fogStartDistance { get; set; }
+		public static float fogEndDistance { get; set; }
 	}
 }

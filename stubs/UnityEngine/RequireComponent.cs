@@ -1,12 +1,12 @@
+// Stand-in for UnityEngine.RequireComponent (Unity engine): AddComponent adds the named component first when it is missing.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
 	{
-		public RequireComponent(Type requiredComponent) { }
+		internal Type m_Type;
+		public RequireComponent(Type requiredComponent) { m_Type = requiredComponent; }
 	}
 }

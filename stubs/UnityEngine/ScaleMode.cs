@@ -1,11 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.ScaleMode (Unity engine): values as Unity's.
 namespace UnityEngine
 {
 	public enum ScaleMode
 	{
-		ScaleToFit
+		StretchToFill = 0, ScaleAndCrop = 1, ScaleToFit = 2
 	}
 }

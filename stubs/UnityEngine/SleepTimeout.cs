@@ -1,11 +1,11 @@
+// Stand-in for UnityEngine.SleepTimeout (Unity engine): the values of Screen.sleepTimeout.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class SleepTimeout
 	{
-		public const int NeverSleep = 0;
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
 	}
 }

@@ -1,13 +1,14 @@
+// Stand-in for UnityEngine.SystemInfo (Unity engine): fixed device strings, the machine's name where one is sensible.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class SystemInfo
 	{
-		public static string deviceModel { get; }
-		public static string graphicsDeviceName { get; }
-		public static string graphicsDeviceVendor { get; }
+		public static string deviceModel { get { return "PC " + Environment.MachineName; } }
+		public static string deviceName { get { return Environment.MachineName; } }
+		public static string deviceUniqueIdentifier { get { return Environment.MachineName + "-" + Environment.UserName; } }
+		public static string graphicsDeviceName { get { return "Null Device"; } }
+		public static string graphicsDeviceVendor { get { return "None"; } }
 	}
 }

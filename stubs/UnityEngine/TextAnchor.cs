@@ -1,11 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.TextAnchor (Unity engine): values as Unity's.
 namespace UnityEngine
 {
 	public enum TextAnchor
 	{
-		MiddleCenter, MiddleLeft, MiddleRight, UpperCenter
+		UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8
 	}
 }

@@ -1,11 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.TextureFormat (Unity engine): pixel formats, values as Unity's.
 namespace UnityEngine
 {
 	public enum TextureFormat
 	{
-		ARGB32
+		Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5
 	}
 }

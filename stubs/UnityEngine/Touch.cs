@@ -1,11 +1,11 @@
+// Stand-in for UnityEngine.Touch (Unity engine): one finger on the screen, in pixels from the bottom left.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public struct Touch
 	{
-		public Vector2 position { get; }
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
 	}
 }

@@ -1,11 +1,11 @@
+// Stand-in for UnityEngine.WaitForSeconds (Unity engine): a coroutine yielding it resumes once that much game time has passed.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class WaitForSeconds : UnityEngine.YieldInstruction
 	{
-		public WaitForSeconds(float seconds) { }
+		internal float m_Seconds;
+		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
 }

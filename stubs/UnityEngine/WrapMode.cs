@@ -1,11 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.WrapMode (Unity engine): animation wrap modes, values as Unity's.
 namespace UnityEngine
 {
 	public enum WrapMode
 	{
-		Clamp
+		Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8
 	}
 }
