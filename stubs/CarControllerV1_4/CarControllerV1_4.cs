@@ -1,22 +1,24 @@
+// Stand-in for CarControllerV1_4 (a car-controller asset, game-modified): the members CarAI_CKIT sets and reads, as values.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class CarControllerV1_4 : UnityEngine.MonoBehaviour
 {
-	public void CheckAllowSound() { }
-	public void TouchTurn(int dir) { }
-	public float Brake;
-	public float EngineTorque;
-	public float[] GearRatio;
-	public float MaxEngineRPM;
 	public WheelCollider Wheel_FL;
 	public WheelCollider Wheel_FR;
-	public bool g_b_PlayerControl;
-	public float g_f_TurboBoost;
-	public int g_nPlayerControlType;
-	public int g_n_Sound;
+	public float[] GearRatio = new float[5];
+	public float MaxEngineRPM;
+	public float EngineTorque;
+	public float Brake;
 	public float maxSpeed;
 	public float motorInput;
+	public bool g_b_PlayerControl;
+	public int g_nPlayerControlType;
+	public int g_n_Sound;
+	public float g_f_TurboBoost;
+	public int g_n_TouchTurn;
+	public bool g_b_AllowSound;
+
+	public void TouchTurn(int dir) { g_n_TouchTurn = dir; }
+	public void CheckAllowSound() { g_b_AllowSound = g_n_Sound == 1; }
 }

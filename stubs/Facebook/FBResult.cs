@@ -1,9 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Facebook SDK for Unity (FBResult): the answer of a call, Error null on success.
 public class FBResult
 {
-	public string Error { get; }
+	public FBResult(string error, string text)
+	{
+		Error = error;
+		Text = text;
+	}
+	public string Error { get; private set; }
+	public string Text { get; private set; }
 }

@@ -1,14 +1,16 @@
+// Stand-in for LostPolygon.AndroidBluetoothMultiplayer.Examples.BTooth (Android Bluetooth Multiplayer plug-in): the Bluetooth
+// link is carried by the engine's Network transport on loopback, on the LAN server port (NetCoreWork.server_port).
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace LostPolygon.AndroidBluetoothMultiplayer.Examples
 {
 	public class BTooth : UnityEngine.MonoBehaviour
 	{
-		public static void BT_Disconnect() { }
-		public static void ConnectServer() { }
-		public static void CreateServer() { }
+		public static int port = 5000;
+
+		public static void CreateServer() { Network.InitializeServer(6, port, false); }
+		public static void ConnectServer() { Network.Connect("127.0.0.1", port); }
+		public static void BT_Disconnect() { Network.Disconnect(); }
 	}
 }

@@ -1,6 +1,5 @@
+// Stand-in for SwiftShadow (Lost Polygon Swift Shadows asset): a blob shadow as state (enabled); nothing is drawn.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class SwiftShadow : UnityEngine.MonoBehaviour

@@ -1,9 +1,5 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon Unity Networking (DisconnectCause): why a connection failed or ended.
 public enum DisconnectCause
 {
-	
+	ExceptionOnConnect, TimeoutDisconnect, DisconnectByServer, DisconnectByClientTimeout
 }

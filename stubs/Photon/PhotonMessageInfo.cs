@@ -1,8 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon Unity Networking (PhotonMessageInfo): who sent a message, and when.
 public struct PhotonMessageInfo
 {
+	public PhotonPlayer sender;
+	public double timestamp;
 }

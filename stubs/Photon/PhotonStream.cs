@@ -1,8 +1,5 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon Unity Networking (PhotonStream): the serialize-view stream; nothing in the game writes to it.
 public class PhotonStream
 {
+	public bool isWriting;
 }

@@ -1,8 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon Unity Networking (PhotonTargets): who receives an RPC.
 public enum PhotonTargets
 {
 	All, Others

@@ -1,8 +1,7 @@
+// Stand-in for Photon Unity Networking (PunRPC): marks a method that RPCs may call.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
+[AttributeUsage(AttributeTargets.Method)]
 public class PunRPC : Attribute
 {
 	public PunRPC() { }

@@ -1,12 +1,44 @@
+// Stand-in for PreviewLabs.PlayerPrefs (PreviewLabs file-based PlayerPrefs): values kept in
+// PreviewLabsPlayerPrefs.json under Application.persistentDataPath, written through on every set.
 using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text.Json;
 using UnityEngine;
 
 namespace PreviewLabs
 {
 	public static class PlayerPrefs
 	{
-		public static void SetInt(string key, int value) { }
+		static string FilePath
+		{
+			get
+			{
+				Directory.CreateDirectory(Application.persistentDataPath);
+				return Path.Combine(Application.persistentDataPath, "PreviewLabsPlayerPrefs.json");
+			}
+		}
+
+		static Dictionary<string, string> Read()
+		{
+			string path = FilePath;
+			return File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : new Dictionary<string, string>();
+		}
+
+		public static void SetInt(string key, int value)
+		{
+			Dictionary<string, string> data = Read();
+			data[key] = value.ToString(CultureInfo.InvariantCulture);
+			File.WriteAllText(FilePath, JsonSerializer.Serialize(data));
+		}
+
+		public static int GetInt(string key, int defaultValue = 0)
+		{
+			string text;
+			return Read().TryGetValue(key, out text) ? int.Parse(text, CultureInfo.InvariantCulture) : defaultValue;
+		}
+
+		public static bool HasKey(string key) { return Read().ContainsKey(key); }
 	}
 }

@@ -1,7 +1,5 @@
+// Stand-in for the SmartIAP in-app purchase plug-in (SmartIAPAgent): the static events the plug-in raises; SmartIAP raises them.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 public static class SmartIAPAgent
 {
@@ -20,4 +18,11 @@ public static class SmartIAPAgent
 	public static event Action<string> OnReceiptPosted;
 	public static event Action<SmartIAPStoreType> OnStoreDetected;
 	public static event Action<bool, string> OnSubscriptionSupported;
+
+	internal static void Raise_BillingSupported(bool supported, string response) { if (OnBillingSupported != null) OnBillingSupported(supported, response); }
+	internal static void Raise_StoreDetected(SmartIAPStoreType store) { if (OnStoreDetected != null) OnStoreDetected(store); }
+	internal static void Raise_PurchaseCancelled(string sku) { if (OnPurchaseCancelled != null) OnPurchaseCancelled(sku); }
+	internal static void Raise_PurchaseCompleted(SmartIAPReceipt r) { if (OnPurchaseCompleted != null) OnPurchaseCompleted(r); }
+	internal static void Raise_ReceiptPosted(string response) { if (OnReceiptPosted != null) OnReceiptPosted(response); }
+	internal static void Raise_FailedToPostReceipt(string err) { if (OnFailedToPostReceipt != null) OnFailedToPostReceipt(err); }
 }

@@ -1,8 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the SmartIAP in-app purchase plug-in (SmartIAPReceipt): a completed purchase.
 public class SmartIAPReceipt
 {
 	public string data;

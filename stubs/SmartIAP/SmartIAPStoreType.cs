@@ -1,9 +1,5 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the SmartIAP in-app purchase plug-in (SmartIAPStoreType): the store the app runs under.
 public enum SmartIAPStoreType
 {
-	
+	GooglePlay, Amazon, AppleAppStore
 }

@@ -1,9 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Stan's Assets Facebook wrapper (FBAppRequestResult): the answer of an app request.
 public class FBAppRequestResult
 {
-	public bool IsSucceeded { get; }
+	public FBAppRequestResult(bool succeeded) { IsSucceeded = succeeded; }
+	public bool IsSucceeded { get; private set; }
 }

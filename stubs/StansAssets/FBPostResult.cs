@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Stan's Assets Facebook wrapper (FBPostResult): the answer of a post.
 public class FBPostResult
 {
-	public bool IsSucceeded { get; }
-	public string PostId { get; }
+	public FBPostResult(bool succeeded, string postId)
+	{
+		IsSucceeded = succeeded;
+		PostId = postId;
+	}
+	public bool IsSucceeded { get; private set; }
+	public string PostId { get; private set; }
 }

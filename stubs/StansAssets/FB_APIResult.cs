@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Stan's Assets Facebook wrapper (FB_APIResult): the answer of a score call.
 public class FB_APIResult
 {
-	public bool IsSucceeded { get; }
-	public string responce { get; }
+	public FB_APIResult(bool succeeded, string response)
+	{
+		IsSucceeded = succeeded;
+		responce = response;
+	}
+	public bool IsSucceeded { get; private set; }
+	public string responce { get; private set; }
 }

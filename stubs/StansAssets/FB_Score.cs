@@ -1,1 +1,7 @@
-public class FB_Score { }
+// Stand-in for Stan's Assets Facebook wrapper (FB_Score): one score of a user in an app.
+public class FB_Score
+{
+	public string UserId;
+	public string AppId;
+	public int value;
+}

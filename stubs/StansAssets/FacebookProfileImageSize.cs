@@ -1,8 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Stan's Assets Facebook wrapper (FacebookProfileImageSize).
 public enum FacebookProfileImageSize
 {
 	large, square

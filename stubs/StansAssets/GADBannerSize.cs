@@ -1,9 +1,5 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Stan's Assets Google Mobile Ad (GADBannerSize).
 public enum GADBannerSize
 {
-	SMART_BANNER
+	BANNER, SMART_BANNER
 }

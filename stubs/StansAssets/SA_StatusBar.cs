@@ -1,8 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Stan's Assets status bar (SA_StatusBar): holds the last status text.
 public class SA_StatusBar
 {
 	public static string text { get; set; }

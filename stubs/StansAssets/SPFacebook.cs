@@ -1,25 +1,92 @@
+// Stand-in for Stan's Assets Facebook wrapper (SPFacebook): no Facebook service. A local user whose numeric id is made once
+// per data folder (fb_user.txt under Application.persistentDataPath); login, user data, app requests and posts succeed at once.
 using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 public class SPFacebook : SA_Singleton<SPFacebook>
 {
-	public void AppRequest(string message, string[] to = null, List<object> filters = null, string[] excludeIds = null, int? maxRecipients = null, string data = "", string title = "") { }
-	public int GetCurrentPlayerIntScoreByAppId(string appId) { throw new System.NotImplementedException(); }
-	public int GetScoreByUserId(string userId) { throw new System.NotImplementedException(); }
-	public void Init() { }
-	public void LoadUserData() { }
-	public void Login(string scopes) { }
-	public void Logout() { }
-	public void PostImage(string caption, Texture2D image) { }
-	public void PostText(string message) { }
-	public void PostWithAuthCheck(string toId = "", string link = "", string linkName = "", string linkCaption = "", string linkDescription = "", string picture = "", string actionName = "", string actionLink = "", string reference = "") { }
-	public bool IsLoggedIn { get; }
-	public Dictionary<string, FB_Score> appScores { get; }
-	public List<FacebookUserInfo> friendsList { get; }
-	public FacebookUserInfo userInfo { get; }
-	public Dictionary<string, FB_Score> userScores { get; }
+	FacebookUserInfo localUser;
+
+	FacebookUserInfo LocalUser()
+	{
+		if (localUser == null)
+		{
+			string path = Path.Combine(Application.persistentDataPath, "fb_user.txt");
+			string id = File.Exists(path) ? File.ReadAllText(path).Trim() : "";
+			if (id == "")
+			{
+				System.Random rnd = new System.Random();
+				id = "1000" + rnd.Next(10000000, 99999999) + rnd.Next(100, 999);
+				File.WriteAllText(path, id);
+			}
+			localUser = new FacebookUserInfo(id, "Player " + id.Substring(id.Length - 4));
+		}
+		return localUser;
+	}
+
+	public void Init()
+	{
+		if (OnInitCompleteAction != null) OnInitCompleteAction();
+	}
+	public void Login(string scopes)
+	{
+		IsLoggedIn = true;
+		if (OnAuthCompleteAction != null) OnAuthCompleteAction(new FBResult(null, "{\"user_id\":\"" + LocalUser().id + "\"}"));
+	}
+	public void Logout()
+	{
+		IsLoggedIn = false;
+	}
+	public void LoadUserData()
+	{
+		if (!IsLoggedIn)
+		{
+			if (OnUserDataRequestCompleteAction != null) OnUserDataRequestCompleteAction(new FBResult("not logged in", null));
+			return;
+		}
+		userInfo = LocalUser();
+		if (OnUserDataRequestCompleteAction != null) OnUserDataRequestCompleteAction(new FBResult(null, "{\"id\":\"" + userInfo.id + "\"}"));
+	}
+	public void AppRequest(string message, string[] to = null, List<object> filters = null, string[] excludeIds = null, int? maxRecipients = null, string data = "", string title = "")
+	{
+		if (!IsLoggedIn) Login("publish_actions");
+		if (OnAppRequestCompleteAction != null) OnAppRequestCompleteAction(new FBAppRequestResult(true));
+	}
+	public void PostImage(string caption, Texture2D image)
+	{
+		Posted(image != null);
+	}
+	public void PostText(string message)
+	{
+		Posted(!string.IsNullOrEmpty(message));
+	}
+	public void PostWithAuthCheck(string toId = "", string link = "", string linkName = "", string linkCaption = "", string linkDescription = "", string picture = "", string actionName = "", string actionLink = "", string reference = "")
+	{
+		Posted(true);
+	}
+	void Posted(bool ok)
+	{
+		if (!IsLoggedIn) Login("publish_actions");
+		string postId = ok ? LocalUser().id + "_" + DateTime.Now.Ticks : null;
+		if (OnPostingCompleteAction != null) OnPostingCompleteAction(new FBPostResult(ok, postId));
+	}
+	public int GetCurrentPlayerIntScoreByAppId(string appId)
+	{
+		FB_Score score;
+		return userScores.TryGetValue(appId, out score) ? score.value : 0;
+	}
+	public int GetScoreByUserId(string userId)
+	{
+		FB_Score score;
+		return userId != null && appScores.TryGetValue(userId, out score) ? score.value : 0;
+	}
+	public bool IsLoggedIn { get; private set; }
+	public Dictionary<string, FB_Score> appScores { get; private set; } = new Dictionary<string, FB_Score>();
+	public List<FacebookUserInfo> friendsList { get; private set; } = new List<FacebookUserInfo>();
+	public FacebookUserInfo userInfo { get; private set; }
+	public Dictionary<string, FB_Score> userScores { get; private set; } = new Dictionary<string, FB_Score>();
 	public Action<FBAppRequestResult> OnAppRequestCompleteAction;
 	public Action<FB_APIResult> OnAppScoresRequestCompleteAction;
 	public Action<FBResult> OnAuthCompleteAction;

@@ -1,9 +1,10 @@
+// Stand-in for SwipeInfo (a swipe-gesture plug-in): one swipe; angle in degrees from the screen's right, counter-clockwise
+// (90 = up, 180 = left, 270 = down).
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class SwipeInfo
 {
 	public float angle;
+	public float length;
 }

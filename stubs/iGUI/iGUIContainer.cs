@@ -1,3 +1,4 @@
+// Stand-in for iGUI.iGUIContainer (iGUI UI plug-in): an element that holds others (its child GameObjects).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,5 +8,13 @@ namespace iGUI
 {
 	public class iGUIContainer : iGUI.iGUIElement
 	{
+		// The elements directly inside, in order.
+		public iGUIElement[] items
+		{
+			get
+			{
+				return Array.FindAll(GetComponentsInChildren<iGUIElement>(), e => (object)e.transform.parent == (object)transform);
+			}
+		}
 	}
 }

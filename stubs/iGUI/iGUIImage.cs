@@ -1,3 +1,4 @@
+// Stand-in for iGUI.iGUIImage (iGUI UI plug-in): an image as state (its texture and scale mode).
 using System;
 using System.Collections;
 using System.Collections.Generic;

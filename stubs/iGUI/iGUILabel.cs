@@ -1,3 +1,4 @@
+// Stand-in for iGUI.iGUILabel (iGUI UI plug-in): a text label as state.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+// Stand-in for iGUI.iGUIRoot (iGUI UI plug-in): the top container of a screen.
 using System;
 using System.Collections;
 using System.Collections.Generic;

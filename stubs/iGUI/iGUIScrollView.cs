@@ -1,3 +1,4 @@
+// Stand-in for iGUI.iGUIScrollView (iGUI UI plug-in): a container with a scroll position.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +8,8 @@ namespace iGUI
 {
 	public class iGUIScrollView : iGUI.iGUIContainer
 	{
-		public void setVerticalScrollPosition(float y) { }
-		public iGUIElement[] allItems { get; set; }
+		public float verticalScrollPosition { get; set; }
+		public void setVerticalScrollPosition(float y) { verticalScrollPosition = y; }
+		public iGUIElement[] allItems { get { return Array.FindAll(GetComponentsInChildren<iGUIElement>(), e => (object)e != (object)this); } }
 	}
 }

@@ -1,3 +1,4 @@
+// Stand-in for iGUI.iGUITextfield (iGUI UI plug-in): the typed text as state; the host sets value and calls ValueChange().
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +8,8 @@ namespace iGUI
 {
 	public class iGUITextfield : iGUI.iGUIElement
 	{
-		public void focus() { }
-		public string value { get; set; }
+		public string value { get; set; } = "";
+		public bool focused { get; set; }
+		public void focus() { focused = true; }
 	}
 }

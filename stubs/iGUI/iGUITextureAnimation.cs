@@ -1,3 +1,4 @@
+// Stand-in for iGUI.iGUITextureAnimation (iGUI UI plug-in): a frame animation of an image as state; nothing is drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +8,16 @@ namespace iGUI
 {
 	public class iGUITextureAnimation
 	{
-		public void playFromStart() { }
-		public void stop() { }
+		public string name;
+		public bool isPlaying;
+		public int frame;
+
+		public void playFromStart()
+		{
+			frame = 0;
+			isPlaying = true;
+		}
+
+		public void stop() { isPlaying = false; }
 	}
 }
