@@ -1,8 +1,173 @@
+// The start: plays Unity's host part (scenes from Scenes.cs, the player loop through Host) and reads typed
+// commands from standard input, printing the screen as text after each. Every answer ends with an empty line.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
+using iGUI;
 
-static class Program
+public static class Program
 {
-	static void Main()
+	const int FramesAfterCommand = 5;
+	const float OpeningSeconds = 6f;
+
+	public static void Main()
 	{
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Host.BuildScene = Scenes.Build;
+		Host.SceneNames = Scenes.Names;
+		Host.LoadLevel(0);
+		for (int i = 0; i < 1000 && Application.loadedLevel != 1; i++)
+			Host.Frame();
+		Seconds(OpeningSeconds);
+		Show();
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			string[] a = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+			if (a.Length == 0)
+				continue;
+			if (a[0] == "quit")
+				break;
+			string answer = Do(a);
+			if (answer != null)
+				Console.WriteLine(answer + "\n");
+			else
+			{
+				Host.Run(FramesAfterCommand);
+				Show();
+			}
+		}
+	}
+
+	// Runs one command; returns a one-line answer when it can't be done.
+	static string Do(string[] a)
+	{
+		string arg = a.Length > 1 ? a[1] : "";
+		float n = 0f;
+		if (a.Length > 2 || a[0] == "frames" || a[0] == "seconds" || a[0] == "away")
+			float.TryParse(a[a.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out n);
+		switch (a[0])
+		{
+			case "tap": // a press and a release
+				return Fire(arg, "ClickDown") ?? Fire(arg, "ClickUp") ?? Fire(arg, "Tap");
+			case "press": return Fire(arg, "ClickDown");
+			case "release": return Fire(arg, "ClickUp");
+			case "type":
+				iGUITextfield t = Widget(arg) as iGUITextfield;
+				if (t == null)
+					return "no text field " + arg;
+				t.value = a.Length > 2 ? a[2] : "";
+				return Fire(arg, "ValueChange");
+			case "slide":
+				iGUIIntHorizontalSlider s = Widget(arg) as iGUIIntHorizontalSlider;
+				if (s == null)
+					return "no slider " + arg;
+				s.value = (int)n;
+				Fire(arg, "ValueChange");
+				return Fire(arg, "DragEnd");
+			case "pick":
+				iGUIDropDownList d = Widget(arg) as iGUIDropDownList;
+				if (d == null)
+					return "no drop-down list " + arg;
+				d.selectedIndex = (int)n;
+				return Fire(arg, "ValueChange");
+			case "touch":
+				float x;
+				float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out x);
+				Host.Touches.Clear();
+				Host.Touches.Add(new Touch { position = new Vector2(x, n) });
+				return null;
+			case "untouch":
+				Host.Touches.Clear();
+				return null;
+			case "key":
+				KeyCode k;
+				if (!Enum.TryParse(arg, out k))
+					return "no key " + arg;
+				Host.KeysDown.Add(k);
+				Host.Frame();
+				Host.KeysDown.Remove(k);
+				return null;
+			case "frames":
+				Host.Run((int)n);
+				return null;
+			case "seconds":
+				Seconds(n);
+				return null;
+			case "away":
+				Host.PauseSeconds = n;
+				return null;
+			case "show":
+				return null;
+		}
+		return "unknown command " + a[0];
+	}
+
+	static void Seconds(float s)
+	{
+		Host.Run((int)Math.Round(s * 30f));
+	}
+
+	// A widget by its field name, from the screens whose root is on first.
+	static iGUIElement Widget(string name)
+	{
+		iGUIElement e;
+		foreach (KeyValuePair<iGUIRoot, Dictionary<string, iGUIElement>> s in Scenes.Screens)
+			if (s.Key.enabled && s.Value.TryGetValue(name, out e))
+				return e;
+		foreach (KeyValuePair<iGUIRoot, Dictionary<string, iGUIElement>> s in Scenes.Screens)
+			if (s.Value.TryGetValue(name, out e))
+				return e;
+		return null;
+	}
+
+	// Fires the handler the designer wires to the widget: <name>_Click, _ClickDown, _ClickUp, _ValueChange or _DragEnd.
+	static string Fire(string name, string suffix)
+	{
+		iGUIElement e = Widget(name);
+		if (e == null)
+			return "no widget " + name;
+		if (e.interactive)
+			e.Fire("_" + suffix.Replace("Tap", "Click"));
+		return null;
+	}
+
+	// The enabled containers of the roots that are on, with their enabled widgets, one line each.
+	static void Show()
+	{
+		foreach (KeyValuePair<iGUIRoot, Dictionary<string, iGUIElement>> s in Scenes.Screens)
+		{
+			if (!s.Key.enabled)
+				continue;
+			Transform r = s.Key.transform;
+			for (int i = 0; i < r.childCount; i++)
+			{
+				iGUIElement c = r.GetChild(i).GetComponent<iGUIElement>();
+				if (c.GetType() == typeof(iGUIContainer))
+					Print(c, 0);
+			}
+		}
+		Console.WriteLine();
+	}
+
+	static void Print(iGUIElement e, int depth)
+	{
+		if (!e.enabled)
+			return;
+		string text = null;
+		if (e is iGUILabel || e is iGUIButton)
+			text = e.label != null ? e.label.text : null;
+		else if (e is iGUIImage)
+			text = ((iGUIImage)e).image != null ? ((iGUIImage)e).image.name : null;
+		else if (e is iGUITextfield)
+			text = ((iGUITextfield)e).value;
+		else if (e is iGUIIntHorizontalSlider)
+			text = ((iGUIIntHorizontalSlider)e).value.ToString();
+		text = string.IsNullOrEmpty(text) ? "" : " " + text.Replace("\r", "").Replace('\n', ' ');
+		Console.WriteLine(new string(' ', 2 * depth) + e.variableName + text + (e.passive ? " (passive)" : ""));
+		Transform t = e.transform;
+		for (int i = 0; i < t.childCount; i++)
+			Print(t.GetChild(i).GetComponent<iGUIElement>(), depth + 1);
 	}
 }

@@ -1,0 +1,138 @@
+// The host's part of the scenes: what the Unity editor would hold for each build index (objects, names, tags,
+// components, inspector values and the iGUI designer's widgets), built in code as the game's look-ups need it.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using iGUI;
+
+public static class Scenes
+{
+	public static readonly string[] Names = { "Welcome", "World" };
+	// The screens of the loaded scene: root widget and the widgets by field name.
+	public static readonly List<KeyValuePair<iGUIRoot, Dictionary<string, iGUIElement>>> Screens = new List<KeyValuePair<iGUIRoot, Dictionary<string, iGUIElement>>>();
+
+	// Which container holds which widget in the World screen (the designer's hierarchy, as the handlers that
+	// switch the containers show it). Widgets not listed hang on the root and are not shown.
+	const string WorldTree =
+		"container2:button4 button5 button6 button7 button8 button9 button10 button57 button62 button70 button98 button134 label55 label62 image14 image178;" +
+		"container1:progressBar2 label101;container3:button19 label2 label3 label52;container4:image30;container5:button21;" +
+		"container6:button11 button12 button13 button14 button112 button138 button139;" +
+		"container7:button22 button23 button24 button25 button26 button27 button28 button29 button56 button80 button81;" +
+		"container9:button33 button34 button50 button51 button52 button53 button129 button130 button131 button132 button133 label8 label9 label10 label11 label12 label173 label174 label175 label176 label177 image6 image7 image8 image245 image246 image247 image248 image249;" +
+		"container10:button54 button55 image88 image93 image94;" +
+		"container11:button15 button16 button17 button18 button68 button69 image104 image108 image109 image113 image115 image179 image262 image263 intHorizontalSlider1;" +
+		"container12:label20 label21 label23 label24 label25;container13:label29 label31 label32;container14:label35 label36 label37;" +
+		"container15:container31 button30 button31 button32 button66 button67 image142 image143 image146 image264 image265 intHorizontalSlider2;container31:button74;" +
+		"container18:button1 button2;container19:textfield1 button41 label53 label54 label67 image188 image203;" +
+		"container20:button42 button43 button44 button45 button46 button47 button48 button49 button58 button59 dropDownList1 scrollView2 label17 label18 label19 label43 label46 label56;" +
+		"container21:button35 button36 button37 button38 button39 button40 label118 label125;container22:progressBar1;container23:button20;" +
+		"container24:button60 label115 label116;container25:button61 image43 image44 image45 image46 image47 image50 image70 image75 image76;" +
+		"container26:button63 button64;container27:button71 button72 button86 label126;container28:button75 button76 button77 button78 image62 image63 label132 label134 label135 label136;" +
+		"container29:button73 button82 button83 button85 label128 label129;container30:button87 button88 label141 label142 label143 label144 label145 image90 image91;" +
+		"container32:container33 container35 container36 button3 button90 button91 button92 button93 button94 button96 button97;" +
+		"container33:button95 button99 button100 button101 button102 button103 button104 button142 label6 label150 label153;" +
+		"container35:label5 label38 label39 label41 label47 label48 image1 image126;" +
+		"container36:button113 button114 button115 button116 button117 button118 button119 button120 button121 button122 button123 button126 button127 button128 image234 image235 label155 label156;" +
+		"container37:button135 button136 button137 label185 label216;container38:button140 button141 label217";
+
+	public static void Build(int n)
+	{
+		Screens.Clear();
+		if (n == 0)
+		{
+			Screen<iGUICode_Welcome>("Welcome", "container1:image1");
+			return;
+		}
+		if (n != 1)
+			return;
+		iGUICode_World w = Screen<iGUICode_World>("World", WorldTree);
+		w.g_n_PlatformID = 0;
+		w.g_n_NetVersion = 1;
+		w.bgmMusic = w.gameObject.AddComponent<AudioSource>();
+		Screens[0].Value["container38"].enabled = false;
+		Screen<iGUICode_pelsalia>("pelsalia", "");
+		Add<MainCoreUI>("MainCoreUI");
+		Once<GlobalParam>("GlobalParam");
+		Add<gpic>("gpic");
+		NetCoreWork net = Once<NetCoreWork>("NetCoreWork");
+		if (net.GetComponent<NetworkView>() == null)
+			net.gameObject.AddComponent<NetworkView>();
+		Add<PhotonView>("PhotonWork").gameObject.AddComponent<PhotonWork>();
+		Once<PhotonCore>("PhotonCore");
+		Add<welvitra_adv_work>("welvitra_adv_work");
+		Add<welvitra_fb_work>("welvitra_fb_work");
+		Once<welvitra_iap_work>("welvitra_iap_work");
+		Camera cam = Add<Camera>("Main Camera");
+		cam.gameObject.tag = "MainCamera";
+		cam.gameObject.AddComponent<cam_world>();
+		if (typeof(Component).IsAssignableFrom(typeof(RTSCam)))
+			cam.gameObject.AddComponent(typeof(RTSCam));
+		Add<Light>("Light").gameObject.tag = "Light";
+		for (int i = 0; i < XML_DB.g_lis_Car.Count; i++)
+		{
+			GameObject car = new GameObject("Car" + i);
+			car.tag = XML_DB.g_lis_BaseValue_S[78].sValue + i;
+			Part<carSkin>(car, "carSkin").gameObject.AddComponent<Opt_Reflect>();
+			Part<Shoot_Missile>(car, "Shoot_Missile");
+			Part<Shoot_Gun>(car, "Shoot_Gun");
+		}
+	}
+
+	static T Add<T>(string name) where T : Component
+	{
+		return new GameObject(name).AddComponent<T>();
+	}
+
+	// Objects that keep themselves across loads (DontDestroyOnLoad) are made on the first load only.
+	static T Once<T>(string name) where T : Component
+	{
+		T c = (T)UnityEngine.Object.FindObjectOfType(typeof(T));
+		return c != null ? c : Add<T>(name);
+	}
+
+	static T Part<T>(GameObject parent, string name) where T : Component
+	{
+		T c = Add<T>(name);
+		c.gameObject.AddComponent<Renderer>();
+		c.transform.parent = parent.transform;
+		return c;
+	}
+
+	// One screen as the iGUI designer leaves it: the script on the root, a child object per widget field,
+	// named after the field, with the field linked to it; containers hold the widgets the tree gives them.
+	static T Screen<T>(string name, string tree) where T : MonoBehaviour
+	{
+		GameObject go = new GameObject(name);
+		T screen = go.AddComponent<T>();
+		iGUIRoot root = null;
+		Dictionary<string, iGUIElement> widgets = new Dictionary<string, iGUIElement>();
+		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
+		{
+			if (!typeof(iGUIElement).IsAssignableFrom(f.FieldType))
+				continue;
+			GameObject wgo = new GameObject(f.Name);
+			iGUIElement e = (iGUIElement)wgo.AddComponent(f.FieldType);
+			e.variableName = f.Name;
+			f.SetValue(f.IsStatic ? null : screen, e);
+			if (e is iGUIRoot)
+				root = (iGUIRoot)e;
+			widgets[f.Name] = e;
+		}
+		root.transform.parent = go.transform;
+		Dictionary<string, string> parent = new Dictionary<string, string>();
+		foreach (string group in tree.Split(';', StringSplitOptions.RemoveEmptyEntries))
+		{
+			string[] kv = group.Split(':');
+			foreach (string child in kv[1].Split(' '))
+				parent[child] = kv[0];
+		}
+		foreach (KeyValuePair<string, iGUIElement> kv in widgets)
+		{
+			if (kv.Value != root)
+				kv.Value.transform.parent = parent.ContainsKey(kv.Key) ? widgets[parent[kv.Key]].transform : root.transform;
+		}
+		Screens.Add(new KeyValuePair<iGUIRoot, Dictionary<string, iGUIElement>>(root, widgets));
+		return screen;
+	}
+}
