@@ -12,10 +12,9 @@ namespace UnityEngine
 	public class Application
 	{
 		public static int loadedLevel { get; internal set; }
-		public static string loadedLevelName { get { return Host.SceneNames != null && loadedLevel < Host.SceneNames.Length ? Host.SceneNames[loadedLevel] : ""; } }
 		public static bool quitRequested { get; private set; }
 		public static int targetFrameRate { get; set; } = -1;
-		public static NetworkReachability internetReachability { get { return (NetworkReachability)2; } } // 2 = ReachableViaLocalAreaNetwork
+		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
 		public static void LoadLevel(int index) { Host.s_PendingLevel = index; }
 		public static void LoadLevel(string name)

@@ -20,6 +20,5 @@ namespace UnityEngine
 					mb.Refresh();
 			}
 		}
-		public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy; } }
 	}
 }

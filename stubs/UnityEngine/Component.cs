@@ -11,12 +11,9 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Transform transform { get { return m_GameObject.transform; } }
-		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 
 		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>()
 		{
 			T[] all = GetComponentsInChildren<T>(false);
@@ -47,16 +44,10 @@ namespace UnityEngine
 				Collect(child, type, includeInactive, found);
 		}
 
-		public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName, null); }
-		public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
-		public void BroadcastMessage(string methodName, object value) { m_GameObject.BroadcastMessage(methodName, value); }
-
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 	}
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
 
 		internal List<Component> m_Components = new List<Component>();
 		internal bool m_ActiveSelf = true, m_DontDestroy, m_IsAsset;
-		public string tag = "Untagged";
+		public string tag { get; set; } = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components) : this(name, !s_MakingAssets)
@@ -119,17 +119,13 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component[] GetComponents(Type type) { return m_Components.FindAll(c => type.IsInstanceOfType(c)).ToArray(); }
 		public T[] GetComponents<T>() { return m_Components.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray(); }
 		public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return transform.GetComponentsInChildren<T>(includeInactive); }
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public static GameObject Find(string name)
 		{
@@ -157,21 +153,17 @@ namespace UnityEngine
 					return go;
 			return null;
 		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return s_Scene.FindAll(go => go.tag == tag && go.live && go.activeInHierarchy).ToArray();
 		}
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (Component c in m_Components.ToArray())
 				if (c is MonoBehaviour mb && !mb.m_Destroyed)
 					mb.Call(methodName, value);
 		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null); }
 		public void BroadcastMessage(string methodName, object value)
 		{
 			if (!activeInHierarchy)

@@ -22,7 +22,6 @@ namespace UnityEngine
 		internal static List<AsyncOperation> s_AsyncLoads = new List<AsyncOperation>();
 		internal static bool s_PendingPause;
 		static float s_FixedAccum;
-		static readonly System.Reflection.MethodInfo s_Simulate = typeof(Physics).GetMethod("Simulate", new[] { typeof(float) });
 
 		public static void LoadLevel(int index)
 		{
@@ -69,10 +68,9 @@ namespace UnityEngine
 			while (step > 0f && s_FixedAccum >= step)
 			{
 				s_FixedAccum -= step;
-				Time.fixedTime += step;
 				Time.deltaTime = step;
 				Broadcast("FixedUpdate", null);
-				s_Simulate?.Invoke(null, new object[] { step });
+				Physics.Simulate(step);
 			}
 			Time.deltaTime = dt;
 			Broadcast("Update", null);
@@ -186,7 +184,6 @@ namespace UnityEngine
 				if (mb.m_Awoken)
 					mb.Call("OnDestroy");
 				mb.StopAllCoroutines();
-				mb.m_Invokes.Clear();
 			}
 			c.m_Destroyed = true;
 		}

@@ -18,12 +18,9 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return Host.KeysDown.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_Cur.Contains(key) && !s_Prev.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !s_Cur.Contains(key) && s_Prev.Contains(key); }
 		public static bool GetMouseButton(int button) { return button == 0 && Host.Touches.Count > 0; }
 		public static Vector3 mousePosition { get { return Host.Touches.Count > 0 ? (Vector3)Host.Touches[0].position : Vector3.zero; } }
 		public static Vector3 acceleration { get { return new Vector3(0f, 0f, -1f); } }
 		public static Touch[] touches { get { return Host.Touches.ToArray(); } }
-		public static int touchCount { get { return Host.Touches.Count; } }
-		public static Touch GetTouch(int index) { return Host.Touches[index]; }
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.MonoBehaviour (Unity engine): the Unity messages called by name through reflection (private and inherited
 // methods too, an IEnumerator result runs as a coroutine), coroutines (null, WaitForSeconds, WWW or anything with isDone, AsyncOperation,
-// Coroutine, IEnumerator) and Invoke.
+// Coroutine, IEnumerator).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,13 +14,6 @@ namespace UnityEngine
 
 		[NonSerialized] internal bool m_Awoken, m_On, m_Started;
 		[NonSerialized] internal List<Coroutine> m_Coroutines = new List<Coroutine>();
-		[NonSerialized] internal List<Invocation> m_Invokes = new List<Invocation>();
-
-		internal class Invocation
-		{
-			public string method;
-			public float time, repeat;
-		}
 
 		internal static MethodInfo[] Methods(Type type, string name)
 		{
@@ -30,8 +23,8 @@ namespace UnityEngine
 					return found;
 				var list = new List<MethodInfo>();
 				for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (m.Name == name && !m.IsAbstract && m.GetParameters().Length <= 1 && !list.Exists(o => o.GetBaseDefinition() == m.GetBaseDefinition()))
+					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (m.Name == name && !m.IsAbstract && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1 && !list.Exists(o => o.GetBaseDefinition() == m.GetBaseDefinition()))
 							list.Add(m);
 				return s_Methods[(type, name)] = list.ToArray();
 			}
@@ -49,7 +42,7 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
 			try
 			{
-				object r = m.Invoke(m.IsStatic ? null : this, args);
+				object r = m.Invoke(this, args);
 				if (r is IEnumerator e)
 					StartCoroutine(e);
 				return r;
@@ -100,12 +93,6 @@ namespace UnityEngine
 			co.Step(this);
 			return co;
 		}
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			return Call(methodName, value) is IEnumerator e ? m_Coroutines.Find(c => c.m_Routine == e) : null;
-		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.m_Done = true; m_Coroutines.Remove(routine); } }
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in m_Coroutines)
@@ -113,29 +100,13 @@ namespace UnityEngine
 			m_Coroutines.Clear();
 		}
 
-		public void Invoke(string methodName, float time) { m_Invokes.Add(new Invocation { method = methodName, time = Time.time + time, repeat = -1f }); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { m_Invokes.Add(new Invocation { method = methodName, time = Time.time + time, repeat = repeatRate }); }
-		public void CancelInvoke() { m_Invokes.Clear(); }
-		public void CancelInvoke(string methodName) { m_Invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking(string methodName) { return m_Invokes.Exists(i => i.method == methodName); }
-
-		// Once a frame after Update: resumes the coroutines whose wait is over and calls the Invokes that are due.
+		// Once a frame after Update: resumes the coroutines whose wait is over.
 		internal void Tick()
 		{
 			foreach (Coroutine c in m_Coroutines.ToArray())
 				if (!c.m_Done && c.Ready())
 					c.Step(this);
 			m_Coroutines.RemoveAll(c => c.m_Done);
-			foreach (Invocation i in m_Invokes.ToArray())
-			{
-				if (i.time > Time.time || !m_Invokes.Contains(i))
-					continue;
-				if (i.repeat > 0f)
-					i.time += i.repeat;
-				else
-					m_Invokes.Remove(i);
-				Call(i.method);
-			}
 		}
 
 		public static void print(object message) { Debug.Log(message); }

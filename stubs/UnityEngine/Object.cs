@@ -11,7 +11,18 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal bool m_Destroyed;
 		internal string m_Name;
-		public string name { get { return this is Component c && !ReferenceEquals(c.m_GameObject, null) ? c.m_GameObject.m_Name : m_Name; } set { if (this is Component c && !ReferenceEquals(c.m_GameObject, null)) c.m_GameObject.m_Name = value; else m_Name = value; } }
+		// A component's name is its GameObject's.
+		public string name
+		{
+			get { return this is Component c && !ReferenceEquals(c.m_GameObject, null) ? c.m_GameObject.m_Name : m_Name; }
+			set
+			{
+				if (this is Component c && !ReferenceEquals(c.m_GameObject, null))
+					c.m_GameObject.m_Name = value;
+				else
+					m_Name = value;
+			}
+		}
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t)
@@ -127,7 +138,7 @@ namespace UnityEngine
 				return t.GetArrayRank() == 1 && Serialized(t.GetElementType());
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
 				return Serialized(t.GetGenericArguments()[0]);
-			return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsSerializable || t.Assembly == typeof(Object).Assembly;
+			return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (t.IsSerializable && !t.IsGenericType && t.Namespace?.StartsWith("System") != true) || t.Assembly == typeof(Object).Assembly;
 		}
 
 		static object CopyValue(object v, Dictionary<Object, Object> map)

@@ -12,7 +12,6 @@ namespace UnityEngine
 		static Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			Type type = systemTypeInstance ?? typeof(Object);

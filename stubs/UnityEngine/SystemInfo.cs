@@ -6,8 +6,6 @@ namespace UnityEngine
 	public class SystemInfo
 	{
 		public static string deviceModel { get { return "PC " + Environment.MachineName; } }
-		public static string deviceName { get { return Environment.MachineName; } }
-		public static string deviceUniqueIdentifier { get { return Environment.MachineName + "-" + Environment.UserName; } }
 		public static string graphicsDeviceName { get { return "Null Device"; } }
 		public static string graphicsDeviceVendor { get { return "None"; } }
 	}
