@@ -15,7 +15,7 @@ public static class Program
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Host.BuildScene = Scenes.Build;
-		Host.SceneNames = Scenes.Names;
+		Host.SceneNames = Scenes.Names();
 		Host.LoadLevel(0);
 		for (int i = 0; i < 1000 && Application.loadedLevel != 1; i++)
 			Host.Frame();
@@ -44,34 +44,34 @@ public static class Program
 	static string Do(string[] a)
 	{
 		string arg = a.Length > 1 ? a[1] : "";
-		float n = 0f;
-		if (a.Length > 2 || a[0] == "frames" || a[0] == "seconds" || a[0] == "away")
-			float.TryParse(a[a.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out n);
+		float n;
+		float.TryParse(a[a.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out n);
 		switch (a[0])
 		{
-			case "tap": // a press and a release
-				return Fire(arg, "ClickDown") ?? Fire(arg, "ClickUp") ?? Fire(arg, "Tap");
-			case "press": return Fire(arg, "ClickDown");
-			case "release": return Fire(arg, "ClickUp");
+			case "tap":
+				return Fire(arg, "_ClickDown", "_ClickUp", "_Click");
+			case "press":
+				return Fire(arg, "_ClickDown");
+			case "release":
+				return Fire(arg, "_ClickUp");
 			case "type":
 				iGUITextfield t = Widget(arg) as iGUITextfield;
 				if (t == null)
 					return "no text field " + arg;
 				t.value = a.Length > 2 ? a[2] : "";
-				return Fire(arg, "ValueChange");
+				return Fire(arg, "_ValueChange");
 			case "slide":
 				iGUIIntHorizontalSlider s = Widget(arg) as iGUIIntHorizontalSlider;
 				if (s == null)
 					return "no slider " + arg;
 				s.value = (int)n;
-				Fire(arg, "ValueChange");
-				return Fire(arg, "DragEnd");
+				return Fire(arg, "_ValueChange", "_DragEnd");
 			case "pick":
 				iGUIDropDownList d = Widget(arg) as iGUIDropDownList;
 				if (d == null)
 					return "no drop-down list " + arg;
 				d.selectedIndex = (int)n;
-				return Fire(arg, "ValueChange");
+				return Fire(arg, "_ValueChange");
 			case "touch":
 				float x;
 				float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out x);
@@ -122,14 +122,16 @@ public static class Program
 		return null;
 	}
 
-	// Fires the handler the designer wires to the widget: <name>_Click, _ClickDown, _ClickUp, _ValueChange or _DragEnd.
-	static string Fire(string name, string suffix)
+	// Fires, in turn, the handlers the designer wires to the widget (<name>_ClickDown, _ClickUp, _Click, _ValueChange,
+	// _DragEnd), while it is on screen and not passive.
+	static string Fire(string name, params string[] suffixes)
 	{
 		iGUIElement e = Widget(name);
 		if (e == null)
 			return "no widget " + name;
-		if (e.interactive)
-			e.Fire("_" + suffix.Replace("Tap", "Click"));
+		foreach (string suffix in suffixes)
+			if (e.interactive)
+				e.Fire(suffix);
 		return null;
 	}
 

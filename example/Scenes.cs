@@ -8,7 +8,16 @@ using iGUI;
 
 public static class Scenes
 {
-	public static readonly string[] Names = { "Welcome", "World" };
+	// Build indices: 0 the splash, 1 the menu, 2.. the tracks (track k is loaded as k % 16 + 2, or by its scene name).
+	public static string[] Names()
+	{
+		string[] names = new string[18];
+		names[0] = "Welcome";
+		names[1] = "World";
+		for (int k = 0; k < 16 && k < XML_DB.g_lis_Scene.Count; k++)
+			names[k + 2] = XML_DB.g_lis_Scene[k].strLoadScene;
+		return names;
+	}
 	// The screens of the loaded scene: root widget and the widgets by field name.
 	public static readonly List<KeyValuePair<iGUIRoot, Dictionary<string, iGUIElement>>> Screens = new List<KeyValuePair<iGUIRoot, Dictionary<string, iGUIElement>>>();
 
@@ -23,16 +32,16 @@ public static class Scenes
 		"container10:button54 button55 image88 image93 image94;" +
 		"container11:button15 button16 button17 button18 button68 button69 image104 image108 image109 image113 image115 image179 image262 image263 intHorizontalSlider1;" +
 		"container12:label20 label21 label23 label24 label25;container13:label29 label31 label32;container14:label35 label36 label37;" +
-		"container15:container31 button30 button31 button32 button66 button67 image142 image143 image146 image264 image265 intHorizontalSlider2;container31:button74;" +
+		"container15:container31 container32 button31 button32 button66 button67 label39 label41 label47 image146;container31:button30 button74 image142 image143 image264 image265 intHorizontalSlider2;" +
 		"container18:button1 button2;container19:textfield1 button41 label53 label54 label67 image188 image203;" +
 		"container20:button42 button43 button44 button45 button46 button47 button48 button49 button58 button59 dropDownList1 scrollView2 label17 label18 label19 label43 label46 label56;" +
 		"container21:button35 button36 button37 button38 button39 button40 label118 label125;container22:progressBar1;container23:button20;" +
 		"container24:button60 label115 label116;container25:button61 image43 image44 image45 image46 image47 image50 image70 image75 image76;" +
 		"container26:button63 button64;container27:button71 button72 button86 label126;container28:button75 button76 button77 button78 image62 image63 label132 label134 label135 label136;" +
-		"container29:button73 button82 button83 button85 label128 label129;container30:button87 button88 label141 label142 label143 label144 label145 image90 image91;" +
-		"container32:container33 container35 container36 button3 button90 button91 button92 button93 button94 button96 button97;" +
-		"container33:button95 button99 button100 button101 button102 button103 button104 button142 label6 label150 label153;" +
-		"container35:label5 label38 label39 label41 label47 label48 image1 image126;" +
+		"container29:button82 button83 button85 label128 label129;container30:button87 label141 label142 label143 label144 label145 image90 image91;" +
+		"container32:container33 container35 container36 button3 button90 button99 button91 button92 button93 button94 button96 button97;" +
+		"container33:button95 button100 button101 button102 button103 button104 button142 label6 label150 label153;" +
+		"container35:label5 label38 label48 image1 image126;" +
 		"container36:button113 button114 button115 button116 button117 button118 button119 button120 button121 button122 button123 button126 button127 button128 image234 image235 label155 label156;" +
 		"container37:button135 button136 button137 label185 label216;container38:button140 button141 label217";
 
@@ -50,8 +59,12 @@ public static class Scenes
 		w.g_n_PlatformID = 0;
 		w.g_n_NetVersion = 1;
 		w.bgmMusic = w.gameObject.AddComponent<AudioSource>();
-		Screens[0].Value["container38"].enabled = false;
-		Screen<iGUICode_pelsalia>("pelsalia", "");
+		w.dropDownList1.options = new GUIContent[18];
+		for (int i = 0; i < 18; i++)
+			w.dropDownList1.options[i] = new GUIContent();
+		w.container38.enabled = false;
+		Screen<iGUICode_pelsalia>("pelsalia", "container1:button1;container2:button4 button5 button6 button24;container8:button14;container9:button16;" +
+			"container10:button17 button18;container11:button19 button23;container13:button25;container14:button26 image57");
 		Add<MainCoreUI>("MainCoreUI");
 		Once<GlobalParam>("GlobalParam");
 		Add<gpic>("gpic");
@@ -99,8 +112,8 @@ public static class Scenes
 		return c;
 	}
 
-	// One screen as the iGUI designer leaves it: the script on the root, a child object per widget field,
-	// named after the field, with the field linked to it; containers hold the widgets the tree gives them.
+	// One screen as the iGUI designer leaves it: the screen's script with its root under it, a child object per
+	// widget field, named after the field, with the field linked to it; containers hold what the tree gives them.
 	static T Screen<T>(string name, string tree) where T : MonoBehaviour
 	{
 		GameObject go = new GameObject(name);

@@ -2,11 +2,12 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 
 public class StartTests
 {
-	// The lines of one top-level container on the screen (its line and the indented ones under it).
+	// The lines of one top-level container on the screen: its own line and the indented ones under it.
 	static string[] Block(string screen, string container)
 	{
 		string[] lines = screen.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
@@ -14,15 +15,20 @@ public class StartTests
 	}
 
 	[Fact]
-	public void Start_shows_the_menu_hub_and_answers_taps()
+	public void Start_reaches_the_menu_hub_and_answers_taps()
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Directory.CreateTempSubdirectory("game").FullName);
-		string money = ((int)XML_DB.g_lis_GV_I[0].nValue).ToString("c0", CultureInfo.InvariantCulture);
+		XElement coins = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Resources/xml/GV_I.xml")).Root.Elements().First(e => (string)e.Attribute("ID") == "0");
+		string money = ((int)coins.Attribute("Value")).ToString("c0", CultureInfo.InvariantCulture);
 		using (ExampleProcess game = new ExampleProcess())
 		{
+			// First run: the language flags, then the daily reward, over the hub.
+			Assert.NotEmpty(Block(game.Screen, "container25"));
+			game.Send("tap image43");
+			Assert.NotEmpty(Block(game.Send("tap button61"), "container30"));
+			game.Send("tap button87");
 			string[] hub = Block(game.Screen, "container2");
 			Assert.NotEmpty(hub);
-			Assert.Contains(hub, l => l.Contains(money));
+			Assert.Contains(hub, l => l.Trim() == "label55 " + money);
 			Assert.Contains(hub, l => l.Trim().StartsWith("button98"));
 			Assert.Empty(Block(game.Screen, "container6"));
 
