@@ -1,3 +1,4 @@
+// Stand-in for UnityEngine.KeyCode (Unity engine): the key codes src/ reads.
 using System;
 using System.Collections;
 using System.Collections.Generic;
