@@ -8,16 +8,14 @@ using iGUI;
 
 public static class Scenes
 {
-	// Build indices: 0 the splash, 1 the menu, 2.. the tracks (track k is loaded as k % 16 + 2, or by its scene name).
+	// Build indices: 0 the splash, 1 the menu, 2.. the tracks (Tracks.cs).
 	public static string[] Names()
 	{
-		string[] names = new string[18];
-		names[0] = "Welcome";
-		names[1] = "World";
-		for (int k = 0; k < 16 && k < XML_DB.g_lis_Scene.Count; k++)
-			names[k + 2] = XML_DB.g_lis_Scene[k].strLoadScene;
-		return names;
+		List<string> names = new List<string> { "Welcome", "World" };
+		names.AddRange(Tracks.Names);
+		return names.ToArray();
 	}
+
 	// The screens of the loaded scene: root widget and the widgets by field name.
 	public static readonly List<KeyValuePair<iGUIRoot, Dictionary<string, iGUIElement>>> Screens = new List<KeyValuePair<iGUIRoot, Dictionary<string, iGUIElement>>>();
 
@@ -53,8 +51,11 @@ public static class Scenes
 			Screen<iGUICode_Welcome>("Welcome", "container1:image1");
 			return;
 		}
-		if (n != 1)
+		if (n >= 2)
+		{
+			Tracks.Build(n);
 			return;
+		}
 		iGUICode_World w = Screen<iGUICode_World>("World", WorldTree);
 		w.g_n_PlatformID = 0;
 		w.g_n_NetVersion = 1;

@@ -1,6 +1,7 @@
 // Runs the example (Example.dll, copied next to the tests) as a second process on a fresh data folder:
-// writes typed commands to it and reads back each answer (the lines up to an empty line).
+// environment adds variables (e.g. http_proxy); writes typed commands to it and reads back each answer (the lines up to an empty line).
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
@@ -13,7 +14,7 @@ public sealed class ExampleProcess : IDisposable
 	public string DataDir { get; }
 	public string Screen { get; private set; }
 
-	public ExampleProcess(string dataDir = null)
+	public ExampleProcess(string dataDir = null, IDictionary<string, string> environment = null)
 	{
 		DataDir = dataDir ?? Directory.CreateTempSubdirectory("game").FullName;
 		ProcessStartInfo si = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = DataDir };
@@ -21,6 +22,8 @@ public sealed class ExampleProcess : IDisposable
 		si.Environment["GAME_DATA_DIR"] = DataDir;
 		si.Environment.Remove("http_proxy");
 		si.Environment.Remove("HTTP_PROXY");
+		foreach (KeyValuePair<string, string> kv in environment ?? new Dictionary<string, string>())
+			si.Environment[kv.Key] = kv.Value;
 		p = Process.Start(si);
 		p.ErrorDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
 		p.BeginErrorReadLine();

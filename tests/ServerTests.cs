@@ -1,0 +1,273 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Xml.Linq;
+using Xunit;
+
+// The server jobs, each from the program's start against the stand-in server (Server.dll, copied next to the tests)
+// started on a free loopback port; the game reaches it through http_proxy.
+public class ServerTests
+{
+	sealed class GameServer : IDisposable
+	{
+		readonly Process p;
+		public string DataDir { get; } = Directory.CreateTempSubdirectory("server").FullName;
+		public int Port { get; }
+
+		// state: the server's state.json written before the start (seeded data), args: --version / --xml
+		public GameServer(string state = null, params string[] args)
+		{
+			if (state != null)
+				File.WriteAllText(Path.Combine(DataDir, "state.json"), state);
+			ProcessStartInfo si = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
+			foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Server.dll"), "--port", "0", "--data", DataDir, "--xml", Path.Combine(AppContext.BaseDirectory, "Resources/xml") }.Concat(args))
+				si.ArgumentList.Add(a);
+			p = Process.Start(si);
+			p.BeginErrorReadLine();
+			string line = p.StandardOutput.ReadLine();
+			Port = int.Parse(line.Substring(line.LastIndexOf(':') + 1));
+		}
+
+		public string State => File.ReadAllText(Path.Combine(DataDir, "state.json"));
+
+		public void Dispose()
+		{
+			p.Kill(true);
+			p.WaitForExit();
+			p.Dispose();
+			try { Directory.Delete(DataDir, true); } catch (IOException) { }
+		}
+	}
+
+	static Dictionary<string, string> Proxy(int port) => new Dictionary<string, string> { ["http_proxy"] = "http://127.0.0.1:" + port };
+
+	static ExampleProcess Game(int port, string dataDir = null) => new ExampleProcess(dataDir, Proxy(port));
+
+	// First run: language flags, then the daily reward, to the hub.
+	static ExampleProcess FirstRun(int port)
+	{
+		ExampleProcess game = Game(port);
+		game.Send("tap image43");
+		game.Send("tap button61");
+		game.Send("tap button87");
+		return game;
+	}
+
+	static string[] Block(string screen, string container)
+	{
+		string[] lines = screen.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+		return lines.SkipWhile(l => l != container).TakeWhile((l, i) => i == 0 || l.StartsWith(" ")).Select(l => l.Trim()).ToArray();
+	}
+
+	// The saved progress (XML_DB.xml): GV_I values and GV_LG values.
+	static string[] Saved(string dataDir, int part)
+	{
+		string data = (string)XDocument.Load(Path.Combine(dataDir, "XML_DB.xml")).Root.Attribute("Data");
+		return data.Split('@')[part].Split(',');
+	}
+
+	// A copy of the game's data folder with the coins (GV_I[0]) set, as a restart with a changed save.
+	static string CopyWithCoins(string dataDir, int coins)
+	{
+		string dir = Directory.CreateTempSubdirectory("game").FullName;
+		foreach (string f in Directory.GetFiles(dataDir))
+			File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+		XDocument doc = XDocument.Load(Path.Combine(dir, "XML_DB.xml"));
+		string[] parts = ((string)doc.Root.Attribute("Data")).Split('@');
+		string[] gv = parts[0].Split(',');
+		gv[0] = coins.ToString(CultureInfo.InvariantCulture);
+		parts[0] = string.Join(",", gv);
+		doc.Root.SetAttributeValue("Data", string.Join("@", parts));
+		doc.Save(Path.Combine(dir, "XML_DB.xml"));
+		return dir;
+	}
+
+	static string Money(int coins) => "label55 " + coins.ToString("c0", CultureInfo.InvariantCulture);
+
+	// The FB invite reward opens the rank-submit popup (type 5); the name goes to the server as a PostIndiv.
+	static void PostFbInvite(ExampleProcess game, string name)
+	{
+		game.Send("tap button57");
+		Assert.NotEmpty(Block(game.Screen, "container19"));
+		game.Send("type textfield1 " + name);
+		game.Send("tap button41");
+		game.Send("seconds 1");
+	}
+
+	[Fact]
+	public void Ranking_board_lists_the_names_and_scores_that_the_game_posted()
+	{
+		using (GameServer server = new GameServer())
+		using (ExampleProcess game = FirstRun(server.Port))
+		{
+			PostFbInvite(game, "Maverick");
+			Assert.Empty(Block(game.Screen, "container19"));
+			Assert.Contains("\"Name\": \"Maverick\"", server.State);
+			// done0_<UID>: the server's UID is kept
+			Assert.Equal("1", Saved(game.DataDir, 0)[25]);
+
+			game.Send("tap button6");
+			game.Send("tap button59");
+			game.Send("seconds 1");
+			Assert.Contains("label17 LB_T_17 2", Block(game.Screen, "container20"));
+			Assert.Contains("dropDownList1", Block(game.Screen, "container20"));
+			// the rows reach the board (the row widgets 184-213 are not on the example's screen yet; the game prints the reply)
+			Assert.Contains("Maverick\t1\t0", game.Log);
+		}
+	}
+
+	[Fact]
+	public void Ranking_board_with_no_scores_shows_the_empty_text()
+	{
+		using (GameServer server = new GameServer())
+		using (ExampleProcess game = FirstRun(server.Port))
+		{
+			game.Send("tap button6");
+			game.Send("tap button59");
+			game.Send("seconds 1");
+			Assert.Contains("label17 LB_T_17 2", Block(game.Screen, "container20"));
+			Assert.Contains("Empty", game.Log);
+		}
+	}
+
+	[Fact]
+	public void Ranking_board_with_the_server_down_leaves_the_list_unfilled()
+	{
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		int port = ((IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		using (ExampleProcess game = FirstRun(port))
+		{
+			game.Send("tap button6");
+			game.Send("tap button59");
+			game.Send("seconds 1");
+			// the reply is empty: the error popup (image201, not on the example's screen yet), no list text
+			string[] board = Block(game.Screen, "container20");
+			Assert.Contains("dropDownList1", board);
+			Assert.Contains("label17 LB_T_17 0", board);
+		}
+	}
+
+	[Fact]
+	public void Cloud_restore_brings_back_the_backed_up_money()
+	{
+		using (GameServer server = new GameServer())
+		{
+			string first;
+			using (ExampleProcess game = FirstRun(server.Port))
+				first = CopyWithCoins(game.DataDir, 4321);
+			string second;
+			using (ExampleProcess game = Game(server.Port, first))
+			{
+				Assert.Contains(Money(4321), game.Screen);
+				game.Send("tap button134");
+				game.Send("tap button135");
+				game.Send("seconds 1");
+				Assert.Contains("label216 Backup done", Block(game.Screen, "container37"));
+				second = CopyWithCoins(game.DataDir, 7);
+			}
+			using (ExampleProcess game = Game(server.Port, second))
+			{
+				Assert.Contains(Money(7), game.Screen);
+				game.Send("tap button134");
+				game.Send("tap button136");
+				game.Send("seconds 1");
+				Assert.Contains("label216 Restore done", Block(game.Screen, "container37"));
+				Assert.Contains(Money(4321), game.Screen);
+			}
+		}
+	}
+
+	[Fact]
+	public void Cloud_restore_with_no_backup_says_so()
+	{
+		using (GameServer server = new GameServer())
+		using (ExampleProcess game = FirstRun(server.Port))
+		{
+			game.Send("tap button134");
+			game.Send("tap button136");
+			game.Send("seconds 1");
+			Assert.Contains("label216 No backup", Block(game.Screen, "container37"));
+		}
+	}
+
+	[Fact]
+	public void Game_init_keeps_the_server_time_offset_and_a_newer_version_forces_the_upgrade()
+	{
+		using (GameServer server = new GameServer(null, "--version", "9.0.0"))
+		using (ExampleProcess game = Game(server.Port))
+		{
+			string[] box = Block(game.Screen, "container24");
+			Assert.Contains("label115 Upgrade", box);
+			Assert.Contains("label116 Exiting Game", box);
+			// server time = local seconds (DateTime ticks) + LG[2]; LG[3] = the time of this init
+			long local = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
+			string[] lg = Saved(game.DataDir, 1);
+			Assert.InRange(local + long.Parse(lg[2]) - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -30, 30);
+			Assert.InRange(local - long.Parse(lg[3]), 0, 30);
+		}
+	}
+
+	[Fact]
+	public void Game_init_with_the_same_version_shows_no_upgrade()
+	{
+		using (GameServer server = new GameServer())
+		using (ExampleProcess game = FirstRun(server.Port))
+			Assert.Empty(Block(game.Screen, "container24"));
+	}
+
+	const string Promo = "{\"GpicVer\": 2, \"Gpic\": [{\"ID\": 5, \"Visible\": 1, \"ADVPos0\": 0, \"ADVPos1\": 9, \"ADVPos2\": 9, \"PIC_NAME\": \"promo5\","
+		+ " \"PIC_LNK\": \"http://promo.example/pic/promo5.png\", \"LNK_GP\": \"market://details?id=promo5\", \"LNK_IOS\": \"\", \"LNK_AMZ\": \"\"}]}";
+
+	[Fact]
+	public void A_newer_promo_list_brings_its_pictures_and_is_cached_for_the_next_start()
+	{
+		using (GameServer server = new GameServer(Promo))
+		{
+			string next = Directory.CreateTempSubdirectory("game").FullName;
+			using (ExampleProcess game = FirstRun(server.Port))
+			{
+				game.Send("seconds 1");
+				Assert.True(File.Exists(Path.Combine(game.DataDir, "promo5.png")));
+				Assert.Contains("market://details?id=promo5", File.ReadAllText(Path.Combine(game.DataDir, "ACR.DAT")));
+				foreach (string f in Directory.GetFiles(game.DataDir))
+					File.Copy(f, Path.Combine(next, Path.GetFileName(f)));
+			}
+			// the next start asks with the cached version (no new list) and shows the cached picture
+			using (ExampleProcess game = Game(server.Port, next))
+			{
+				game.Send("seconds 1");
+				Assert.Contains("Load local image", game.Log);
+				Assert.DoesNotContain("new gp version", game.Log);
+			}
+		}
+	}
+
+	[Fact]
+	public void A_wrong_hash_is_refused_and_the_game_shows_its_error()
+	{
+		string xml = Directory.CreateTempSubdirectory("xml").FullName;
+		XDocument doc = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Resources/xml/BaseValue_S.xml"));
+		doc.Root.Elements().First(e => (string)e.Attribute("ID") == "235").SetAttributeValue("Value", "another-secret");
+		doc.Save(Path.Combine(xml, "BaseValue_S.xml"));
+		using (GameServer server = new GameServer(null, "--xml", xml))
+		using (ExampleProcess game = FirstRun(server.Port))
+		{
+			PostFbInvite(game, "Maverick");
+			Assert.Contains("image203", Block(game.Screen, "container19"));
+			Assert.DoesNotContain("Maverick", server.State);
+			game.Send("tap image188");
+			game.Send("tap button134");
+			game.Send("tap button135");
+			game.Send("seconds 1");
+			Assert.Contains("label216 Backup failed", Block(game.Screen, "container37"));
+		}
+		Directory.Delete(xml, true);
+	}
+}
