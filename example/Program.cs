@@ -15,6 +15,7 @@ public static class Program
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Host.BuildScene = Scenes.Build;
+		Host.LoadPrefab = Tracks.LoadPrefab;
 		Host.SceneNames = Scenes.Names();
 		Host.LoadLevel(0);
 		for (int i = 0; i < 1000 && Application.loadedLevel != 1; i++)
