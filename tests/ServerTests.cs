@@ -270,4 +270,115 @@ public class ServerTests
 		}
 		Directory.Delete(xml, true);
 	}
+
+	// A copy of the game's data folder with GV_I values changed, as a restart with a changed save.
+	static string CopyWith(string dataDir, int index, int value)
+	{
+		string dir = CopyWithCoins(dataDir, int.Parse(Saved(dataDir, 0)[0], CultureInfo.InvariantCulture));
+		XDocument doc = XDocument.Load(Path.Combine(dir, "XML_DB.xml"));
+		string[] parts = ((string)doc.Root.Attribute("Data")).Split('@');
+		string[] gv = parts[0].Split(',');
+		gv[index] = value.ToString(CultureInfo.InvariantCulture);
+		parts[0] = string.Join(",", gv);
+		doc.Root.SetAttributeValue("Data", string.Join("@", parts));
+		doc.Save(Path.Combine(dir, "XML_DB.xml"));
+		return dir;
+	}
+
+	[Fact]
+	public void After_a_race_with_kills_the_name_posts_the_score_and_the_menu_goes_on_to_the_tracks()
+	{
+		using (GameServer server = new GameServer())
+		{
+			string back;
+			int total;
+			using (ExampleProcess game = FirstRun(server.Port))
+			{
+				foreach (string w in new[] { "button98", "button12", "button16", "button29" })
+					game.Send("tap " + w);
+				game.Send("seconds 40");
+				Assert.NotEmpty(Block(game.Screen, "container2"));
+				// the race end saved its kills (GV_I[49]); its return button (button3, not on the example's screen) saves the same with GV_I[44] = 1
+				Assert.NotEqual("0", Saved(game.DataDir, 0)[49]);
+				total = int.Parse(Saved(game.DataDir, 0)[18]) + int.Parse(Saved(game.DataDir, 0)[49]);
+				back = CopyWith(game.DataDir, 44, 1);
+			}
+			using (ExampleProcess game = Game(server.Port, back))
+			{
+				game.Send("seconds 1");
+				Assert.NotEmpty(Block(game.Screen, "container19"));
+				game.Send("type textfield1 ab");
+				game.Send("tap button41");
+				game.Send("seconds 1");
+				Assert.NotEmpty(Block(game.Screen, "container19"));
+				Assert.DoesNotContain("\"Name\"", server.State);
+				game.Send("type textfield1 Maverick");
+				game.Send("tap button41");
+				game.Send("seconds 2");
+				Assert.Contains("\"Name\": \"Maverick\"", server.State);
+				Assert.Contains("\"Total\": " + total, server.State);
+				// done1_<UID>: the server's UID is kept
+				Assert.Equal("1", Saved(game.DataDir, 0)[25]);
+				Assert.Empty(Block(game.Screen, "container19"));
+				Assert.NotEmpty(Block(game.Screen, "container11"));
+			}
+		}
+	}
+
+	// The widget of the loaded scene's screens, its handlers fired as a tap does while it is on screen and not passive.
+	static void Tap(string name)
+	{
+		foreach (KeyValuePair<iGUI.iGUIRoot, Dictionary<string, iGUI.iGUIElement>> s in Scenes.Screens)
+			if (s.Value.TryGetValue(name, out iGUI.iGUIElement e))
+			{
+				foreach (string suffix in new[] { "_ClickDown", "_ClickUp", "_Click" })
+					if (e.interactive)
+						e.Fire(suffix);
+				UnityEngine.Host.Run(5);
+				return;
+			}
+		Assert.Fail("no widget " + name);
+	}
+
+	// SmartIAP's test switch is static, so the game runs in this process (XML_DB loads once per process and is shared
+	// with XmlDbTests: the coins are read before and after).
+	[Fact]
+	public void A_paid_coin_pack_is_credited_and_the_purchase_posted()
+	{
+		if (Environment.GetEnvironmentVariable("GAME_DATA_DIR") == null)
+			Environment.SetEnvironmentVariable("GAME_DATA_DIR", Directory.CreateTempSubdirectory("game").FullName);
+		using (GameServer server = new GameServer())
+		{
+			Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
+			SmartIAP.TestPaid = true;
+			try
+			{
+				UnityEngine.Host.BuildScene = Scenes.Build;
+				UnityEngine.Host.LoadPrefab = Tracks.LoadPrefab;
+				UnityEngine.Host.SceneNames = Scenes.Names();
+				UnityEngine.Host.LoadLevel(0);
+				for (int i = 0; i < 1000 && UnityEngine.Application.loadedLevel != 1; i++)
+					UnityEngine.Host.Frame();
+				UnityEngine.Host.Run(180);
+				foreach (string w in new[] { "image43", "button61", "button87", "button4", "button34" })
+					Tap(w);
+				int coins = (int)XML_DB.g_lis_GV_I[0].nValue;
+				// button39: the smallest pack (S[124], I[5] coins)
+				Tap("button39");
+				// the post is answered in real time: frames run until the server has it and the coins came (at most 20 s)
+				Stopwatch clock = Stopwatch.StartNew();
+				while ((!server.State.Contains((string)XML_DB.g_lis_BaseValue_S[124].sValue) || (int)XML_DB.g_lis_GV_I[0].nValue == coins) && clock.Elapsed < TimeSpan.FromSeconds(20))
+					UnityEngine.Host.Frame();
+				UnityEngine.Host.Run(30);
+				Assert.Equal(coins + (int)XML_DB.g_lis_BaseValue_I[5].nValue, (int)XML_DB.g_lis_GV_I[0].nValue);
+				Assert.Contains((string)XML_DB.g_lis_BaseValue_S[124].sValue, server.State);
+				Assert.Contains("GPA.", server.State);
+			}
+			finally
+			{
+				SmartIAP.TestPaid = false;
+				Environment.SetEnvironmentVariable("http_proxy", null);
+			}
+		}
+	}
 }
