@@ -115,7 +115,7 @@ public static class Scenes
 
 	// One screen as the iGUI designer leaves it: the screen's script with its root under it, a child object per
 	// widget field, named after the field, with the field linked to it; containers hold what the tree gives them.
-	static T Screen<T>(string name, string tree) where T : MonoBehaviour
+	public static T Screen<T>(string name, string tree) where T : MonoBehaviour
 	{
 		GameObject go = new GameObject(name);
 		T screen = go.AddComponent<T>();

@@ -29,7 +29,7 @@ public static class Tracks
 	{
 		int k = n - 2;
 		Scenes.Screens.Clear();
-		iGUICode_Scence0 s0 = Screen<iGUICode_Scence0>("Scence0", HudTree);
+		iGUICode_Scence0 s0 = Scenes.Screen<iGUICode_Scence0>("Scence0", HudTree);
 		s0.bgmMusic = s0.gameObject.AddComponent<AudioSource>();
 		// The touch controls' places (pixels from the top left): the pad and its ball, brake, boost, gun, missile, mine.
 		s0.image96.rect = new Rect(40, 440, 240, 240);
@@ -112,39 +112,6 @@ public static class Tracks
 		BoxCollider box = go.AddComponent<BoxCollider>();
 		box.size = new Vector3(TrackWidth, TrackWidth, 2f);
 		box.isTrigger = true;
-	}
-
-	// The race HUD as the iGUI designer leaves it: a widget per iGUI field, named after it, in its container.
-	static T Screen<T>(string name, string tree) where T : MonoBehaviour
-	{
-		GameObject go = new GameObject(name);
-		T screen = go.AddComponent<T>();
-		iGUIRoot root = null;
-		Dictionary<string, iGUIElement> widgets = new Dictionary<string, iGUIElement>();
-		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
-		{
-			if (!typeof(iGUIElement).IsAssignableFrom(f.FieldType))
-				continue;
-			iGUIElement e = (iGUIElement)new GameObject(f.Name).AddComponent(f.FieldType);
-			e.variableName = f.Name;
-			f.SetValue(f.IsStatic ? null : screen, e);
-			if (e is iGUIRoot)
-				root = (iGUIRoot)e;
-			widgets[f.Name] = e;
-		}
-		root.transform.parent = go.transform;
-		Dictionary<string, string> parent = new Dictionary<string, string>();
-		foreach (string group in tree.Split(';'))
-		{
-			string[] kv = group.Split(':');
-			foreach (string child in kv[1].Split(' '))
-				parent[child] = kv[0];
-		}
-		foreach (KeyValuePair<string, iGUIElement> kv in widgets)
-			if (kv.Value != root)
-				kv.Value.transform.parent = parent.ContainsKey(kv.Key) ? widgets[parent[kv.Key]].transform : root.transform;
-		Scenes.Screens.Add(new KeyValuePair<iGUIRoot, Dictionary<string, iGUIElement>>(root, widgets));
-		return screen;
 	}
 
 	// ---------------------------------------------------------------- prefabs
