@@ -64,8 +64,7 @@ public static class Scenes
 		for (int i = 0; i < 18; i++)
 			w.dropDownList1.options[i] = new GUIContent();
 		w.container38.enabled = false;
-		Screen<iGUICode_pelsalia>("pelsalia", "container1:button1;container2:button4 button5 button6 button24;container8:button14;container9:button16;" +
-			"container10:button17 button18;container11:button19 button23;container13:button25;container14:button26 image57");
+		Screen<iGUICode_pelsalia>("pelsalia", Lobby.Tree);
 		Add<MainCoreUI>("MainCoreUI");
 		Once<GlobalParam>("GlobalParam");
 		Add<gpic>("gpic");

@@ -16,6 +16,8 @@ namespace UnityEngine
 		public static List<Touch> Touches = new List<Touch>();
 		public static HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
 		public static List<string> OpenedURLs = new List<string>();
+		// Run at the start of each frame: network stand-ins deliver what arrived since the last frame.
+		public static event Action BeforeFrame;
 
 		internal static List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
 		internal static int s_PendingLevel = -1;
@@ -52,6 +54,7 @@ namespace UnityEngine
 				s_PendingPause = false;
 				Pause(PauseSeconds);
 			}
+			BeforeFrame?.Invoke();
 			Time.frameCount++;
 			Time.realtimeSinceStartup += Time.s_FrameTime;
 			float dt = Time.s_FrameTime * Time.timeScale;
