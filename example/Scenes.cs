@@ -58,7 +58,7 @@ public static class Scenes
 		}
 		iGUICode_World w = Screen<iGUICode_World>("World", WorldTree);
 		w.g_n_PlatformID = 0;
-		w.g_n_NetVersion = 1;
+		w.g_n_NetVersion = int.Parse(Environment.GetEnvironmentVariable("GAME_NET_VERSION") ?? "100");
 		w.bgmMusic = w.gameObject.AddComponent<AudioSource>();
 		w.dropDownList1.options = new GUIContent[18];
 		for (int i = 0; i < 18; i++)
@@ -71,8 +71,9 @@ public static class Scenes
 		NetCoreWork net = Once<NetCoreWork>("NetCoreWork");
 		if (net.GetComponent<NetworkView>() == null)
 			net.gameObject.AddComponent<NetworkView>();
-		Add<PhotonView>("PhotonWork").gameObject.AddComponent<PhotonWork>();
-		Once<PhotonCore>("PhotonCore");
+		PhotonCore photon = Once<PhotonCore>("PhotonCore");
+		if (photon.GetComponent<PhotonView>() == null)
+			photon.gameObject.AddComponent<PhotonView>().gameObject.AddComponent<PhotonWork>();
 		Add<welvitra_adv_work>("welvitra_adv_work");
 		Add<welvitra_fb_work>("welvitra_fb_work");
 		Once<welvitra_iap_work>("welvitra_iap_work");

@@ -299,6 +299,32 @@ public class NetCoreWork : MonoBehaviour
 		}
 		
 	}
+	void OnServerInitialized()
+	{
+		g_n_ServerInitialized = 1;
+		g_n_Server = 1;
+		g_str_PlayerID = "_" + Network.player.ToString() + "_";
+		BT_SetThisBeHost();
+	}
+	void OnConnectedToServer()
+	{
+		g_str_PlayerID = "_" + Network.player.ToString() + "_";
+		g_n_Connect2Server = 1;
+	}
+	void OnPlayerConnected(NetworkPlayer player)
+	{
+		Member_Add("_" + player.ToString() + "_");
+	}
+	void OnPlayerDisconnected(NetworkPlayer player)
+	{
+		Member_Remove("_" + player.ToString() + "_");
+		g_b_ReqUpdate = true;
+		Client_Quit("_" + player.ToString() + "_");
+	}
+	void OnDisconnectedFromServer()
+	{
+		g_n_ServerDown = 1;
+	}
 	#endregion
 	#endregion
 	#region -------------------------------------------------Send/Receive

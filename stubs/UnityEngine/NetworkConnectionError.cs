@@ -3,6 +3,6 @@ namespace UnityEngine
 {
 	public enum NetworkConnectionError
 	{
-		NoError, ConnectionFailed, AlreadyConnectedToAnotherServer
+		NoError, ConnectionFailed, AlreadyConnectedToAnotherServer, CreateSocketOrThreadFailure
 	}
 }

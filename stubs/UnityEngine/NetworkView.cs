@@ -1,13 +1,15 @@
-// Stand-in for UnityEngine.NetworkView (Unity's old networking): RPCs run on this GameObject's scripts when this peer is a target;
-// there is no transport yet, so other peers get nothing.
+// Stand-in for UnityEngine.NetworkView (Unity's old networking): RPCs go through Network's transport to the view of the same
+// view ID on the targets of the RPCMode (All includes this peer). Views are numbered in the order they are made.
 namespace UnityEngine
 {
 	public class NetworkView : UnityEngine.Behaviour
 	{
+		static int s_LastID;
+		internal int m_ViewID = ++s_LastID;
+
 		public void RPC(string name, RPCMode mode, params object[] args)
 		{
-			if (mode == RPCMode.All || (mode == RPCMode.Server && Network.peerType == NetworkPeerType.Server))
-				Network.InvokeRPC(gameObject, name, args);
+			Network.Send(this, name, mode, args);
 		}
 	}
 }
