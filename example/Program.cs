@@ -38,6 +38,8 @@ public static class Program
 				Host.Run(FramesAfterCommand);
 				Show();
 			}
+			if (Application.quitRequested)
+				break;
 		}
 	}
 
@@ -99,6 +101,8 @@ public static class Program
 			case "away":
 				Host.PauseSeconds = n;
 				return null;
+			case "banner":
+				return GoogleMobileAd.ClickBanner() ? null : "no banner on screen";
 			case "show":
 				return null;
 		}
@@ -136,7 +140,9 @@ public static class Program
 		return null;
 	}
 
-	// The enabled containers of the roots that are on, with their enabled widgets, one line each.
+	static int s_Opened;
+
+	// The enabled containers of the roots that are on, with their enabled widgets, one line each; then the links opened since.
 	static void Show()
 	{
 		foreach (KeyValuePair<iGUIRoot, Dictionary<string, iGUIElement>> s in Scenes.Screens)
@@ -151,6 +157,8 @@ public static class Program
 					Print(c, 0);
 			}
 		}
+		for (; s_Opened < Host.OpenedURLs.Count; s_Opened++)
+			Console.WriteLine("opened " + Host.OpenedURLs[s_Opened]);
 		Console.WriteLine();
 	}
 

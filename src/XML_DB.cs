@@ -327,6 +327,7 @@ public class XML_DB
 		g_lis_Owner.Add(new clsOwner());
 
 		lis_CarData = new List<clsCarData>();
+		List<XmlElement> lisCarRows = XML_Rows("Car");
 		for(int i = 0; i < g_lis_Car.Count; i++)
 		{
 			clsCarData cd = new clsCarData();
@@ -334,6 +335,8 @@ public class XML_DB
 			cd.nLock = i == 0 ? 0 : 1;
 			cd.nTrial = 1;
 			cd.nColor = -1;
+			cd.nSpeed = int.Parse(lisCarRows[i].GetAttribute("nSpeed"));
+			cd.nAcc = int.Parse(lisCarRows[i].GetAttribute("nAcc"));
 			lis_CarData.Add(cd);
 		}
 
