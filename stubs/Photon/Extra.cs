@@ -2,6 +2,7 @@
 public class Room : RoomInfo
 {
 	public Room(string name, int playerCount, byte maxPlayers) : base(name, playerCount, maxPlayers) { }
+	internal void Count(int n) { playerCount = n; }
 }
 public class TypedLobby
 {

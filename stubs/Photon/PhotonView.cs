@@ -1,12 +1,13 @@
-// Stand-in for Photon Unity Networking (PhotonView): RPCs to All run at once on this GameObject's scripts; Others go through
-// the relay server, which is not built yet, so they reach nobody.
+// Stand-in for Photon Unity Networking (PhotonView): RPCs reach the [PunRPC] methods on the GameObject of the view with the
+// same viewID on every peer of the room, through the relay (PhotonNetwork); All runs on this peer too.
 using UnityEngine;
 
 public class PhotonView : Photon.MonoBehaviour
 {
+	public int viewID;
+
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
 	{
-		if (target == PhotonTargets.All)
-			Network.InvokeRPC(gameObject, methodName, parameters);
+		PhotonNetwork.RPC(this, methodName, target, parameters);
 	}
 }

@@ -2,7 +2,8 @@
 // purchases, promo pictures) and for the Facebook profile-picture host. The game's WWW reaches it as an HTTP proxy
 // (http_proxy=http://127.0.0.1:PORT): requests carry absolute URLs and are routed by path (and host where paths are shared).
 // Field names, server URLs and the hash secret are read from the game data (BaseValue_S.xml).
-// Start: dotnet run --project stubs/Server -- [--port N] [--data DIR] [--xml DIR] [--version X.Y.Z]
+// Start: dotnet run --project stubs/Server -- [--port N] [--data DIR] [--xml DIR] [--version X.Y.Z] [--photon N]
+// (--photon: the port of the Photon relay in Relay.cs; by default the next port after --port, or a free one with --port 0)
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -66,7 +67,7 @@ public static class Server
 
 	public static async Task Main(string[] args)
 	{
-		int port = 8080;
+		int port = 8080, photon = -1;
 		string xmlDir = null;
 		for (int i = 0; i + 1 < args.Length; i += 2)
 		{
@@ -76,6 +77,7 @@ public static class Server
 				case "--data": g_statePath = Path.Combine(args[i + 1], "state.json"); break;
 				case "--xml": xmlDir = args[i + 1]; break;
 				case "--version": g_state.Version = args[i + 1]; break;
+				case "--photon": photon = int.Parse(args[i + 1]); break;
 			}
 		}
 		string version = g_state.Version;
@@ -100,7 +102,8 @@ public static class Server
 		Console.WriteLine("listening on 127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
 		Console.Out.Flush();
 		Save();
-		// a Photon relay can be started here next to the HTTP listener
+		Console.WriteLine("photon on 127.0.0.1:" + Relay.Start(photon >= 0 ? photon : port == 0 ? 0 : port + 1));
+		Console.Out.Flush();
 		while (true)
 			_ = Serve(await listener.AcceptTcpClientAsync());
 	}

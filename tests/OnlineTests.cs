@@ -1,0 +1,269 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.Json.Nodes;
+using System.Threading;
+using System.Xml.Linq;
+using Xunit;
+
+// The online jobs (mode 25), each player a process of the example, against the stand-in server (Server.dll) whose Photon
+// relay the game reaches through PHOTON_SERVER. Messages travel between the processes in real time, so a test runs the
+// players' loops in turn until what it waits for shows (Until).
+public class OnlineTests
+{
+	sealed class GameServer : IDisposable
+	{
+		readonly Process p;
+		public int Port { get; }
+		public int Photon { get; }
+
+		public GameServer()
+		{
+			ProcessStartInfo si = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
+			foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Server.dll"), "--port", "0", "--xml", Path.Combine(AppContext.BaseDirectory, "Resources/xml") })
+				si.ArgumentList.Add(a);
+			p = Process.Start(si);
+			p.BeginErrorReadLine();
+			Port = PortOf(p.StandardOutput.ReadLine());
+			Photon = PortOf(p.StandardOutput.ReadLine());
+		}
+
+		static int PortOf(string line) => int.Parse(line.Substring(line.LastIndexOf(':') + 1));
+
+		public void Dispose()
+		{
+			p.Kill(true);
+			p.WaitForExit();
+			p.Dispose();
+		}
+	}
+
+	// A peer that speaks the relay's line protocol, to fill the room list beyond what a few players make.
+	sealed class Peer : IDisposable
+	{
+		readonly TcpClient tcp = new TcpClient();
+		readonly StreamReader reader;
+		readonly StreamWriter writer;
+
+		public Peer(int port, string op, string room, int max = 6)
+		{
+			tcp.Connect(IPAddress.Loopback, port);
+			reader = new StreamReader(tcp.GetStream());
+			writer = new StreamWriter(tcp.GetStream()) { AutoFlush = true, NewLine = "\n" };
+			writer.WriteLine(new JsonObject { ["op"] = "hello", ["version"] = "v1.0" }.ToJsonString());
+			writer.WriteLine(new JsonObject { ["op"] = op, ["name"] = "ACAR2$" + room, ["visible"] = true, ["open"] = true, ["max"] = max }.ToJsonString());
+			while (!reader.ReadLine().Contains("\"joined\""))
+			{
+			}
+		}
+
+		public void Dispose() => tcp.Close();
+	}
+
+	static Dictionary<string, string> Env(int photon, int http = 0, string version = null)
+	{
+		Dictionary<string, string> env = new Dictionary<string, string> { ["PHOTON_SERVER"] = "127.0.0.1:" + photon };
+		if (http != 0)
+			env["http_proxy"] = "http://127.0.0.1:" + http;
+		if (version != null)
+			env["GAME_NET_VERSION"] = version;
+		return env;
+	}
+
+	// From the first run to the lobby's name panel: language, daily reward, play, online.
+	static ExampleProcess Lobby(Dictionary<string, string> env)
+	{
+		ExampleProcess game = new ExampleProcess(null, env);
+		foreach (string c in new[] { "tap image43", "tap button61", "tap button87", "tap button98", "tap button139" })
+			game.Send(c);
+		return game;
+	}
+
+	// A player who has named himself and is connected (Create and Join no longer passive).
+	static ExampleProcess Player(Dictionary<string, string> env, string name)
+	{
+		ExampleProcess game = Lobby(env);
+		game.Send("type textfield2 " + name);
+		game.Send("tap button1");
+		Until(() => Line(game.Screen, "button4") == "button4 Create Room", game);
+		return game;
+	}
+
+	static ExampleProcess Host(Dictionary<string, string> env, string name, string room)
+	{
+		ExampleProcess game = Player(env, name);
+		game.Send("tap button4");
+		game.Send("type textfield5 " + room);
+		game.Send("tap button17");
+		Until(() => Line(game.Screen, "label16") == "label16 " + name, game);
+		return game;
+	}
+
+	// Opens the room list and joins the room in row 1.
+	static void Join(ExampleProcess guest, ExampleProcess host)
+	{
+		guest.Send("tap button5");
+		Until(() => Line(guest.Screen, "label118") != "label118", guest);
+		guest.Send("tap image45");
+		guest.Send("tap button19");
+		Until(() => Line(guest.Screen, "label70") != null && Line(guest.Screen, "label16") != "label16", guest, host);
+	}
+
+	// Runs the players' loops in turn until cond holds.
+	static void Until(Func<bool> cond, params ExampleProcess[] games)
+	{
+		for (int i = 0; i < 300 && !cond(); i++)
+		{
+			foreach (ExampleProcess g in games)
+				g.Send("frames 5");
+			Thread.Sleep(20);
+		}
+		Assert.True(cond(), string.Join("\n----\n", games.Select(g => g.Screen)));
+	}
+
+	// A widget's line on the screen (trimmed), or null when it is not shown.
+	static string Line(string screen, string widget)
+	{
+		return screen.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l == widget || l.StartsWith(widget + " "));
+	}
+
+	static bool Shows(string screen, string container) => screen.Split('\n').Any(l => l.TrimEnd('\r') == container);
+
+	[Fact]
+	public void Lobby_name_must_have_6_to_18_characters()
+	{
+		using (ExampleProcess game = Lobby(new Dictionary<string, string>()))
+		{
+			Assert.Equal("label1 Online", Line(game.Screen, "label1"));
+			game.Send("type textfield2 Pilot");
+			Assert.Equal("label89 label89 2", Line(game.Send("tap button1"), "label89"));
+			game.Send("type textfield2 PilotWithAVeryLongName");
+			Assert.Equal("label89 label89 3", Line(game.Send("tap button1"), "label89"));
+			Assert.True(Shows(game.Screen, "container1"));
+			game.Send("type textfield2 PilotOne");
+			Assert.Equal("label89 label89 0", Line(game.Screen, "label89"));
+			Assert.True(Shows(game.Send("tap button1"), "container2"));
+			Assert.False(Shows(game.Screen, "container1"));
+			Assert.Equal("PilotOne", (string)XDocument.Load(Path.Combine(game.DataDir, "XML_DB.xml")).Root.Attribute("Rec_Name"));
+		}
+	}
+
+	[Fact]
+	public void Connecting_is_shown_and_a_down_server_leaves_only_back()
+	{
+		TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+		silent.Start();
+		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+		closed.Start();
+		int down = ((IPEndPoint)closed.LocalEndpoint).Port;
+		closed.Stop();
+		using (ExampleProcess waiting = Lobby(Env(((IPEndPoint)silent.LocalEndpoint).Port)))
+		using (ExampleProcess game = Lobby(Env(down)))
+		{
+			waiting.Send("type textfield2 PilotOne");
+			waiting.Send("tap button1");
+			Assert.Equal("label87 label87 1", Line(waiting.Send("frames 30"), "label87"));
+			Assert.Equal("button4 Create Room (passive)", Line(waiting.Screen, "button4"));
+			Assert.Equal("button6 (passive)", Line(waiting.Screen, "button6"));
+
+			game.Send("type textfield2 PilotTwo");
+			game.Send("tap button1");
+			Until(() => Line(game.Screen, "label87") == "label87 label87 2", game);
+			Assert.Equal("button4 Create Room (passive)", Line(game.Screen, "button4"));
+			Assert.Equal("button5 Join Room (passive)", Line(game.Screen, "button5"));
+			Assert.True(Shows(game.Send("tap button5"), "container2"));
+			Assert.True(Shows(game.Send("tap button6"), "container1"));
+		}
+		silent.Stop();
+	}
+
+	[Fact]
+	public void Created_room_name_is_checked_and_the_host_takes_seat_0()
+	{
+		using (GameServer server = new GameServer())
+		using (ExampleProcess host = Player(Env(server.Photon), "PilotOne"))
+		using (ExampleProcess other = Player(Env(server.Photon), "PilotTwo"))
+		{
+			host.Send("tap button4");
+			Assert.True(Shows(host.Screen, "container10"));
+			Assert.Equal("label94 label94 2", Line(host.Send("type textfield5 ab"), "label94"));
+			Assert.Equal("label94 label94 3", Line(host.Send("type textfield5 RoomNameLongerThan18"), "label94"));
+			host.Send("type textfield5 Ro$m");
+			Assert.True(Shows(host.Send("tap button17"), "container10"));
+			host.Send("type textfield5 RoomA");
+			host.Send("tap button17");
+			Until(() => Line(host.Screen, "label16") == "label16 PilotOne", host);
+			Assert.Equal("image11", Line(host.Screen, "image11"));
+			Assert.Equal("image26", Line(host.Screen, "image26"));
+			Assert.EndsWith(" Room: RoomA", Line(host.Screen, "label128"));
+
+			other.Send("tap button4");
+			Assert.Equal("label94 label94 1", Line(other.Send("type textfield5 RoomA"), "label94"));
+			Assert.True(Shows(other.Send("tap button17"), "container10"));
+		}
+	}
+
+	[Fact]
+	public void Guest_joins_a_listed_room_and_both_see_the_seats()
+	{
+		using (GameServer server = new GameServer())
+		using (ExampleProcess host = Host(Env(server.Photon), "PilotOne", "RoomA"))
+		using (ExampleProcess guest = Player(Env(server.Photon), "PilotTwo"))
+		{
+			guest.Send("tap button5");
+			Until(() => Line(guest.Screen, "label109") == "label109 RoomA", guest);
+			Assert.Equal("label118 1 / 6", Line(guest.Screen, "label118"));
+			Assert.Null(Line(guest.Screen, "button19"));
+			guest.Send("tap image45");
+			guest.Send("tap button19");
+			Until(() => Line(guest.Screen, "label17") == "label17 PilotTwo" && Line(host.Screen, "label17") == "label17 PilotTwo", host, guest);
+			foreach (ExampleProcess g in new[] { host, guest })
+			{
+				Assert.Equal("label16 PilotOne", Line(g.Screen, "label16"));
+				Assert.Equal("image18 rank_car0", Line(g.Screen, "image18"));
+			}
+			Assert.Null(Line(guest.Screen, "image26"));
+			Assert.Null(Line(guest.Screen, "image30"));
+		}
+	}
+
+	[Fact]
+	public void Room_list_pages_by_nine_and_a_full_or_vanished_room_is_not_joined()
+	{
+		using (GameServer server = new GameServer())
+		{
+			List<Peer> peers = Enumerable.Range(1, 9).Select(i => new Peer(server.Photon, "create", "Room" + i)).ToList();
+			Peer gone = new Peer(server.Photon, "create", "Room99");
+			peers.Add(new Peer(server.Photon, "create", "Full"));
+			for (int i = 1; i < 6; i++)
+				peers.Add(new Peer(server.Photon, "join", "Full"));
+			using (ExampleProcess guest = Player(Env(server.Photon), "PilotTwo"))
+			{
+				guest.Send("tap button5");
+				Until(() => Line(guest.Screen, "label117") == "label117 Room9", guest);
+				Assert.Equal("label109 Room1", Line(guest.Screen, "label109"));
+				guest.Send("tap button22");
+				Until(() => Line(guest.Screen, "label109") == "label109 Room99", guest);
+				Assert.Equal("label96 P. 2", Line(guest.Screen, "label96"));
+				Assert.Equal("label100 10", Line(guest.Screen, "label100"));
+				Assert.Equal("label119 6 / 6", Line(guest.Screen, "label119"));
+				Assert.Equal("label111", Line(guest.Screen, "label111"));
+				Assert.Null(Line(guest.Send("tap image46"), "button19"));
+
+				Assert.Equal("button19", Line(guest.Send("tap image45"), "button19"));
+				gone.Dispose();
+				Thread.Sleep(300);
+				guest.Send("frames 1");
+				guest.Send("tap button19");
+				Assert.True(Shows(guest.Screen, "container11"));
+				Assert.Null(Line(guest.Screen, "button19"));
+				Until(() => Line(guest.Screen, "label109") == "label109 Full", guest);
+			}
+			peers.ForEach(p => p.Dispose());
+		}
+	}
+}
