@@ -13,7 +13,7 @@ using Xunit;
 // started on a free loopback port; the game reaches it through http_proxy.
 public class ServerTests
 {
-	sealed class GameServer : IDisposable
+	internal sealed class GameServer : IDisposable
 	{
 		readonly Process p;
 		public string DataDir { get; } = Directory.CreateTempSubdirectory("server").FullName;
@@ -44,12 +44,12 @@ public class ServerTests
 		}
 	}
 
-	static Dictionary<string, string> Proxy(int port) => new Dictionary<string, string> { ["http_proxy"] = "http://127.0.0.1:" + port };
+	internal static Dictionary<string, string> Proxy(int port) => new Dictionary<string, string> { ["http_proxy"] = "http://127.0.0.1:" + port };
 
 	static ExampleProcess Game(int port, string dataDir = null) => new ExampleProcess(dataDir, Proxy(port));
 
 	// First run: language flags, then the daily reward, to the hub.
-	static ExampleProcess FirstRun(int port)
+	internal static ExampleProcess FirstRun(int port)
 	{
 		ExampleProcess game = Game(port);
 		game.Send("tap image43");
@@ -58,14 +58,14 @@ public class ServerTests
 		return game;
 	}
 
-	static string[] Block(string screen, string container)
+	internal static string[] Block(string screen, string container)
 	{
 		string[] lines = screen.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
 		return lines.SkipWhile(l => l != container).TakeWhile((l, i) => i == 0 || l.StartsWith(" ")).Select(l => l.Trim()).ToArray();
 	}
 
 	// The saved progress (XML_DB.xml): GV_I values and GV_LG values.
-	static string[] Saved(string dataDir, int part)
+	internal static string[] Saved(string dataDir, int part)
 	{
 		string data = (string)XDocument.Load(Path.Combine(dataDir, "XML_DB.xml")).Root.Attribute("Data");
 		return data.Split('@')[part].Split(',');
@@ -226,7 +226,7 @@ public class ServerTests
 		+ " \"PIC_LNK\": \"http://promo.example/pic/promo5.png\", \"LNK_GP\": \"market://details?id=promo5\", \"LNK_IOS\": \"\", \"LNK_AMZ\": \"\"}]}";
 
 	[Fact]
-	public void A_newer_promo_list_brings_its_pictures_and_is_cached_for_the_next_start()
+	public void A_newer_promo_list_brings_its_pictures_a_tap_opens_its_link_and_it_is_cached_for_the_next_start()
 	{
 		using (GameServer server = new GameServer(Promo))
 		{
@@ -235,6 +235,8 @@ public class ServerTests
 			{
 				game.Send("seconds 1");
 				Assert.True(File.Exists(Path.Combine(game.DataDir, "promo5.png")));
+				// a tap on slot 0 (image38) opens the picture's store link
+				Assert.Contains("opened market://details?id=promo5", game.Send("tap image38"));
 				Assert.Contains("market://details?id=promo5", File.ReadAllText(Path.Combine(game.DataDir, "ACR.DAT")));
 				foreach (string f in Directory.GetFiles(game.DataDir))
 					File.Copy(f, Path.Combine(next, Path.GetFileName(f)));

@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+// Loaded into the example's process (DOTNET_STARTUP_HOOKS=Tests.dll) by the purchase tests only: sets the billing
+// stand-in's test switches before the program starts, from SMARTIAP_TEST ("paid", "nobilling", "order=X", "receipt=Y").
+internal class StartupHook
+{
+	public static void Initialize()
+	{
+		foreach (string s in (Environment.GetEnvironmentVariable("SMARTIAP_TEST") ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries))
+		{
+			if (s == "paid") SmartIAP.TestPaid = true;
+			else if (s == "nobilling") SmartIAP.TestNoBilling = true;
+			else if (s.StartsWith("order=")) SmartIAP.TestOrderId = s.Substring(6);
+			else if (s.StartsWith("receipt=")) SmartIAP.TestReceiptResponse = s.Substring(8);
+		}
+	}
+}
+
+// Ads, in-app purchases and Facebook through their stand-ins, each from the program's start.
+public class ServicesTests
+{
+	static string[] Block(string screen, string container) => ServerTests.Block(screen, container);
+
+	static string[] Saved(ExampleProcess game) => ServerTests.Saved(game.DataDir, 0);
+
+	static string S(int id) => (string)XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Resources/xml/BaseValue_S.xml")).Root.Elements()
+		.First(e => (string)e.Attribute("ID") == id.ToString()).Attribute("Value");
+
+	// First run to the hub. billing: the billing stand-in's test switches, set by the StartupHook above; port: the stand-in server.
+	static ExampleProcess Start(string billing = null, int port = 0)
+	{
+		Dictionary<string, string> env = port > 0 ? ServerTests.Proxy(port) : new Dictionary<string, string>();
+		if (billing != null)
+		{
+			env["DOTNET_STARTUP_HOOKS"] = Path.Combine(AppContext.BaseDirectory, "Tests.dll");
+			env["SMARTIAP_TEST"] = billing;
+		}
+		ExampleProcess game = new ExampleProcess(null, env);
+		foreach (string w in new[] { "image43", "button61", "button87" })
+			game.Send("tap " + w);
+		return game;
+	}
+
+	// The shop's coin packs; button39 buys the smallest (S[124], BaseValue_I[5] = 1000 coins).
+	static string[] BuySmallestPack(ExampleProcess game)
+	{
+		game.Send("tap button4");
+		string[] packs = Block(game.Send("tap button34"), "container21");
+		game.Send("tap button39");
+		game.Send("seconds 1");
+		return packs;
+	}
+
+	[Fact]
+	public void A_paid_coin_pack_credits_its_coins_raises_the_totals_and_is_posted()
+	{
+		using (ServerTests.GameServer server = new ServerTests.GameServer())
+		using (ExampleProcess game = Start("paid", server.Port))
+		{
+			BuySmallestPack(game);
+			Assert.Contains("label12 ¤1,000 / ADc: 0 / FBs: 0", game.Screen);
+			string[] popup = Block(game.Screen, "container19");
+			Assert.Contains("label53 0", popup);
+			Assert.Contains("label54 1000", popup);
+			Assert.Equal(new[] { "1000", "1000", "1000" }, new[] { 0, 19, 26 }.Select(i => Saved(game)[i]));
+			Assert.Contains("\"ProductID\": \"" + S(124) + "\"", server.State);
+			Assert.Contains("\"OrderID\": \"" + S(241), server.State);
+		}
+	}
+
+	[Fact]
+	public void An_unpaid_purchase_credits_nothing_and_the_coin_packs_come_back()
+	{
+		using (ExampleProcess game = Start())
+		{
+			BuySmallestPack(game);
+			Assert.Contains("button39 Coins Pack 1", Block(game.Screen, "container21"));
+			Assert.Empty(Block(game.Screen, "container19"));
+			Assert.Contains("label12 ¤0 / ADc: 0 / FBs: 0", game.Screen);
+			game.Send("tap button40");
+			Assert.Contains("button34", Block(game.Screen, "container9"));
+		}
+	}
+
+	[Fact]
+	public void Without_billing_support_the_coin_packs_are_passive_with_the_notice()
+	{
+		using (ExampleProcess game = Start("nobilling"))
+		{
+			string[] packs = BuySmallestPack(game);
+			Assert.Contains("button39 Coins Pack 1 (passive)", packs);
+			Assert.Contains(packs, l => l.StartsWith("label125"));
+			Assert.Equal("0", Saved(game)[19]);
+		}
+	}
+
+	// Google: the receipt server's answer credits with the verify code S[240]; a rejected code (S[242]) credits nothing.
+	[Fact]
+	public void The_receipt_answer_credits_only_with_the_verify_code()
+	{
+		foreach ((string answer, string coins) in new[] { (S(240), "1000"), (S(242), "0") })
+			using (ExampleProcess game = Start("paid;order=X-1;receipt=" + answer))
+			{
+				BuySmallestPack(game);
+				Assert.Equal(coins, Saved(game)[19]);
+			}
+	}
+
+	// Google, receipt post failed: the order is posted to the game's server; only an order ID with the prefix S[241] credits.
+	[Fact]
+	public void A_failed_receipt_post_posts_the_order_and_credits_only_the_store_order_prefix()
+	{
+		using (ServerTests.GameServer server = new ServerTests.GameServer())
+		using (ExampleProcess game = Start("paid;order=X-2", server.Port))
+		{
+			BuySmallestPack(game);
+			Assert.Contains("\"OrderID\": \"X-2\"", server.State);
+			Assert.Equal("0", Saved(game)[19]);
+			Assert.Empty(Block(game.Screen, "container19"));
+		}
+	}
+
+	[Fact]
+	public void Free_coins_come_after_an_ad_click_away_10_s_a_sooner_return_asks_to_retry_then_the_cooldown_runs()
+	{
+		using (ExampleProcess game = Start())
+		{
+			game.Send("tap button70");
+			game.Send("tap button83");
+			game.Send("away 1");
+			game.Send("tap button71");
+			Assert.Contains("label126 label126 4", Block(game.Screen, "container27"));
+			Assert.Contains("label55 ¤0", game.Screen);
+			game.Send("away 10.2");
+			game.Send("tap button71");
+			Assert.Contains("label126 label126 2", Block(game.Screen, "container27"));
+			Assert.Contains("label129 ¤500 / ADc: 5 / FBs: 0", Block(game.Screen, "container29 (passive)"));
+			Assert.Contains("button83 5'0 left (passive)", Block(game.Screen, "container29 (passive)"));
+			Assert.Equal(new[] { "500", "5", "5", "5" }, new[] { 0, 20, 22, 27 }.Select(i => Saved(game)[i]));
+		}
+	}
+
+	[Fact]
+	public void A_locked_car_is_unlocked_for_sale_by_an_ad_click()
+	{
+		using (ExampleProcess game = Start())
+		{
+			foreach (string w in new[] { "button5", "image143", "image143", "button31" })
+				game.Send("tap " + w);
+			Assert.Contains("label47 Eagle", game.Screen);
+			game.Send("seconds 6");
+			game.Send("away 10.2");
+			game.Send("tap button140");
+			Assert.Contains("label217 Unlocked", Block(game.Screen, "container38"));
+			Assert.Contains("button66 Buy Car ¤15,000 (passive)", Block(game.Screen, "container15 (passive)"));
+		}
+	}
+
+	[Fact]
+	public void A_banner_click_away_10_s_in_the_menu_gives_the_ad_points_and_the_rank_popup()
+	{
+		using (ExampleProcess game = Start())
+		{
+			game.Send("away 1");
+			game.Send("banner");
+			Assert.Contains("label116 Message", Block(game.Screen, "container24"));
+			game.Send("tap button60");
+			game.Send("away 10.2");
+			game.Send("banner");
+			Assert.Contains("label67 label67 4", Block(game.Screen, "container19"));
+			Assert.Equal(new[] { "1", "1", "1" }, new[] { 20, 22, 27 }.Select(i => Saved(game)[i]));
+		}
+	}
+
+	[Fact]
+	public void A_banner_click_away_10_s_in_the_lobby_gives_the_ad_points_and_the_name_popup()
+	{
+		using (ExampleProcess game = Start())
+		{
+			game.Send("tap button98");
+			game.Send("tap button138");
+			game.Send("away 1");
+			game.Send("banner");
+			Assert.NotEmpty(Block(game.Screen, "container13"));
+			game.Send("tap button25");
+			game.Send("away 10.2");
+			game.Send("banner");
+			Assert.Contains("button26", Block(game.Screen, "container14"));
+			Assert.Equal(new[] { "1", "1", "1" }, new[] { 20, 22, 27 }.Select(i => Saved(game)[i]));
+		}
+	}
+
+	[Fact]
+	public void A_facebook_invite_in_the_menu_gives_the_fb_point_and_the_rank_popup_and_the_page_link_opens()
+	{
+		using (ExampleProcess game = Start())
+		{
+			game.Send("tap button57");
+			Assert.Contains("label67 label67 5", Block(game.Screen, "container19"));
+			Assert.Equal(new[] { "1", "1", "1" }, new[] { 21, 23, 28 }.Select(i => Saved(game)[i]));
+			game.Send("tap image188");
+			game.Send("tap image178");
+			Assert.Contains("opened https://www.facebook.com/ExampleStudioPage", game.Screen);
+		}
+	}
+
+	// The cloud backup is keyed by the Facebook user: the same user (fb_user.txt) on a fresh install restores it.
+	[Fact]
+	public void The_cloud_backup_follows_the_facebook_user_to_a_new_install()
+	{
+		using (ServerTests.GameServer server = new ServerTests.GameServer())
+		{
+			string fbUser;
+			using (ExampleProcess game = Start(null, server.Port))
+			{
+				game.Send("tap button57");
+				game.Send("tap image188");
+				game.Send("tap button134");
+				game.Send("tap button135");
+				game.Send("seconds 1");
+				fbUser = File.ReadAllText(Path.Combine(game.DataDir, "fb_user.txt"));
+				Assert.Contains("\"" + fbUser + "\"", server.State);
+			}
+			string dir = Directory.CreateTempSubdirectory("game").FullName;
+			File.WriteAllText(Path.Combine(dir, "fb_user.txt"), fbUser);
+			using (ExampleProcess game = new ExampleProcess(dir, ServerTests.Proxy(server.Port)))
+			{
+				foreach (string w in new[] { "image43", "button61", "button87", "button134", "button136", "seconds 1" })
+					game.Send(w.StartsWith("seconds") ? w : "tap " + w);
+				Assert.Contains("label216 Restore done", Block(game.Screen, "container37"));
+				Assert.Equal("1", Saved(game)[23]);
+			}
+		}
+	}
+}
