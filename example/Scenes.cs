@@ -22,25 +22,25 @@ public static class Scenes
 	// Which container holds which widget in the World screen (the designer's hierarchy, as the handlers that
 	// switch the containers show it). Widgets not listed hang on the root and are not shown.
 	const string WorldTree =
-		"container2:button4 button5 button6 button7 button8 button9 button10 button57 button62 button70 button98 button134 label55 label62 image14 image178;" +
-		"container1:progressBar2 label101;container3:button19 label2 label3 label52;container4:image30;container5:button21;" +
+		"container2:button4 button5 button6 button7 button8 button9 button10 button57 button62 button70 button88 button98 button134 label55 image178;" +
+		"container1:progressBar2 label101;container3:button19 button20 label2 label3 label52 label62 image14;container4:image30;container5:button21 label99;" +
 		"container6:button11 button12 button13 button14 button112 button138 button139;" +
 		"container7:button22 button23 button24 button25 button26 button27 button28 button29 button56 button80 button81;" +
 		"container9:button33 button34 button50 button51 button52 button53 button129 button130 button131 button132 button133 label8 label9 label10 label11 label12 label173 label174 label175 label176 label177 image6 image7 image8 image245 image246 image247 image248 image249;" +
-		"container10:button54 button55 image88 image93 image94;" +
-		"container11:button15 button16 button17 button18 button68 button69 image104 image108 image109 image113 image115 image179 image262 image263 intHorizontalSlider1;" +
-		"container12:label20 label21 label23 label24 label25;container13:label29 label31 label32;container14:label35 label36 label37;" +
-		"container15:container31 container32 button31 button32 button66 button67 label39 label41 label47 image146;container31:button30 button74 image142 image143 image264 image265 intHorizontalSlider2;" +
+		"container10:button54 button55 label13 label14 image88 image93 image94;" +
+		"container11:button15 button16 button17 button18 button68 button69 label123 image104 image108 image109 image113 image115 image179 image262 image263 intHorizontalSlider1;" +
+		"container12:label20 label21 label23 label24 label25 label58;container13:label26 label29 label31 label32;container14:label33 label35 label36 label37;" +
+		"container15:container31 container32 button31 button32 button66 button67 label122 label39 label41 label47 image146;container31:button30 button74 image142 image143 image264 image265 intHorizontalSlider2;" +
 		"container18:button1 button2;container19:textfield1 button41 label53 label54 label67 image188 image203;" +
 		"container20:button42 button43 button44 button45 button46 button47 button48 button49 button58 button59 dropDownList1 scrollView2 label17 label18 label19 label43 label46 label56;" +
-		"container21:button35 button36 button37 button38 button39 button40 label118 label125;container22:progressBar1;container23:button20;" +
+		"container21:button35 button36 button37 button38 button39 button40 label118 label125;container22:progressBar1;" +
 		"container24:button60 label115 label116;container25:button61 image43 image44 image45 image46 image47 image50 image70 image75 image76;" +
 		"container26:button63 button64;container27:button71 button72 button86 label126;container28:button75 button76 button77 button78 image62 image63 label132 label134 label135 label136;" +
 		"container29:button82 button83 button85 label128 label129;container30:button87 label141 label142 label143 label144 label145 image90 image91;" +
-		"container32:container33 container35 container36 button3 button90 button99 button91 button92 button93 button94 button96 button97;" +
-		"container33:button95 button100 button101 button102 button103 button104 button142 label6 label150 label153;" +
-		"container35:label5 label38 label48 image1 image126;" +
-		"container36:button113 button114 button115 button116 button117 button118 button119 button120 button121 button122 button123 button126 button127 button128 image234 image235 label155 label156;" +
+		"container32:container33 container35 container36 button3 button90 button99 button91 button92 button93 button94 button96 button97 label38;" +
+		"container33:button95 image95 image96 image97 image100;" +
+		"container35:button100 button101 button102 button103 button104 button142 label5 label48 label150 label153 image1 image126;" +
+		"container36:button113 button114 button115 button116 button117 button118 button119 button120 button121 button122 button123 button124 button125 button126 button127 button128 image234 image235 image236 image237 image238 image239 label155 label156 label157;" +
 		"container37:button135 button136 button137 label185 label216;container38:button140 button141 label217";
 
 	public static void Build(int n)
@@ -63,7 +63,10 @@ public static class Scenes
 		w.dropDownList1.options = new GUIContent[18];
 		for (int i = 0; i < 18; i++)
 			w.dropDownList1.options[i] = new GUIContent();
-		w.container38.enabled = false;
+		w.container38.enabled = w.button29.enabled = false;
+		w.image262.rect = w.image264.rect = new Rect(40f, 300f, 120f, 120f);
+		w.image263.rect = w.image265.rect = new Rect(1120f, 300f, 120f, 120f);
+		w.gameObject.AddComponent<SwipeRecognizer>();
 		Screen<iGUICode_pelsalia>("pelsalia", Lobby.Tree);
 		Add<MainCoreUI>("MainCoreUI");
 		Once<GlobalParam>("GlobalParam");
