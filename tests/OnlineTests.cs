@@ -199,7 +199,7 @@ public class OnlineTests
 			Until(() => Line(host.Screen, "label16") == "label16 PilotOne", host);
 			Assert.Equal("image11", Line(host.Screen, "image11"));
 			Assert.Equal("image26", Line(host.Screen, "image26"));
-			Assert.EndsWith(" Room: RoomA", Line(host.Screen, "label128"));
+			Until(() => Line(host.Screen, "label128").EndsWith(" Room: RoomA"), host);
 
 			other.Send("tap button4");
 			Assert.Equal("label94 label94 1", Line(other.Send("type textfield5 RoomA"), "label94"));

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.WWW (Unity engine): a real HTTP GET (or POST with a form) by HttpClient in the background;
-// file:// URLs read the file. The standard http_proxy environment variable, when set, names the proxy every request goes through.
+// file:// URLs read the file. isDone waits for the answer, so a request is answered within the frame that asks, as
+// a local server would answer between two frames. The standard http_proxy environment variable, when set, names the proxy every request goes through.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,6 +14,7 @@ namespace UnityEngine
 	public class WWW
 	{
 		static readonly Dictionary<string, HttpClient> s_Clients = new Dictionary<string, HttpClient>();
+		readonly Task m_Task;
 		volatile bool m_Done;
 		string m_Error;
 		byte[] m_Bytes = new byte[0];
@@ -21,11 +23,11 @@ namespace UnityEngine
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
-			Task.Run(() => Fetch(url, form == null ? null : form.data, form == null ? null : form.headers["Content-Type"]));
+			m_Task = Task.Run(() => Fetch(url, form == null ? null : form.data, form == null ? null : form.headers["Content-Type"]));
 		}
 
 		public string url { get; private set; }
-		public bool isDone { get { return m_Done; } }
+		public bool isDone { get { m_Task.Wait(); return m_Done; } }
 		public float progress { get { return m_Done ? 1f : 0f; } }
 		public string error { get { return m_Done ? m_Error : null; } }
 		public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
