@@ -15,22 +15,25 @@ public static class Tracks
 	// Which container holds which widget of the race HUD (as the code that switches the containers shows it); others hang on the root.
 	const string HudTree =
 		"container1:button8 button9 button10 button11 button12 button13 button23 button24 button25 button26 button27 button28 " +
-		"image2 image3 image4 image8 image9 image11 image12 image13 image14 image15 image16 image17 image18 image19 image20 image21 image22 image23 " +
-		"image37 image41 image44 image56 image57 image58 image74 image75 image76 image77 image78 image79 image96 image97 " +
+		"image2 image3 image4 image5 image8 image9 image11 image12 image13 image14 image15 image16 image17 image18 image19 image20 image21 image22 image23 " +
+		"image29 image37 image41 image44 image56 image57 image58 image74 image75 image76 image77 image78 image79 image96 image97 " +
 		"label1 label2 label3 label4 label62 label63 label64 progressBar1;" +
-		"container2:button4 button5 image27 image28 image54 label5 label6 label7 label8 label22 label28;" +
-		"container3:button6 button14 button15 button31 label29 container7;" +
-		"container7:button19 button29 image35 image38 image81 image82 image83 image84 image85 image86 label25 label26 label27 label54 label55 label56 label57 label58 label59;" +
-		"container8:button30";
+		"container2:button3 button4 button5 button16 button18 image27 image28 image33 image34 label5 label6 label7 label8 label17 label18 label22 label23 label28;" +
+		"container3:button6 button14 button15 button20 button22 button29 button31 label29 container7;" +
+		"container7:button19 image35 image38 image54 image81 image82 image83 image84 image85 image86 label25 label26 label27 label54 label55 label56 label57 label58 label59;" +
+		"container5:image67 image68 image69 image70 image71 image72 label39 label40 label41 label42 label43 label44 label45 label46 label47 label48 label49 label50;" +
+		"container6:button21 label52;container8:button30";
 	const float TrackWidth = 30f;
 	const float GridGap = 5f;
 
 	public static void Build(int n)
 	{
 		int k = n - 2;
+		UnityEngine.Random.seed = n;
 		Scenes.Screens.Clear();
 		iGUICode_Scence0 s0 = Scenes.Screen<iGUICode_Scence0>("Scence0", HudTree);
 		s0.bgmMusic = s0.gameObject.AddComponent<AudioSource>();
+		s0.label22.enabled = false;
 		// The touch controls' places (pixels from the top left): the pad and its ball, brake, boost, gun, missile, mine.
 		s0.image96.rect = new Rect(40, 440, 240, 240);
 		s0.image97.rect = new Rect(130, 530, 60, 60);
@@ -59,23 +62,26 @@ public static class Tracks
 			node.transform.position = wp[i];
 			node.transform.parent = spline.transform;
 		}
-		// Track blocks: a trigger across the track at every waypoint; the countdown triggers at the next four.
+		// Track blocks: a trigger across the track at every waypoint. The grid stands on the second last, so that every
+		// jet crosses the last block before the countdown triggers (Time_3..Time_0) on the next four start the race.
+		int start = wp.Count - 2;
 		for (int i = 0; i < wp.Count; i++)
-		{
 			Trigger("T0SB_" + i.ToString("000"), wp[i], Dir(wp, i));
-			if (i >= 1 && i <= 4)
-				Trigger("Time_" + (4 - i), wp[i], Dir(wp, i));
+		for (int j = 0; j < 4; j++)
+		{
+			int i = (start + 1 + j) % wp.Count;
+			Trigger("Time_" + (3 - j), wp[i], Dir(wp, i));
 		}
-		// The grid: Pos0 on the first waypoint, the others behind it, each on its start line (Car_LineID).
+		// The grid: Pos0 on the second last waypoint, the others behind it, each on its start line (Car_LineID).
 		string[] lines = XML_DB.g_lis_Scene[k].Car_LineID.Split('_');
-		Vector3 fwd = Dir(wp, 0);
+		Vector3 fwd = Dir(wp, start);
 		Vector3 right = Vector3.Cross(Vector3.up, fwd).normalized;
 		for (int i = 0; i < 6; i++)
 		{
 			GameObject pos = new GameObject("Pos" + i);
 			pos.tag = "Pos" + i;
 			float line = i < lines.Length ? float.Parse(lines[i], System.Globalization.CultureInfo.InvariantCulture) : 0f;
-			pos.transform.position = wp[0] - fwd * (GridGap * i) + right * line + Vector3.up * 5f;
+			pos.transform.position = wp[start] - fwd * (GridGap * i) + right * line + Vector3.up * 5f;
 			pos.transform.rotation = Quaternion.LookRotation(fwd);
 		}
 	}
@@ -230,7 +236,7 @@ public static class Tracks
 			s.g_nModel_ID = m;
 			Flame(s.gameObject);
 		}
-		Part<Shoot_Mine>(go, "MineLayer", new Vector3(0f, 0f, -1f));
+		Part<Shoot_Mine>(go, "MineLayer", new Vector3(0f, 0f, -3f));
 		return go;
 	}
 

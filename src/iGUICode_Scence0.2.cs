@@ -295,6 +295,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                     SendWeapon2Other(2, temp_ai.transform.position, temp_ai.transform.rotation, 0, _DirType, 0);
 
                     g_nRec_Item_Gun_S = temp_ai.g_nItem_Gun_S;
+                    button23.label.text = g_nRec_Item_Gun_S.ToString();
                 }
                 else
                 {

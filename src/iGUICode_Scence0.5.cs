@@ -237,7 +237,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
             for (_k = 1; _k < g_nTotalCar; _k++) {
                 _script = gobjs_Car[_k].GetComponent<JetAI>();
                 float _facTimeEnemy = _script.g_faccRaceTime;
-                if (_facTimeEnemy > _facTimeMe) {
+                if (_facTimeEnemy >= _facTimeMe) {
                     _Ranking -= 1;
                 }
             }

@@ -2,38 +2,233 @@ using System;
 using System.Linq;
 using Xunit;
 
+// The track scenes from the menu's fight: the first track (one lap, four jets) in each mode, with the player's taps and
+// touches. Touches are in screen pixels from the bottom left: boost (1200,100), gun (1070,100), missile (1200,230),
+// mine (1070,230), brake (350,90).
 public class RaceTests
 {
 	static string[] Block(string screen, string container)
 	{
 		string[] lines = screen.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
-		return lines.SkipWhile(l => l != container).TakeWhile((l, i) => i == 0 || l.StartsWith(" ")).ToArray();
+		return lines.SkipWhile(l => l.Trim() != container).TakeWhile((l, i) => i == 0 || l.StartsWith("  ")).ToArray();
 	}
 
-	static string Line(string[] block, string widget)
+	// The text a widget shows in a container ("" when it shows none), or null when it is not on screen.
+	static string Text(string screen, string container, string widget)
 	{
-		return block.Select(l => l.Trim()).FirstOrDefault(l => l == widget || l.StartsWith(widget + " "));
+		string line = Block(screen, container).Select(l => l.Trim()).FirstOrDefault(l => l == widget || l.StartsWith(widget + " "));
+		return line == null ? null : line.Substring(widget.Length).Trim();
+	}
+
+	static int Number(string screen, string container, string widget)
+	{
+		Assert.True(Text(screen, container, widget) != null, widget + " not in " + container + ":\n" + screen);
+		return int.Parse(Text(screen, container, widget).Split(' ')[0]);
+	}
+
+	// The menu's way to the first track: daily bonus, fight, the mode (button12 race, 13 survival, 14 chase), track, go.
+	static ExampleProcess Fight(string mode)
+	{
+		ExampleProcess game = new ExampleProcess();
+		foreach (string w in new[] { "image43", "button61", "button87", "button98", mode, "button16", "button29" })
+			game.Send("tap " + w);
+		return game;
+	}
+
+	static string Touch(ExampleProcess game, string at)
+	{
+		game.Send("touch " + at);
+		game.Send("frames 2");
+		return game.Send("untouch");
+	}
+
+	// Past the countdown, three boosts three seconds apart; the screen after the last.
+	static string BoostThrice(ExampleProcess game)
+	{
+		game.Send("seconds 4");
+		Touch(game, "1200 100");
+		game.Send("seconds 3");
+		Touch(game, "1200 100");
+		game.Send("seconds 3");
+		return Touch(game, "1200 100");
 	}
 
 	[Fact]
-	public void Fight_starts_the_race_with_countdown_hud_and_results()
+	public void Fight_builds_the_grid_counts_down_and_fills_the_hud()
 	{
-		using (ExampleProcess game = new ExampleProcess())
+		using (ExampleProcess game = Fight("button12"))
 		{
-			foreach (string w in new[] { "image43", "button61", "button87", "button98", "button12", "button16", "button29" })
-				game.Send("tap " + w);
-			string[] hud = Block(game.Send("seconds 1.5"), "container1");
-			Assert.NotEmpty(hud);
-			Assert.Equal("image11 CoutDown_3", Line(hud, "image11"));
-			Assert.Equal("label1 1  /  1", Line(hud, "label1"));
-			Assert.Equal("image4 map_0", Line(hud, "image4"));
-			hud = Block(game.Send("seconds 4"), "container1");
-			Assert.Null(Line(hud, "image11"));
-			Assert.NotEqual("label3 0:00:00", Line(hud, "label3"));
-			string[] result = Block(game.Send("seconds 30"), "container2");
-			Assert.Empty(Block(game.Screen, "container1"));
-			Assert.StartsWith("image27 over_ui_", Line(result, "image27"));
-			Assert.StartsWith("image28 rank_", Line(result, "image28"));
+			string s = game.Screen;
+			Assert.Equal("Track : 1", Text(s, "container1", "label62"));
+			Assert.Equal("100", Text(s, "container1", "label64"));
+			Assert.Equal("map_0", Text(s, "container1", "image4"));
+			Assert.Equal("4", Text(s, "container1", "label2"));
+			Assert.Equal("CoutDown_3", Text(game.Send("seconds 1"), "container1", "image11"));
+			Assert.Equal("CoutDown_2", Text(game.Send("seconds 1"), "container1", "image11"));
+			Assert.Equal("CoutDown_1", Text(game.Send("seconds 1"), "container1", "image11"));
+			s = game.Send("seconds 2");
+			Assert.Null(Text(s, "container1", "image11"));
+			Assert.Equal("1  /  1", Text(s, "container1", "label1"));
+			Assert.Matches("^0:0[1-3]:[0-9]{2}$", Text(s, "container1", "label3"));
+			Assert.Equal("300 km/h", Text(s, "container1", "label4"));
+			Assert.InRange(Number(s, "container1", "label2"), 1, 4);
+		}
+	}
+
+	[Fact]
+	public void Pause_freezes_the_race_resume_goes_on_restart_counts_down_again_and_quit_returns_to_the_menu()
+	{
+		using (ExampleProcess game = Fight("button12"))
+		{
+			game.Send("seconds 6");
+			string s = game.Send("tap image5");
+			Assert.Equal("Race", Text(s, "container3", "label29"));
+			string time = Text(s, "container1", "label3");
+			Assert.Equal(time, Text(game.Send("seconds 2"), "container1", "label3"));
+			s = game.Send("tap button6");
+			Assert.Empty(Block(s, "container3"));
+			Assert.NotEqual(time, Text(game.Send("seconds 1"), "container1", "label3"));
+			game.Send("tap image5");
+			game.Send("tap button14");
+			s = game.Send("seconds 1");
+			Assert.Equal("CoutDown_3", Text(s, "container1", "image11"));
+			Assert.Equal("0:00:00", Text(s, "container1", "label3"));
+			game.Send("tap image5");
+			game.Send("tap button15");
+			s = game.Send("seconds 3");
+			Assert.Empty(Block(s, "container1").Where(l => l.Contains("label62")));
+			Assert.Equal("¤0", Text(s, "container2", "label55"));
+		}
+	}
+
+	[Fact]
+	public void Boosting_to_first_place_pays_the_first_prize_unlocks_the_next_track_and_the_menu_shows_the_money()
+	{
+		using (ExampleProcess game = Fight("button12"))
+		{
+			int nitro = Number(game.Screen, "container1", "button10");
+			Assert.Equal(nitro - 3, Number(BoostThrice(game), "container1", "button10"));
+			string s = game.Send("seconds 4");
+			Assert.Empty(Block(s, "container1"));
+			Assert.Equal("rank_1", Text(s, "container2", "image28"));
+			Assert.Equal("1", Text(s, "container2", "label6"));
+			Assert.Equal("500", Text(s, "container2", "label8"));
+			Assert.NotNull(Text(s, "container2", "label22"));
+			s = game.Send("tap button5");
+			Assert.Equal("Track : 2", Text(s, "container1", "label62"));
+			Assert.Equal(nitro - 3, Number(s, "container1", "button10"));
+			game.Send("tap image5");
+			game.Send("tap button15");
+			Assert.Equal("¤500", Text(game.Send("seconds 3"), "container2", "label55"));
+		}
+	}
+
+	[Fact]
+	public void Braking_to_last_place_pays_nothing_and_next_finds_the_track_locked()
+	{
+		using (ExampleProcess game = Fight("button12"))
+		{
+			game.Send("seconds 4");
+			game.Send("touch 350 90");
+			Assert.True(Number(game.Send("seconds 1"), "container1", "label4") < 250);
+			string s = game.Send("seconds 60");
+			Assert.Equal("over_ui_failure_ENG", Text(s, "container2", "image27"));
+			Assert.Null(Text(s, "container2", "image28"));
+			Assert.Equal("4", Text(s, "container2", "label6"));
+			Assert.Null(Text(s, "container2", "label22"));
+			game.Send("untouch");
+			s = game.Send("tap button5");
+			Assert.Empty(Block(s, "container1").Where(l => l.Contains("label62")));
+			Assert.Equal("¤0", Text(game.Send("seconds 3"), "container2", "label55"));
+		}
+	}
+
+	[Fact]
+	public void Survival_reaches_the_distance_with_armour_left_and_pays()
+	{
+		using (ExampleProcess game = Fight("button13"))
+		{
+			Assert.Equal("0 / 2000", Text(game.Screen, "container1", "label2"));
+			string s = game.Send("seconds 5");
+			Assert.EndsWith(" / 2000", Text(s, "container1", "label2"));
+			Assert.NotEqual("0 / 2000", Text(s, "container1", "label2"));
+			s = game.Send("seconds 5");
+			Assert.Equal("Survival", Text(s, "container2", "label28"));
+			Assert.Equal("over_ui_good_ENG", Text(s, "container2", "image27"));
+			Assert.Equal("300", Text(s, "container2", "label8"));
+			Assert.Equal(Text(s, "container2", "label6"), Text(s, "container2", "label5"));
+			game.Send("tap button3");
+			Assert.Equal("¤300", Text(game.Send("seconds 3"), "container2", "label55"));
+		}
+	}
+
+	[Fact]
+	public void Chase_wins_on_a_lead_and_pays()
+	{
+		using (ExampleProcess game = Fight("button14"))
+		{
+			Assert.Equal("0 / 400M", Text(game.Screen, "container1", "label2"));
+			Assert.Equal("1  /  6", Text(game.Send("seconds 1"), "container1", "label1"));
+			BoostThrice(game);
+			string s = game.Send("seconds 5");
+			Assert.Equal("Chase", Text(s, "container2", "label28"));
+			Assert.Equal("400", Text(s, "container2", "label8"));
+			Assert.Equal("over_ui_good_ENG", Text(s, "container2", "image27"));
+			game.Send("tap button3");
+			Assert.Equal("¤400", Text(game.Send("seconds 3"), "container2", "label55"));
+		}
+	}
+
+	[Fact]
+	public void Gun_missile_and_mine_spend_one_each_and_an_empty_kind_opens_the_shop()
+	{
+		using (ExampleProcess game = Fight("button12"))
+		{
+			string s = game.Send("seconds 4");
+			int gun = Number(s, "container1", "button11"), missile = Number(s, "container1", "button12"), mine = Number(s, "container1", "button13");
+			int gunS = Number(s, "container1", "button23");
+			Touch(game, "1070 100");
+			Touch(game, "1200 230");
+			Touch(game, "1070 230");
+			s = game.Send("tap button23");
+			Assert.Equal(gun - 1, Number(s, "container1", "button11"));
+			Assert.Equal(missile - 1, Number(s, "container1", "button12"));
+			Assert.Equal(mine - 1, Number(s, "container1", "button13"));
+			Assert.Equal(gunS - 1, Number(s, "container1", "button23"));
+			Assert.Equal("0", Text(s, "container1", "button26"));
+			Assert.NotEmpty(Block(game.Send("tap button26"), "container7"));
+			s = game.Send("frames 10");
+			string time = Text(s, "container1", "label3");
+			Assert.Equal(time, Text(game.Send("seconds 1"), "container1", "label3"));
+			game.Send("tap button19");
+			s = game.Send("tap button6");
+			Assert.Empty(Block(s, "container3"));
+			// Gun rounds are saved as they are fired, so a restart keeps them spent.
+			game.Send("tap image5");
+			game.Send("tap button14");
+			Assert.Equal(gun - 1, Number(game.Send("seconds 1"), "container1", "button11"));
+		}
+	}
+
+	[Fact]
+	public void View_buttons_cycle_the_cameras_and_the_flying_mode_is_kept()
+	{
+		using (ExampleProcess game = Fight("button12"))
+		{
+			game.Send("seconds 4");
+			Assert.Equal("view_front_1", Text(game.Send("tap image3"), "container1", "image3"));
+			Assert.Equal("view_front_2", Text(game.Send("tap image3"), "container1", "image3"));
+			Assert.Equal("view_rear_2", Text(game.Send("tap image44"), "container1", "image44"));
+			Assert.Equal("view_rear_3", Text(game.Send("tap image44"), "container1", "image44"));
+			Assert.Equal("control_manual", Text(game.Send("tap image29"), "container1", "image29"));
+			string s = game.Send("tap image5");
+			Assert.Equal("Manual", Text(s, "container3", "button31"));
+			Assert.Equal("Auto", Text(game.Send("tap button31"), "container3", "button31"));
+			Assert.Equal("Manual", Text(game.Send("tap button31"), "container3", "button31"));
+			game.Send("tap button14");
+			s = game.Send("seconds 1");
+			Assert.Equal("control_manual", Text(s, "container1", "image29"));
+			Assert.Equal("view_front_3", Text(s, "container1", "image3"));
 		}
 	}
 }
