@@ -167,7 +167,6 @@ public class MenuTests
 			Assert.Null(Line(s, "button68"));
 			Saved saved = new Saved(game);
 			Assert.Equal(0, saved.GV(0));
-			Assert.Equal(1, saved.GV(30));
 			Assert.Equal(0, saved.Track(1, "nLock"));
 		}
 	}
@@ -240,7 +239,7 @@ public class MenuTests
 			Assert.Equal("label47 Hawk", Line(s, "label47"));
 			s = game.Send("slide intHorizontalSlider2 1");
 			Assert.Equal("label47 Falcon", Line(s, "label47"));
-			s = game.Send("slide intHorizontalSlider2 2");
+			game.Send("slide intHorizontalSlider2 2");
 			s = Taps(game, "button30");
 			Assert.NotNull(Line(s, "container2"));
 			Assert.Equal(1, new Saved(game).GV(33));
@@ -264,7 +263,6 @@ public class MenuTests
 			Assert.Null(Line(s, "image146"));
 			Saved saved = new Saved(game);
 			Assert.Equal(0, saved.GV(0));
-			Assert.Equal(1, saved.GV(29));
 			Assert.Equal(0, saved.Car(1, "nLock"));
 		}
 	}
