@@ -310,17 +310,24 @@ namespace UnityEngine
 			return found;
 		}
 
-		internal static void SendToScene(string name, object arg = null)
+		static void SendToScene(string name, object arg = null)
 		{
 			foreach (GameObject go in Object.FindObjectsOfType(typeof(GameObject)))
 				go.SendMessage(name, arg);
 		}
-		internal static void InvokeRPC(GameObject go, string name, object[] args)
+		static void InvokeRPC(GameObject go, string name, object[] args)
 		{
 			foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
 				foreach (MethodInfo m in mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 					if (m.Name == name && m.GetParameters().Length == args.Length)
-						m.Invoke(mb, args);
+						try
+						{
+							m.Invoke(mb, args);
+						}
+						catch (TargetInvocationException e)
+						{
+							Debug.LogError(e.InnerException);
+						}
 		}
 	}
 }

@@ -1,0 +1,300 @@
+// LAN (Wi-Fi, mode 20) and Bluetooth (mode 15) play: two players are two processes of the example, in a private network
+// namespace (loopback with multicast) that each test makes for itself; the test listens for the host's beacon there too.
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading;
+using Xunit;
+using Xunit.Abstractions;
+
+public class LanTests
+{
+	readonly ITestOutputHelper output;
+	public LanTests(ITestOutputHelper output) { this.output = output; }
+
+	[DllImport("libc", SetLastError = true)]
+	static extern int unshare(int flags);
+
+	// Runs the test on a thread of its own moved into a new network namespace: the processes and sockets it makes are in it.
+	void InNamespace(Action test)
+	{
+		Exception error = null;
+		bool denied = false;
+		Thread t = new Thread(() =>
+		{
+			if (unshare(0x40000000) != 0)
+			{
+				denied = true;
+				return;
+			}
+			try
+			{
+				foreach (string a in new[] { "link set lo up", "link set lo multicast on", "route add 224.0.0.0/4 dev lo src 127.0.0.1" })
+					Process.Start("ip", a).WaitForExit();
+				test();
+			}
+			catch (Exception e)
+			{
+				error = e;
+			}
+		});
+		t.Start();
+		t.Join();
+		if (denied)
+			output.WriteLine("NOT RUN: a private network namespace is not permitted here (unshare -n), so LAN play was not tried");
+		if (error != null)
+			ExceptionDispatchInfo.Capture(error).Throw();
+	}
+
+	static string[] Block(string screen, string container)
+	{
+		string[] lines = screen.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+		return lines.SkipWhile(l => l != container).TakeWhile((l, i) => i == 0 || l.StartsWith(" ")).ToArray();
+	}
+
+	static string Line(string screen, string container, string widget)
+	{
+		return Block(screen, container).Select(l => l.Trim()).FirstOrDefault(l => l == widget || l.StartsWith(widget + " "));
+	}
+
+	// From the first run to the lobby of a mode (button138 Wi-Fi, button112 Bluetooth), past the name.
+	static ExampleProcess Player(string mode, string name)
+	{
+		ExampleProcess p = new ExampleProcess();
+		foreach (string w in new[] { "image43", "button61", "button87", "button98", mode })
+			p.Send("tap " + w);
+		p.Send("type textfield2 " + name);
+		p.Send("tap button1");
+		return p;
+	}
+
+	// Both players run the game in turns, a second each, until the screens show what is awaited (at most 30 s).
+	static void Until(ExampleProcess a, ExampleProcess b, Func<bool> done)
+	{
+		for (int i = 0; i < 30 && !done(); i++)
+		{
+			a.Send("seconds 1");
+			b.Send("seconds 1");
+		}
+	}
+
+	static Func<bool> Shows(ExampleProcess p, string container, string line)
+	{
+		return () => Line(p.Screen, container, line.Split(' ')[0]) == line;
+	}
+
+	static UdpClient Listen()
+	{
+		UdpClient u = new UdpClient(new IPEndPoint(IPAddress.Any, 5100));
+		u.JoinMulticastGroup(IPAddress.Parse("224.0.0.224"));
+		return u;
+	}
+
+	static int Beacons(UdpClient u)
+	{
+		int n = 0;
+		IPEndPoint from = null;
+		while (u.Available > 0)
+		{
+			Assert.Equal("GameServer", Encoding.ASCII.GetString(u.Receive(ref from)));
+			Assert.Equal("127.0.0.1", from.Address.ToString());
+			n++;
+		}
+		return n;
+	}
+
+	[Fact]
+	public void Wifi_host_opens_a_room_and_beacons_until_leaving()
+	{
+		InNamespace(() =>
+		{
+			using (UdpClient u = Listen())
+			using (ExampleProcess host = Player("button138", "HostPilot"))
+			{
+				string room = host.Send("tap button4");
+				Assert.Equal("label16 HostPilot", Line(room, "container3", "label16"));
+				Assert.NotNull(Line(room, "container3", "image11"));
+				Assert.Equal("label128 IP: 127.0.0.1", Line(host.Send("seconds 3"), "container3", "label128"));
+				Assert.InRange(Beacons(u), 2, 4);
+				string menu = host.Send("tap button7");
+				Assert.Empty(Block(menu, "container3"));
+				Assert.NotEmpty(Block(menu, "container6"));
+				host.Send("seconds 3");
+				Assert.Equal(0, Beacons(u));
+				Assert.DoesNotContain("Exception", host.Log);
+			}
+		});
+	}
+
+	// A Wi-Fi room: the host opens it, the guest finds it by the beacon and takes seat 2.
+	ExampleProcess[] Room(string mode = "button138")
+	{
+		ExampleProcess host = Player(mode, "HostPilot");
+		host.Send("tap button4");
+		ExampleProcess guest = Player(mode, "GuestPilot");
+		guest.Send("tap button5");
+		Until(host, guest, () => Shows(host, "container3", "label17 GuestPilot")() && Shows(guest, "container3", "label17 GuestPilot")());
+		return new[] { host, guest };
+	}
+
+	[Fact]
+	public void Wifi_guest_finds_the_host_and_joins_or_joins_by_typed_ip_kept_for_next_time()
+	{
+		InNamespace(() =>
+		{
+			ExampleProcess[] p = Room();
+			using (ExampleProcess host = p[0])
+			using (ExampleProcess guest = p[1])
+			{
+				string room = guest.Send("show");
+				Assert.Equal("label16 HostPilot", Line(room, "container3", "label16"));
+				Assert.Equal("label17 GuestPilot", Line(room, "container3", "label17"));
+				Assert.Null(Line(room, "container3", "image26"));
+				Assert.Equal("label17 GuestPilot", Line(host.Send("show"), "container3", "label17"));
+
+				guest.Send("tap button7");
+				foreach (string w in new[] { "button138", "button1", "button24" })
+					guest.Send("tap " + w);
+				Assert.Equal("textfield3 127.0.0.", Line(guest.Screen, "container8", "textfield3"));
+				guest.Send("type textfield3 127.0.0.1");
+				guest.Send("tap button13");
+				Until(host, guest, Shows(guest, "container3", "label17 GuestPilot"));
+				Assert.Equal("label17 GuestPilot", Line(guest.Screen, "container3", "label17"));
+
+				guest.Send("tap button7");
+				foreach (string w in new[] { "button138", "button1", "button24" })
+					guest.Send("tap " + w);
+				Assert.Equal("textfield3 127.0.0.1", Line(guest.Screen, "container8", "textfield3"));
+			}
+		});
+	}
+
+	[Fact]
+	public void Leaving_frees_the_seat_closes_the_socket_and_stops_the_beacon()
+	{
+		InNamespace(() =>
+		{
+			ExampleProcess[] p = Room();
+			using (ExampleProcess host = p[0])
+			using (ExampleProcess guest = p[1])
+			{
+				Assert.NotEmpty(Block(guest.Send("tap button7"), "container6"));
+				Until(host, guest, Shows(host, "container3", "label17"));
+				Assert.Equal("label17", Line(host.Screen, "container3", "label17"));
+				using (UdpClient u = Listen())
+				{
+					host.Send("seconds 2");
+					Assert.InRange(Beacons(u), 1, 3);
+					Assert.NotEmpty(Block(host.Send("tap button7"), "container6"));
+					host.Send("seconds 3");
+					Assert.Equal(0, Beacons(u));
+				}
+				Assert.DoesNotContain("Exception", host.Log + guest.Log);
+			}
+		});
+	}
+
+	[Fact]
+	public void Guest_sees_the_server_down_dialog_when_the_host_leaves()
+	{
+		InNamespace(() =>
+		{
+			ExampleProcess[] p = Room();
+			using (ExampleProcess host = p[0])
+			using (ExampleProcess guest = p[1])
+			{
+				host.Send("tap button7");
+				Until(guest, host, () => Block(guest.Screen, "container7").Length > 0);
+				Assert.Empty(Block(guest.Screen, "container3"));
+				Assert.NotEmpty(Block(guest.Screen, "container7"));
+				Assert.NotEmpty(Block(guest.Send("tap button12"), "container6"));
+			}
+		});
+	}
+
+	[Fact]
+	public void Room_chat_choices_ready_and_fight_start_the_race_on_both()
+	{
+		InNamespace(() =>
+		{
+			ExampleProcess[] p = Room();
+			using (ExampleProcess host = p[0])
+			using (ExampleProcess guest = p[1])
+			{
+				guest.Send("type textfield1 hello host");
+				guest.Send("tap button8");
+				host.Send("tap image38");
+				guest.Send("tap image29");
+				Until(host, guest, () => Shows(host, "container3", "label49 hello host")() && Shows(host, "container3", "image18 rank_car1")()
+					&& Shows(guest, "container3", "label82 Laps: 2")());
+				string room = host.Screen;
+				Assert.Equal("label29 GuestPilot", Line(room, "container3", "label29"));
+				Assert.Equal("label49 hello host", Line(room, "container3", "label49"));
+				Assert.Equal("image18 rank_car1", Line(room, "container3", "image18"));
+				Assert.Equal("label82 Laps: 2", Line(guest.Screen, "container3", "label82"));
+
+				guest.Send("tap image27");
+				host.Send("tap button11");
+				guest.Send("tap button11");
+				Until(host, guest, () => Shows(host, "container3", "label23 Ready")() && Shows(host, "container3", "label22 Ready")());
+				room = host.Screen;
+				Assert.Equal("label22 Ready", Line(room, "container3", "label22"));
+				Assert.Equal("label23 Ready", Line(room, "container3", "label23"));
+				Assert.Null(Line(guest.Send("show"), "container3", "button10"));
+				host.Send("tap button10");
+				Until(host, guest, () => Shows(host, "container1", "label1 1  /  2")() && Shows(guest, "container1", "label1 1  /  2")());
+				Assert.Equal("label1 1  /  2", Line(host.Screen, "container1", "label1"));
+				Assert.Equal("label1 1  /  2", Line(guest.Screen, "container1", "label1"));
+			}
+		});
+	}
+
+	[Fact]
+	public void Bluetooth_host_and_join_share_the_room_and_start_the_race()
+	{
+		InNamespace(() =>
+		{
+			ExampleProcess[] p = Room("button112");
+			using (ExampleProcess host = p[0])
+			using (ExampleProcess guest = p[1])
+			{
+				Assert.Equal("label16 HostPilot", Line(guest.Screen, "container3", "label16"));
+				host.Send("tap button11");
+				guest.Send("tap button11");
+				Until(host, guest, Shows(host, "container3", "label23 Ready"));
+				host.Send("tap button10");
+				Until(host, guest, () => Shows(host, "container1", "label1 1  /  1")() && Shows(guest, "container1", "label1 1  /  1")());
+				Assert.Equal("label1 1  /  1", Line(guest.Screen, "container1", "label1"));
+			}
+		});
+	}
+
+	[Fact]
+	public void Lan_race_ends_with_the_first_home_ranked_first_of_two_and_on_to_the_ranking_upload()
+	{
+		InNamespace(() =>
+		{
+			ExampleProcess[] p = Room();
+			using (ExampleProcess host = p[0])
+			using (ExampleProcess guest = p[1])
+			{
+				host.Send("tap button11");
+				guest.Send("tap button11");
+				Until(host, guest, Shows(host, "container3", "label23 Ready"));
+				host.Send("tap button10");
+				Until(host, guest, () => Block(host.Screen, "container2").Length > 0 || Block(guest.Screen, "container2").Length > 0);
+				ExampleProcess first = Block(host.Screen, "container2").Length > 0 ? host : guest;
+				Assert.Equal("label6 1", Line(first.Screen, "container2", "label6"));
+				Assert.Equal("label8 125", Line(first.Screen, "container2", "label8"));
+				first.Send("tap button3");
+				Until(host, guest, () => Block(first.Screen, "container19").Length > 0);
+				Assert.Equal("textfield1 " + (first == host ? "HostPilot" : "GuestPilot"), Line(first.Screen, "container19", "textfield1"));
+			}
+		});
+	}
+}
