@@ -30,16 +30,16 @@ public static class Scenes
 		"container10:button54 button55 label13 label14 image88 image93 image94;" +
 		"container11:button15 button16 button17 button18 button68 button69 label123 image104 image108 image109 image113 image115 image179 image262 image263 intHorizontalSlider1;" +
 		"container12:label20 label21 label23 label24 label25 label58;container13:label26 label29 label31 label32;container14:label33 label35 label36 label37;" +
-		"container15:container31 container32 button31 button32 button66 button67 label122 label39 label41 label47 image146;container31:button30 button74 image142 image143 image264 image265 intHorizontalSlider2;" +
+		"container15:container31 container32 button31 button32 button66 button67 label5 label38 label39 label41 label47 label48 label122 image1 image126 image146;container31:button30 button74 image142 image143 image264 image265 intHorizontalSlider2;" +
 		"container18:button1 button2;container19:textfield1 button41 label53 label54 label67 image188 image203;" +
 		"container20:button42 button43 button44 button45 button46 button47 button48 button49 button58 button59 dropDownList1 scrollView2 label17 label18 label19 label43 label46 label56;" +
 		"container21:button35 button36 button37 button38 button39 button40 label118 label125;container22:progressBar1;" +
 		"container24:button60 label115 label116;container25:button61 image43 image44 image45 image46 image47 image50 image70 image75 image76;" +
 		"container26:button63 button64;container27:button71 button72 button86 label126;container28:button75 button76 button77 button78 image62 image63 label132 label134 label135 label136;" +
 		"container29:button82 button83 button85 label128 label129;container30:button87 label141 label142 label143 label144 label145 image90 image91;" +
-		"container32:container33 container35 container36 button3 button90 button99 button91 button92 button93 button94 button96 button97 label38;" +
+		"container32:container33 container35 container36 button3 button90 button99 button91 button92 button93 button94 button96 button97;" +
 		"container33:button95 image95 image96 image97 image100;" +
-		"container35:button100 button101 button102 button103 button104 button142 label5 label48 label150 label153 image1 image126;" +
+		"container35:button100 button101 button102 button103 button104 button142 label150 label153;" +
 		"container36:button113 button114 button115 button116 button117 button118 button119 button120 button121 button122 button123 button124 button125 button126 button127 button128 image234 image235 image236 image237 image238 image239 label155 label156 label157;" +
 		"container37:button135 button136 button137 label185 label216;container38:button140 button141 label217";
 

@@ -261,6 +261,7 @@ public class MenuTests
 			s = Taps(game, "image188");
 			Assert.NotNull(Line(s, "button30"));
 			Assert.Null(Line(s, "image146"));
+			Assert.StartsWith("label38 ¤0 ", Line(s, "label38"));
 			Saved saved = new Saved(game);
 			Assert.Equal(0, saved.GV(0));
 			Assert.Equal(0, saved.Car(1, "nLock"));
@@ -306,6 +307,9 @@ public class MenuTests
 			s = Taps(game, "button104");
 			Assert.StartsWith("label5 Friction 2  Side 1.1", Line(s, "label5"));
 			Assert.Equal("label38 ¤3,500 / ADc: 0 / FBs: 0", Line(s, "label38"));
+			s = Taps(game, "button101");
+			Assert.Equal("button103 Buy ( ¤2,000 )", Line(s, "button103"));
+			Assert.Equal("button104 Half Price ( ¤1,000 & ADc: 5 ) (passive)", Line(s, "button104"));
 			Saved saved = new Saved(game);
 			Assert.Equal(3500, saved.GV(0));
 			Assert.Equal(0, saved.GV(22));
@@ -382,6 +386,7 @@ public class MenuTests
 			Assert.Null(Line(s, "button126"));
 			s = Taps(game, "button114", "image235");
 			Assert.StartsWith("label156 Model  MS-01 Spec Speed  70 Distance  350 Power  60", Line(s, "label156"));
+			Assert.Equal("button127 Buy ( ¤1,500 ) (passive)", Line(s, "button127"));
 			Assert.Equal("button128 Half Price ( ¤750  &  ADc: 5 )", Line(s, "button128"));
 			s = Taps(game, "button128", "image234");
 			Assert.StartsWith("label156 Model  MS-00", Line(s, "label156"));
@@ -511,6 +516,8 @@ public class MenuTests
 			s = Taps(game, "button64");
 			Assert.Null(Line(s, "container26"));
 			Assert.Equal("container2", Line(s, "container2"));
+			Taps(game, "button10", "button63");
+			Assert.Throws<InvalidOperationException>(() => game.Send("show"));
 		}
 	}
 	[Fact]
