@@ -18,6 +18,9 @@ public class ServerTests
 		readonly Process p;
 		public string DataDir { get; } = Directory.CreateTempSubdirectory("server").FullName;
 		public int Port { get; }
+		// the Photon relay's port, from the server's second line
+		public int Photon => m_Photon ??= int.Parse(p.StandardOutput.ReadLine().Split(':')[^1]);
+		int? m_Photon;
 
 		// state: the server's state.json written before the start (seeded data), args: --version / --xml
 		public GameServer(string state = null, params string[] args)

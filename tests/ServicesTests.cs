@@ -31,10 +31,12 @@ public class ServicesTests
 	static string S(int id) => (string)XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Resources/xml/BaseValue_S.xml")).Root.Elements()
 		.First(e => (string)e.Attribute("ID") == id.ToString()).Attribute("Value");
 
-	// First run to the hub. billing: the billing stand-in's test switches, set by the StartupHook above; port: the stand-in server.
-	static ExampleProcess Start(string billing = null, int port = 0)
+	// First run to the hub. billing: the billing stand-in's test switches, set by the StartupHook above; port, photon: the stand-in server.
+	static ExampleProcess Start(string billing = null, int port = 0, int photon = 0)
 	{
 		Dictionary<string, string> env = port > 0 ? ServerTests.Proxy(port) : new Dictionary<string, string>();
+		if (photon > 0)
+			env["PHOTON_SERVER"] = "127.0.0.1:" + photon;
 		if (billing != null)
 		{
 			env["DOTNET_STARTUP_HOOKS"] = Path.Combine(AppContext.BaseDirectory, "Tests.dll");
@@ -235,6 +237,60 @@ public class ServicesTests
 				Assert.Contains("label216 Restore done", Block(game.Screen, "container37"));
 				Assert.Equal("1", Saved(game)[23]);
 			}
+		}
+	}
+
+	static string Wall(ExampleProcess game)
+	{
+		string f = Path.Combine(game.DataDir, "fb_wall.txt");
+		return File.Exists(f) ? File.ReadAllText(f) : "";
+	}
+
+	[Fact]
+	public void The_race_result_is_captured_previewed_and_posted_and_the_share_counters_go_up()
+	{
+		using (ServerTests.GameServer server = new ServerTests.GameServer())
+		using (ExampleProcess game = Start(null, server.Port))
+		{
+			foreach (string w in new[] { "button98", "button12", "button16", "button29" })
+				game.Send("tap " + w);
+			game.Send("seconds 40");
+			Assert.Contains("image27 over_ui_good_ENG", Block(game.Screen, "container2"));
+			game.Send("tap button16");
+			game.Send("seconds 5");
+			Assert.True(File.Exists(Path.Combine(game.DataDir, "Screenshot.png")));
+			game.Send("tap button16");
+			game.Send("seconds 1");
+			Assert.Matches(@"_[0-9]+\timage\t1x1\t\n$", Wall(game));
+			Assert.Equal(new[] { "1", "1", "1", "1" }, new[] { 21, 23, 28, 47 }.Select(i => Saved(game)[i]));
+		}
+	}
+
+	// Runs the loop until cond holds on the screen.
+	static void Until(ExampleProcess game, Func<string, bool> cond)
+	{
+		for (int i = 0; i < 100 && !cond(game.Screen); i++)
+			game.Send("frames 5");
+		Assert.True(cond(game.Screen), game.Screen);
+	}
+
+	[Fact]
+	public void In_the_lobby_room_the_host_invites_friends_and_shares_the_store_link()
+	{
+		using (ServerTests.GameServer server = new ServerTests.GameServer())
+		using (ExampleProcess game = Start(null, server.Port, server.Photon))
+		{
+			foreach (string c in new[] { "tap button98", "tap button139", "type textfield2 PilotOne", "tap button1" })
+				game.Send(c);
+			Until(game, s => s.Contains("button4 Create Room\n"));
+			foreach (string c in new[] { "tap button4", "type textfield5 RoomA", "tap button17" })
+				game.Send(c);
+			Until(game, s => s.Contains("label16 PilotOne"));
+			game.Send("tap button9");
+			Assert.Matches(@"^request\t.+\n$", Wall(game));
+			game.Send("tap button28");
+			Assert.Matches(@"\n[0-9_]+\tlink\thttps://play\.google\.com/store/apps/details\?id=[^\t]+\t.+\n$", Wall(game));
+			Assert.Contains("label16 PilotOne", game.Screen);
 		}
 	}
 }

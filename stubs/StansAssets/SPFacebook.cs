@@ -1,5 +1,6 @@
 // Stand-in for Stan's Assets Facebook wrapper (SPFacebook): no Facebook service. A local user whose numeric id is made once
 // per data folder (fb_user.txt under Application.persistentDataPath); login, user data, app requests and posts succeed at once.
+// The user's wall is fb_wall.txt in the same folder: one line per post or app request.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,25 +53,31 @@ public class SPFacebook : SA_Singleton<SPFacebook>
 	public void AppRequest(string message, string[] to = null, List<object> filters = null, string[] excludeIds = null, int? maxRecipients = null, string data = "", string title = "")
 	{
 		if (!IsLoggedIn) Login("publish_actions");
+		Wall("request\t" + message);
 		if (OnAppRequestCompleteAction != null) OnAppRequestCompleteAction(new FBAppRequestResult(true));
 	}
 	public void PostImage(string caption, Texture2D image)
 	{
-		Posted(image != null);
+		Posted(image != null, image == null ? null : "image\t" + image.width + "x" + image.height + "\t" + caption);
 	}
 	public void PostText(string message)
 	{
-		Posted(!string.IsNullOrEmpty(message));
+		Posted(!string.IsNullOrEmpty(message), "text\t" + message);
 	}
 	public void PostWithAuthCheck(string toId = "", string link = "", string linkName = "", string linkCaption = "", string linkDescription = "", string picture = "", string actionName = "", string actionLink = "", string reference = "")
 	{
-		Posted(true);
+		Posted(true, "link\t" + link + "\t" + linkName);
 	}
-	void Posted(bool ok)
+	void Posted(bool ok, string post)
 	{
 		if (!IsLoggedIn) Login("publish_actions");
 		string postId = ok ? LocalUser().id + "_" + DateTime.Now.Ticks : null;
+		if (ok) Wall(postId + "\t" + post);
 		if (OnPostingCompleteAction != null) OnPostingCompleteAction(new FBPostResult(ok, postId));
+	}
+	void Wall(string line)
+	{
+		File.AppendAllText(Path.Combine(Application.persistentDataPath, "fb_wall.txt"), line.Replace('\n', ' ') + "\n");
 	}
 	public int GetCurrentPlayerIntScoreByAppId(string appId)
 	{
