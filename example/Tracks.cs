@@ -72,6 +72,7 @@ public static class Tracks
 			int i = (start + 1 + j) % wp.Count;
 			Trigger("Time_" + (3 - j), wp[i], Dir(wp, i));
 		}
+		Ground(wp);
 		// The grid: Pos0 on the second last waypoint, the others behind it, each on its start line (Car_LineID).
 		string[] lines = XML_DB.g_lis_Scene[k].Car_LineID.Split('_');
 		Vector3 fwd = Dir(wp, start);
@@ -84,6 +85,33 @@ public static class Tracks
 			pos.transform.position = wp[start] - fwd * (GridGap * i) + right * line + Vector3.up * 5f;
 			pos.transform.rotation = Quaternion.LookRotation(fwd);
 		}
+	}
+
+	// Pickups off the racing lines, where only a player who steers there meets them; the ground under the track.
+	const string Pickups = "SpeedUp Danger HealthUp GetItem";
+	const float PickupLine = 10f;
+
+	static void Ground(List<Vector3> wp)
+	{
+		string[] names = Pickups.Split(' ');
+		for (int j = 0; j < names.Length; j++)
+		{
+			int i = 5 + 3 * j;
+			Vector3 fwd = Dir(wp, i);
+			GameObject go = new GameObject(names[j]);
+			go.transform.position = wp[i] + Vector3.Cross(Vector3.up, fwd).normalized * PickupLine + Vector3.up * 5f;
+			go.transform.rotation = Quaternion.LookRotation(fwd);
+			go.AddComponent<BoxCollider>().size = new Vector3(4f, 4f, 1f);
+		}
+		Vector3 lo = wp[0], hi = wp[0];
+		foreach (Vector3 p in wp)
+		{
+			lo = Vector3.Min(lo, p);
+			hi = Vector3.Max(hi, p);
+		}
+		GameObject floor = new GameObject("Floor");
+		floor.transform.position = new Vector3((lo.x + hi.x) / 2f, lo.y - 5f, (lo.z + hi.z) / 2f);
+		floor.AddComponent<BoxCollider>().size = new Vector3(hi.x - lo.x + 2000f, 10f, hi.z - lo.z + 2000f);
 	}
 
 	// Centre points of the waypoint file, in file order (as gDat_Battle reads them).
@@ -200,10 +228,11 @@ public static class Tracks
 		Part<FlameSpark>(mount, "FlameSpark", new Vector3(0f, 0f, 1f));
 	}
 
-	// The jet: JetAI and its flight system on a body with a box, the Body (blink), one mount per gun, launcher and mine level.
+	// The jet: JetAI and its flight system on a body (with gravity, which only a crashed jet feels) with a box, the Body (blink), one mount per gun, launcher and mine level.
 	static GameObject Jet(string name)
 	{
 		GameObject go = Body(name, new Vector3(0.4f, 0.4f, 1.5f));
+		go.rigidbody.useGravity = true;
 		go.tag = "Player";
 		go.AddComponent<AudioSource>();
 		Jet_Fight_System flight = go.AddComponent<Jet_Fight_System>();

@@ -20,6 +20,14 @@ public class RaceTests
 		return line == null ? null : line.Substring(widget.Length).Trim();
 	}
 
+	// A label that blinks (the armour, after a hit): the frames run on until it shows.
+	static string Shown(ExampleProcess game, string container, string widget)
+	{
+		for (int i = 0; i < 6 && Text(game.Screen, container, widget) == null; i++)
+			game.Send("frames 1");
+		return Text(game.Screen, container, widget);
+	}
+
 	static int Number(string screen, string container, string widget)
 	{
 		Assert.True(Text(screen, container, widget) != null, widget + " not in " + container + ":\n" + screen);
@@ -54,7 +62,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Fight_builds_the_grid_counts_down_and_fills_the_hud()
+	public void Fight_builds_the_grid_counts_down_fills_the_hud_and_flies_to_the_results()
 	{
 		using (ExampleProcess game = Fight("button12"))
 		{
@@ -72,6 +80,14 @@ public class RaceTests
 			Assert.Matches("^0:0[1-3]:[0-9]{2}$", Text(s, "container1", "label3"));
 			Assert.Equal("300 km/h", Text(s, "container1", "label4"));
 			Assert.InRange(Number(s, "container1", "label2"), 1, 4);
+			// flown through without a touch: third, the third prize, and the next track unlocked
+			s = game.Send("seconds 15");
+			Assert.Empty(Block(s, "container1"));
+			Assert.Equal("Race", Text(s, "container2", "label28"));
+			Assert.Equal("rank_3", Text(s, "container2", "image28"));
+			Assert.Equal("over_ui_good_ENG", Text(s, "container2", "image27"));
+			Assert.Equal("100", Text(s, "container2", "label8"));
+			Assert.NotNull(Text(s, "container2", "label22"));
 		}
 	}
 
@@ -180,6 +196,22 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void A_chase_without_the_lead_counts_its_six_laps_and_pays_nothing()
+	{
+		using (ExampleProcess game = Fight("button14"))
+		{
+			string s = game.Send("seconds 18");
+			Assert.Equal("2  /  6", Text(s, "container1", "label1"));
+			Assert.StartsWith("-", Text(s, "container1", "label2"));
+			s = game.Send("seconds 85");
+			Assert.Equal("over_ui_failure_ENG", Text(s, "container2", "image27"));
+			Assert.Equal("0", Text(s, "container2", "label8"));
+			game.Send("tap button3");
+			Assert.Equal("¤0", Text(game.Send("seconds 3"), "container2", "label55"));
+		}
+	}
+
+	[Fact]
 	public void Gun_missile_and_mine_spend_one_each_and_an_empty_kind_opens_the_shop()
 	{
 		using (ExampleProcess game = Fight("button12"))
@@ -207,6 +239,47 @@ public class RaceTests
 			game.Send("tap image5");
 			game.Send("tap button14");
 			Assert.Equal(gun - 1, Number(game.Send("seconds 1"), "container1", "button11"));
+		}
+	}
+
+	[Fact]
+	public void Steering_onto_the_pickups_boosts_takes_and_gives_back_armour_and_adds_an_item()
+	{
+		using (ExampleProcess game = Fight("button12"))
+		{
+			string s = game.Send("seconds 4");
+			string[] items = { "button10", "button12", "button13", "button26" };
+			int nitro = Number(s, "container1", "button10"), sum = items.Sum(w => Number(s, "container1", w)), gun = Number(s, "container1", "button11");
+			// the pad's right edge steers onto the line of the pickups
+			game.Send("touch 270 160");
+			game.Send("frames 28");
+			game.Send("untouch");
+			s = game.Send("seconds 1");
+			Assert.True(Number(s, "container1", "label4") > 330);
+			Assert.Equal(nitro, Number(s, "container1", "button10"));
+			game.Send("seconds 0.5");
+			Assert.Equal("80", Shown(game, "container1", "label64"));
+			game.Send("seconds 1.5");
+			Assert.Equal("100", Shown(game, "container1", "label64"));
+			s = game.Send("seconds 2");
+			Assert.Equal(1, items.Sum(w => Number(s, "container1", w)) - sum + (Number(s, "container1", "button11") - gun) / 10);
+		}
+	}
+
+	[Fact]
+	public void Diving_into_the_ground_crashes_and_the_jet_comes_back_with_full_armour()
+	{
+		using (ExampleProcess game = Fight("button12"))
+		{
+			game.Send("seconds 4");
+			// the pad's upper part dives
+			game.Send("touch 160 270");
+			game.Send("frames 40");
+			game.Send("untouch");
+			Assert.Equal("0", Shown(game, "container1", "label64"));
+			game.Send("seconds 4");
+			Assert.Equal("100", Shown(game, "container1", "label64"));
+			Assert.True(Number(game.Screen, "container1", "label4") > 250);
 		}
 	}
 

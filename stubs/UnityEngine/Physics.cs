@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Physics (Unity engine): the fixed step (rigidbodies move, then box overlap tests send
-// OnTriggerEnter / OnCollisionEnter once per contact begin) and raycasts against the colliders' world boxes.
+// OnTriggerEnter / OnCollisionEnter once per contact begin, and a body stops against a collider without a rigidbody)
+// and raycasts against the colliders' world boxes.
 using System;
 using System.Collections.Generic;
 
@@ -48,6 +49,7 @@ namespace UnityEngine
 
 			var contacts = new HashSet<Pair>();
 			var begun = new List<int[]>();
+			var blocked = new List<int[]>();
 			for (int i = 0; i < n; i++)
 			{
 				for (int j = i + 1; j < n; j++)
@@ -62,6 +64,8 @@ namespace UnityEngine
 					contacts.Add(p);
 					if (!s_Contacts.Contains(p))
 						begun.Add(new int[] { i, j });
+					if (!trigger && (ra == null || rb == null))
+						blocked.Add(ra == null ? new int[] { j, i } : new int[] { i, j });
 				}
 			}
 			s_Contacts = contacts;
@@ -86,6 +90,24 @@ namespace UnityEngine
 					Send(b, "OnCollisionEnter", new Collision(a, new ContactPoint(point, -normal, b, a), vb - va));
 				}
 			}
+			foreach (int[] ij in blocked)
+				if (cols[ij[0]] != null && cols[ij[1]] != null && !rbs[ij[0]].isKinematic)
+					Stop(cols[ij[0]], rbs[ij[0]], cols[ij[1]]);
+		}
+
+		// a moving body that meets a collider without a rigidbody stops against it, pushed out along the axis of least overlap
+		static void Stop(Collider body, Rigidbody rb, Collider wall)
+		{
+			Bounds a = body.bounds, b = wall.bounds;
+			if (!a.Intersects(b))
+				return;
+			Vector3 pen = Vector3.Min(a.max, b.max) - Vector3.Max(a.min, b.min), push = Vector3.zero;
+			int axis = 0;
+			for (int i = 1; i < 3; i++) if (pen[i] < pen[axis]) axis = i;
+			push[axis] = a.center[axis] >= b.center[axis] ? pen[axis] : -pen[axis];
+			rb.transform.position = rb.transform.position + push;
+			rb.velocity = Vector3.zero;
+			rb.angularVelocity = Vector3.zero;
 		}
 
 		static Pair Order(Collider a, Collider b)
