@@ -105,6 +105,8 @@ public class PhotonCore : Photon.MonoBehaviour
 	{
 		g_str_Msg0 += "OnDisconnectedFromPhoton\n";
 		print("OnDisconnectedFromPhoton");
+		NetCoreWork.g_n_ServerDown = 1;
+		NetCoreWork.g_n_Server     = 0;
 	}
 	public	void	OnJoinedRoom() 
 	{

@@ -36,9 +36,10 @@ public class OnlineTests
 
 		public void Dispose()
 		{
+			if (p.HasExited)
+				return;
 			p.Kill(true);
 			p.WaitForExit();
-			p.Dispose();
 		}
 	}
 
@@ -116,7 +117,7 @@ public class OnlineTests
 	// Runs the players' loops in turn until cond holds.
 	static void Until(Func<bool> cond, params ExampleProcess[] games)
 	{
-		for (int i = 0; i < 300 && !cond(); i++)
+		for (Stopwatch sw = Stopwatch.StartNew(); sw.Elapsed.TotalSeconds < 40 && !cond();)
 		{
 			foreach (ExampleProcess g in games)
 				g.Send("frames 5");
@@ -264,6 +265,164 @@ public class OnlineTests
 				Until(() => Line(guest.Screen, "label109") == "label109 Full", guest);
 			}
 			peers.ForEach(p => p.Dispose());
+		}
+	}
+
+	[Fact]
+	public void Host_leaving_passes_the_host_on_and_frees_the_seat()
+	{
+		using (GameServer server = new GameServer())
+		using (ExampleProcess a = Host(Env(server.Photon), "PilotOne", "RoomA"))
+		using (ExampleProcess b = Player(Env(server.Photon), "PilotTwo"))
+		{
+			Join(b, a);
+			Until(() => Line(b.Screen, "label138") == "label138 T: 0 W: 100% R: 100%" && Line(b.Screen, "label139") != "label139", a, b);
+			a.Send("tap button7");
+			Assert.True(Shows(a.Screen, "container2"));
+			Until(() => Line(b.Screen, "image26") != null, a, b);
+			Assert.Equal("label16", Line(b.Screen, "label16"));
+			Assert.Null(Line(b.Screen, "image11"));
+			Assert.Equal("image12", Line(b.Screen, "image12"));
+			Assert.Equal("image30", Line(b.Screen, "image30"));
+
+			// the seat left free is taken again, and the host there is the one after the last seat: the first used one
+			Join(a, b);
+			Until(() => Line(a.Screen, "label16") == "label16 PilotOne" && Line(b.Screen, "label16") == "label16 PilotOne", a, b);
+			Assert.Equal("image12", Line(a.Screen, "image12"));
+			Assert.Null(Line(a.Screen, "image26"));
+			b.Send("tap button7");
+			Until(() => Line(a.Screen, "image26") != null, a, b);
+			Assert.Equal("image11", Line(a.Screen, "image11"));
+			Assert.Equal("label17", Line(a.Screen, "label17"));
+		}
+	}
+
+	[Fact]
+	public void Older_game_is_blocked_by_the_version_check()
+	{
+		using (GameServer server = new GameServer())
+		using (ExampleProcess host = Host(Env(server.Photon), "PilotOne", "RoomA"))
+		using (ExampleProcess old = Player(Env(server.Photon, version: "99"), "PilotOld"))
+		{
+			Join(old, host);
+			Until(() => Line(host.Screen, "label17") == "label17 PilotOld" && Line(old.Screen, "label71") != null, host, old);
+			Assert.Null(Line(old.Screen, "button11"));
+			Assert.Null(Line(host.Screen, "label71"));
+			Assert.Equal("button11", Line(host.Screen, "button11"));
+		}
+	}
+
+	[Fact]
+	public void Chat_shows_both_players_the_last_20_lines()
+	{
+		using (GameServer server = new GameServer())
+		using (ExampleProcess host = Host(Env(server.Photon), "PilotOne", "RoomA"))
+		using (ExampleProcess guest = Player(Env(server.Photon), "PilotTwo"))
+		{
+			Join(guest, host);
+			host.Send("type textfield1 hello there");
+			host.Send("tap button8");
+			Until(() => Line(guest.Screen, "label49") == "label49 hello there", host, guest);
+			for (int i = 1; i <= 19; i++)
+			{
+				guest.Send("type textfield1 line " + i);
+				guest.Send("tap button8");
+			}
+			Until(() => Line(host.Screen, "label49") == "label49 line 19", host, guest);
+			foreach (ExampleProcess g in new[] { host, guest })
+			{
+				Assert.Equal("label29 PilotTwo", Line(g.Screen, "label29"));
+				Assert.Equal("label48 PilotOne", Line(g.Screen, "label48"));
+				Assert.Equal("label68 hello there", Line(g.Screen, "label68"));
+				Assert.Equal("label50 line 18", Line(g.Screen, "label50"));
+			}
+			Assert.Equal("textfield1", Line(guest.Screen, "textfield1"));
+			guest.Send("type textfield1 line 20");
+			guest.Send("tap button8");
+			Until(() => Line(host.Screen, "label68") == "label68 line 1", host, guest);
+		}
+	}
+
+	// Both ready (guest first), then the host's Fight; until both race scenes show the HUD.
+	static void Fight(ExampleProcess host, ExampleProcess guest)
+	{
+		guest.Send("tap button11");
+		Until(() => Line(host.Screen, "label23") == "label23 Ready", host, guest);
+		host.Send("tap button11");
+		Until(() => Line(host.Screen, "button10") != null, host, guest);
+		host.Send("tap button10");
+		Until(() => Line(host.Screen, "label1") != null && Line(host.Screen, "label1").StartsWith("label1 1  /") && Line(guest.Screen, "label1").StartsWith("label1 1  /"), host, guest);
+	}
+
+	[Fact]
+	public void Host_picks_track_and_laps_and_fight_after_ready_loads_every_level()
+	{
+		using (GameServer server = new GameServer())
+		using (ExampleProcess host = Host(Env(server.Photon), "PilotOne", "RoomA"))
+		using (ExampleProcess guest = Player(Env(server.Photon), "PilotTwo"))
+		{
+			Join(guest, host);
+			Assert.Null(Line(guest.Screen, "image38"));
+			host.Send("tap image38");
+			guest.Send("tap image29");
+			Until(() => Line(guest.Screen, "label82") == "label82 Laps: 2" && Line(host.Screen, "image18") == "image18 rank_car1", host, guest);
+			guest.Send("tap image27");
+			Until(() => Line(host.Screen, "image18") == "image18 rank_car0", host, guest);
+
+			// Fight needs two ready players, the host among them
+			guest.Send("tap button11");
+			Until(() => Line(host.Screen, "label23") == "label23 Ready", host, guest);
+			Assert.Null(Line(host.Send("frames 10"), "button10"));
+			Assert.Null(Line(guest.Screen, "image29"));
+			host.Send("tap button11");
+			Until(() => Line(host.Screen, "button10") != null, host, guest);
+			Assert.Null(Line(guest.Screen, "button10"));
+			host.Send("tap button10");
+			Until(() => Line(host.Screen, "label1") == "label1 1  /  2" && Line(guest.Screen, "label1") == "label1 1  /  2", host, guest);
+		}
+	}
+
+	[Fact]
+	public void Quitting_the_race_brings_the_player_back_to_the_room()
+	{
+		using (GameServer server = new GameServer())
+		using (ExampleProcess host = Host(Env(server.Photon), "PilotOne", "RoomA"))
+		using (ExampleProcess guest = Player(Env(server.Photon), "PilotTwo"))
+		{
+			Join(guest, host);
+			Fight(host, guest);
+			guest.Send("tap image5");
+			Assert.True(Shows(guest.Screen, "container3"));
+			guest.Send("tap button15");
+			Until(() => Line(guest.Screen, "label70") == "label70 PilotTwo", host, guest);
+			Assert.Equal("label22 Fight", Line(guest.Screen, "label22"));
+			Assert.Contains("Total(T): 1   Win: 0   Lose: 0  Win Rate(W): 0%    Reputation(R): 0%", Line(guest.Screen, "label77"));
+			Assert.Equal("button11", Line(guest.Screen, "button11"));
+		}
+	}
+
+	[Fact]
+	public void Losing_the_server_in_the_race_or_the_room_leads_back_to_the_lobby_or_menu()
+	{
+		GameServer server = new GameServer();
+		using (server)
+		using (ExampleProcess host = Host(Env(server.Photon), "PilotOne", "RoomA"))
+		using (ExampleProcess guest = Player(Env(server.Photon), "PilotTwo"))
+		using (ExampleProcess alone = Host(Env(server.Photon), "PilotSolo", "RoomB"))
+		{
+			Join(guest, host);
+			Fight(host, guest);
+			server.Dispose();
+			Until(() => Shows(host.Screen, "container6") && Shows(guest.Screen, "container6"), host, guest);
+			guest.Send("tap button21");
+			Until(() => Line(guest.Screen, "label89") != null, guest);
+			Assert.True(Shows(guest.Screen, "container1"));
+
+			Until(() => Shows(alone.Screen, "container7"), alone);
+			Assert.False(Shows(alone.Screen, "container3"));
+			alone.Send("tap button12");
+			Assert.True(Shows(alone.Screen, "container6"));
+			Assert.Equal("button139", Line(alone.Screen, "button139"));
 		}
 	}
 }

@@ -219,7 +219,7 @@ public static class PhotonNetwork
 		JsonArray args = new JsonArray();
 		foreach (object a in parameters)
 			args.Add(Pack(a));
-		Send(new JsonObject { ["op"] = "rpc", ["view"] = view.viewID, ["method"] = methodName, ["target"] = "Others", ["args"] = args });
+		Send(new JsonObject { ["op"] = "rpc", ["view"] = view.viewID, ["method"] = methodName, ["args"] = args });
 		if (target == PhotonTargets.All)
 			Invoke(view, methodName, parameters);
 	}

@@ -1,8 +1,9 @@
 // Stand-in for the Photon server (master, lobby and game server in one): a relay on its own loopback port that keeps the
 // rooms and their players and passes RPCs between the PUN clients (stubs/Photon). One JSON object a line over TCP.
-// Client -> relay: hello {version} | create {name, visible, open, max} | join {name} | leave | rpc {view, method, target, args}.
+// Client -> relay: hello {version} | create {name, visible, open, max} | join {name} | leave | rpc {view, method, args} (to the
+// others in the room: the client runs an RPC to All itself).
 // Relay -> client: connected | rooms {rooms} | joined {created, name, max, actor, master, players} | failed {what} |
-// enter {id} | exit {id} | master {id} | left | rpc {view, method, args, sender}.
+// enter {id} | exit {id} | master {id} | left | rpc {view, method, args}.
 // Rooms are kept per game version (as Photon keeps them per AppVersion); a room goes when its last player leaves.
 using System;
 using System.Collections.Generic;
@@ -11,6 +12,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.Json.Nodes;
+using System.Threading;
 using System.Threading.Tasks;
 
 public static class Relay
@@ -45,7 +47,7 @@ public static class Relay
 			while (true)
 			{
 				TcpClient tcp = await listener.AcceptTcpClientAsync();
-				_ = Task.Run(() => Serve(tcp));
+				new Thread(() => Serve(tcp)) { IsBackground = true }.Start();
 			}
 		});
 		return ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -65,7 +67,7 @@ public static class Relay
 					Handle(c, m);
 			}
 		}
-		catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is System.Text.Json.JsonException)
+		catch (Exception)
 		{
 		}
 		lock (g_lock)
@@ -112,11 +114,9 @@ public static class Relay
 			case "rpc":
 				if (c.Room == null)
 					break;
-				string target = (string)m["target"];
-				JsonObject rpc = new JsonObject { ["op"] = "rpc", ["view"] = (int)m["view"], ["method"] = (string)m["method"], ["args"] = m["args"].DeepClone(), ["sender"] = c.Actor };
 				foreach (Client p in c.Room.Players)
-					if (target == "All" || (target == "Others" && p != c) || (target == "MasterClient" && p.Actor == c.Room.Master))
-						Send(p, rpc);
+					if (p != c)
+						Send(p, m);
 				break;
 		}
 	}
