@@ -105,7 +105,10 @@ public static class Server
 		Console.WriteLine("photon on 127.0.0.1:" + Relay.Start(photon >= 0 ? photon : port == 0 ? 0 : port + 1));
 		Console.Out.Flush();
 		while (true)
-			_ = Serve(await listener.AcceptTcpClientAsync());
+		{
+			TcpClient client = await listener.AcceptTcpClientAsync();
+			_ = Task.Run(() => Serve(client));
+		}
 	}
 
 	static string Find_Xml_Dir()
