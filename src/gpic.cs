@@ -213,27 +213,27 @@ public class gpic : MonoBehaviour {
         string[] split = a0.Split( new Char [] {'@'} );
 		
 		
-		if(split.Length > 9)
+		for(int k = 0; split.Length > k + 11; k += 12)
 		{
 			string num;
 			int index;
 			
 			clsGPData mOB = new clsGPData();
 			
-			num = split[0]; index = int.Parse(num);
-			num = split[1]; mOB.nVisible = int.Parse(num);
-			num = split[2]; mOB.nID = int.Parse(num);
-			num = split[3]; mOB.nADVPos0 = int.Parse(num);
-			num = split[4]; mOB.nADVPos1 = int.Parse(num);	
-			num = split[5]; mOB.nADVPos2 = int.Parse(num);	
+			num = split[k + 0]; index = int.Parse(num);
+			num = split[k + 1]; mOB.nVisible = int.Parse(num);
+			num = split[k + 2]; mOB.nID = int.Parse(num);
+			num = split[k + 3]; mOB.nADVPos0 = int.Parse(num);
+			num = split[k + 4]; mOB.nADVPos1 = int.Parse(num);	
+			num = split[k + 5]; mOB.nADVPos2 = int.Parse(num);	
 
-			num = split[6]; mOB.nStatus = int.Parse(num);
+			num = split[k + 6]; mOB.nStatus = int.Parse(num);
 			
-			mOB.strPicName = split[7]; 
-			mOB.strPicLNK = split[8];
-			mOB.strLNK_GP = split[9];
-			mOB.strLNK_IOS = split[10];
-			mOB.strLNK_AMZ = split[11];			
+			mOB.strPicName = split[k + 7]; 
+			mOB.strPicLNK = split[k + 8];
+			mOB.strLNK_GP = split[k + 9];
+			mOB.strLNK_IOS = split[k + 10];
+			mOB.strLNK_AMZ = split[k + 11];			
 			
 			print (mOB.strLNK_AMZ);
 			
