@@ -169,8 +169,11 @@ public static class Program
 		string text = null;
 		if (e is iGUILabel || e is iGUIButton)
 			text = e.label != null ? e.label.text : null;
-		else if (e is iGUIImage)
-			text = ((iGUIImage)e).image != null ? ((iGUIImage)e).image.name : null;
+		else if (e is iGUIImage && ((iGUIImage)e).image != null)
+		{
+			Texture image = ((iGUIImage)e).image;
+			text = string.IsNullOrEmpty(image.name) ? image.width + "x" + image.height : image.name;
+		}
 		else if (e is iGUITextfield)
 			text = ((iGUITextfield)e).value;
 		else if (e is iGUIIntHorizontalSlider)

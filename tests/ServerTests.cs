@@ -225,8 +225,10 @@ public class ServerTests
 			Assert.Empty(Block(game.Screen, "container24"));
 	}
 
-	const string Promo = "{\"GpicVer\": 2, \"Gpic\": [{\"ID\": 5, \"Visible\": 1, \"ADVPos0\": 0, \"ADVPos1\": 9, \"ADVPos2\": 9, \"PIC_NAME\": \"promo5\","
-		+ " \"PIC_LNK\": \"http://promo.example/pic/promo5.png\", \"LNK_GP\": \"market://details?id=promo5\", \"LNK_IOS\": \"\", \"LNK_AMZ\": \"\"}]}";
+	static string PromoItem(int id, int slot) => "{\"ID\": " + id + ", \"Visible\": 1, \"ADVPos0\": " + slot + ", \"ADVPos1\": 9, \"ADVPos2\": 9, \"PIC_NAME\": \"promo" + id
+		+ "\", \"PIC_LNK\": \"http://promo.example/pic/promo" + id + ".png\", \"LNK_GP\": \"market://details?id=promo" + id + "\", \"LNK_IOS\": \"\", \"LNK_AMZ\": \"\"}";
+
+	static readonly string Promo = "{\"GpicVer\": 2, \"Gpic\": [" + PromoItem(5, 0) + ", " + PromoItem(6, 1) + "]}";
 
 	[Fact]
 	public void A_newer_promo_list_brings_its_pictures_a_tap_opens_its_link_and_it_is_cached_for_the_next_start()
@@ -244,11 +246,12 @@ public class ServerTests
 				foreach (string f in Directory.GetFiles(game.DataDir))
 					File.Copy(f, Path.Combine(next, Path.GetFileName(f)));
 			}
-			// the next start asks with the cached version (no new list) and shows the cached picture
+			// the next start asks with the cached version (no new list) and shows the cached pictures, each slot's link on a tap
 			using (ExampleProcess game = Game(server.Port, next))
 			{
 				game.Send("seconds 1");
 				Assert.Contains("Load local image", game.Log);
+				Assert.Contains("opened market://details?id=promo6", game.Send("tap image83"));
 				Assert.DoesNotContain("new gp version", game.Log);
 			}
 		}

@@ -31,6 +31,9 @@ public class ServicesTests
 	static string S(int id) => (string)XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Resources/xml/BaseValue_S.xml")).Root.Elements()
 		.First(e => (string)e.Attribute("ID") == id.ToString()).Attribute("Value");
 
+	static string I(int id) => (string)XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Resources/xml/BaseValue_I.xml")).Root.Elements()
+		.First(e => (string)e.Attribute("ID") == id.ToString()).Attribute("Value");
+
 	// First run to the hub. billing: the billing stand-in's test switches, set by the StartupHook above; port, photon: the stand-in server.
 	static ExampleProcess Start(string billing = null, int port = 0, int photon = 0)
 	{
@@ -185,7 +188,7 @@ public class ServicesTests
 		using (ExampleProcess game = Start())
 		{
 			game.Send("tap button98");
-			game.Send("tap button138");
+			game.Send("tap button139");
 			game.Send("away 1");
 			game.Send("banner");
 			Assert.NotEmpty(Block(game.Screen, "container13"));
@@ -246,23 +249,50 @@ public class ServicesTests
 		return File.Exists(f) ? File.ReadAllText(f) : "";
 	}
 
+	// A race from the menu: play, the first mode, go, fight; then the race's own screen.
+	static void Race(ExampleProcess game)
+	{
+		foreach (string w in new[] { "button98", "button12", "button16", "button29" })
+			game.Send("tap " + w);
+	}
+
+	static string Line(string screen, string widget) => screen.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith(widget + " "));
+
 	[Fact]
-	public void The_race_result_is_captured_previewed_and_posted_and_the_share_counters_go_up()
+	public void The_race_result_is_captured_previewed_and_posted_the_share_counters_go_up_and_the_profile_picture_shows()
 	{
 		using (ServerTests.GameServer server = new ServerTests.GameServer())
 		using (ExampleProcess game = Start(null, server.Port))
 		{
-			foreach (string w in new[] { "button98", "button12", "button16", "button29" })
-				game.Send("tap " + w);
+			Race(game);
 			game.Send("seconds 40");
-			Assert.Contains("image27 over_ui_good_ENG", Block(game.Screen, "container2"));
+			Assert.Contains("button16 Share", Block(game.Screen, "container2"));
+			game.Send("tap button18");
+			Assert.Contains("image34 200x200", Block(game.Send("seconds 1"), "container2"));
 			game.Send("tap button16");
-			game.Send("seconds 5");
-			Assert.True(File.Exists(Path.Combine(game.DataDir, "Screenshot.png")));
+			Assert.Contains("image33 1x1", Block(game.Send("seconds 5"), "container2"));
 			game.Send("tap button16");
 			game.Send("seconds 1");
 			Assert.Matches(@"_[0-9]+\timage\t1x1\t\n$", Wall(game));
 			Assert.Equal(new[] { "1", "1", "1", "1" }, new[] { 21, 23, 28, 47 }.Select(i => Saved(game)[i]));
+		}
+	}
+
+	// The shop that opens on an empty weapon sells the $1 packs: a paid boost pack adds its size to the jet and the save.
+	[Fact]
+	public void A_paid_item_pack_in_the_race_adds_its_size_to_the_jet_and_the_save()
+	{
+		using (ExampleProcess game = Start("paid"))
+		{
+			Race(game);
+			int boost = int.Parse(Line(game.Send("seconds 4"), "button10").Split(' ')[1]);
+			Assert.Contains("button26 0", Block(game.Screen, "container1"));
+			Assert.Contains("container7", Block(game.Send("tap button26"), "container3"));
+			game.Send("tap image35");
+			Assert.Contains("button30", Block(game.Send("seconds 1"), "container8"));
+			int now = int.Parse(Line(game.Screen, "button10").Split(' ')[1]);
+			Assert.Equal(boost + int.Parse(I(13)), now);
+			Assert.Equal(now.ToString(), Saved(game)[2]);
 		}
 	}
 
