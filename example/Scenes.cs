@@ -32,7 +32,7 @@ public static class Scenes
 		"container12:label20 label21 label23 label24 label25 label58;container13:label26 label29 label31 label32;container14:label33 label35 label36 label37;" +
 		"container15:container31 container32 button31 button32 button66 button67 label5 label38 label39 label41 label47 label48 label122 image1 image126 image146;container31:button30 button74 image142 image143 image264 image265 intHorizontalSlider2;" +
 		"container18:button1 button2;container19:textfield1 button41 label53 label54 label67 image188 image203;" +
-		"container20:button42 button43 button44 button45 button46 button47 button48 button49 button58 button59 dropDownList1 scrollView2 label17 label18 label19 label43 label46 label56;" +
+		"container20:button42 button43 button44 button45 button46 button47 button48 button49 button58 button59 dropDownList1 scrollView2 label17 label18 label19 label43 label46 label56 image201 image233;scrollView2:image250 label194 label204 image251 label195 label205 image252 label196 label206 image253 label197 label207 image254 label198 label208 image255 label199 label209 image256 label200 label210 image257 label201 label211 image258 label202 label212 image259 label203 label213;" +
 		"container21:button35 button36 button37 button38 button39 button40 label118 label125;container22:progressBar1;" +
 		"container24:button60 label115 label116;container25:button61 image43 image44 image45 image46 image47 image50 image70 image75 image76;" +
 		"container26:button63 button64;container27:button71 button72 button86 label126;container28:button75 button76 button77 button78 image62 image63 label132 label134 label135 label136;" +

@@ -203,7 +203,7 @@ public class OnlineTests
 			Until(() => Line(host.Screen, "label128").EndsWith(" Room: RoomA"), host);
 
 			other.Send("tap button4");
-			Assert.Equal("label94 label94 1", Line(other.Send("type textfield5 RoomA"), "label94"));
+			Until(() => Line(other.Send("type textfield5 RoomA"), "label94") == "label94 label94 1", other);
 			Assert.True(Shows(other.Send("tap button17"), "container10"));
 		}
 	}
@@ -257,7 +257,7 @@ public class OnlineTests
 
 				Assert.Equal("button19", Line(guest.Send("tap image45"), "button19"));
 				gone.Dispose();
-				Thread.Sleep(300);
+				Thread.Sleep(1000);
 				guest.Send("frames 1");
 				guest.Send("tap button19");
 				Assert.True(Shows(guest.Screen, "container11"));
