@@ -119,8 +119,10 @@ public class ServerTests
 			game.Send("seconds 1");
 			Assert.Contains("label17 LB_T_17 2", Block(game.Screen, "container20"));
 			Assert.Contains("dropDownList1", Block(game.Screen, "container20"));
-			// the rows reach the board (the row widgets 184-213 are not on the example's screen yet; the game prints the reply)
-			Assert.Contains("Maverick\t1\t0", game.Log);
+			string[] board = Block(game.Screen, "container20");
+			Assert.Contains("label194 Maverick", board);
+			Assert.Contains("label204 1", board);
+			Assert.DoesNotContain(board, l => l.StartsWith("label195"));
 		}
 	}
 
@@ -133,8 +135,9 @@ public class ServerTests
 			game.Send("tap button6");
 			game.Send("tap button59");
 			game.Send("seconds 1");
-			Assert.Contains("label17 LB_T_17 2", Block(game.Screen, "container20"));
-			Assert.Contains("Empty", game.Log);
+			string[] board = Block(game.Screen, "container20");
+			Assert.Contains("label17 LB_T_17 2", board);
+			Assert.DoesNotContain(board, l => l.StartsWith("label194") || l.StartsWith("image201"));
 		}
 	}
 
@@ -150,9 +153,9 @@ public class ServerTests
 			game.Send("tap button6");
 			game.Send("tap button59");
 			game.Send("seconds 1");
-			// the reply is empty: the error popup (image201, not on the example's screen yet), no list text
+			// the reply is empty: the error popup, no list text
 			string[] board = Block(game.Screen, "container20");
-			Assert.Contains("dropDownList1", board);
+			Assert.Contains("image201", board);
 			Assert.Contains("label17 LB_T_17 0", board);
 		}
 	}
