@@ -283,56 +283,36 @@ public class ServerTests
 	}
 
 	// A copy of the game's data folder with GV_I values changed, as a restart with a changed save.
-	static string CopyWith(string dataDir, int index, int value)
-	{
-		string dir = CopyWithCoins(dataDir, int.Parse(Saved(dataDir, 0)[0], CultureInfo.InvariantCulture));
-		XDocument doc = XDocument.Load(Path.Combine(dir, "XML_DB.xml"));
-		string[] parts = ((string)doc.Root.Attribute("Data")).Split('@');
-		string[] gv = parts[0].Split(',');
-		gv[index] = value.ToString(CultureInfo.InvariantCulture);
-		parts[0] = string.Join(",", gv);
-		doc.Root.SetAttributeValue("Data", string.Join("@", parts));
-		doc.Save(Path.Combine(dir, "XML_DB.xml"));
-		return dir;
-	}
-
 	[Fact]
 	public void After_a_race_with_kills_the_name_posts_the_score_and_the_menu_goes_on_to_the_tracks()
 	{
 		using (GameServer server = new GameServer())
+		using (ExampleProcess game = FirstRun(server.Port))
 		{
-			string back;
-			int total;
-			using (ExampleProcess game = FirstRun(server.Port))
-			{
-				foreach (string w in new[] { "button98", "button12", "button16", "button29" })
-					game.Send("tap " + w);
-				game.Send("seconds 40");
-				Assert.NotEmpty(Block(game.Screen, "container2"));
-				// the race end saved its kills (GV_I[49]); its return button (button3, not on the example's screen) saves the same with GV_I[44] = 1
-				Assert.NotEqual("0", Saved(game.DataDir, 0)[49]);
-				total = int.Parse(Saved(game.DataDir, 0)[18]) + int.Parse(Saved(game.DataDir, 0)[49]);
-				back = CopyWith(game.DataDir, 44, 1);
-			}
-			using (ExampleProcess game = Game(server.Port, back))
-			{
-				game.Send("seconds 1");
-				Assert.NotEmpty(Block(game.Screen, "container19"));
-				game.Send("type textfield1 ab");
-				game.Send("tap button41");
-				game.Send("seconds 1");
-				Assert.NotEmpty(Block(game.Screen, "container19"));
-				Assert.DoesNotContain("\"Name\"", server.State);
-				game.Send("type textfield1 Maverick");
-				game.Send("tap button41");
-				game.Send("seconds 2");
-				Assert.Contains("\"Name\": \"Maverick\"", server.State);
-				Assert.Contains("\"Total\": " + total, server.State);
-				// done1_<UID>: the server's UID is kept
-				Assert.Equal("1", Saved(game.DataDir, 0)[25]);
-				Assert.Empty(Block(game.Screen, "container19"));
-				Assert.NotEmpty(Block(game.Screen, "container11"));
-			}
+			foreach (string w in new[] { "button98", "button12", "button16", "button29" })
+				game.Send("tap " + w);
+			game.Send("seconds 40");
+			// the race end saved its kills (GV_I[49]); the results' menu button returns to the menu's rank-submit popup
+			int kills = int.Parse(Saved(game.DataDir, 0)[49]);
+			Assert.NotEqual(0, kills);
+			int total = int.Parse(Saved(game.DataDir, 0)[18]) + kills;
+			game.Send("tap button3");
+			game.Send("seconds 8");
+			Assert.NotEmpty(Block(game.Screen, "container19"));
+			game.Send("type textfield1 ab");
+			game.Send("tap button41");
+			game.Send("seconds 1");
+			Assert.NotEmpty(Block(game.Screen, "container19"));
+			Assert.DoesNotContain("\"Name\"", server.State);
+			game.Send("type textfield1 Maverick");
+			game.Send("tap button41");
+			game.Send("seconds 2");
+			Assert.Contains("\"Name\": \"Maverick\"", server.State);
+			Assert.Contains("\"Total\": " + total, server.State);
+			// done1_<UID>: the server's UID is kept
+			Assert.Equal("1", Saved(game.DataDir, 0)[25]);
+			Assert.Empty(Block(game.Screen, "container19"));
+			Assert.NotEmpty(Block(game.Screen, "container11"));
 		}
 	}
 }
