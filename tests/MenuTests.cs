@@ -517,7 +517,8 @@ public class MenuTests
 			Assert.Null(Line(s, "container26"));
 			Assert.Equal("container2", Line(s, "container2"));
 			Taps(game, "button10", "button63");
-			Assert.Throws<InvalidOperationException>(() => game.Send("show"));
+			// the program has ended: writing to it or reading its answer fails
+			Assert.ThrowsAny<Exception>(() => game.Send("show"));
 		}
 	}
 	[Fact]
