@@ -253,6 +253,9 @@ public class ServerTests
 			using (ExampleProcess game = Game(server.Port, next))
 			{
 				game.Send("seconds 1");
+				// standard error arrives on its own reader: give it a moment
+				for (int i = 0; i < 100 && !game.Log.Contains("Load local image"); i++)
+					System.Threading.Thread.Sleep(50);
 				Assert.Contains("Load local image", game.Log);
 				Assert.Contains("opened market://details?id=promo6", game.Send("tap image83"));
 				Assert.DoesNotContain("new gp version", game.Log);
