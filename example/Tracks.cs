@@ -164,22 +164,23 @@ public static class Tracks
 		switch (a[0])
 		{
 			case "Bullet":
-				return Shot<bullet>(name, "").gameObject;
+				return Shot<bullet>(name, "", Vector3.one).gameObject;
 			case "Missile":
-				GameObject m = Shot<Missile>(name, "Missile").gameObject;
+				GameObject m = Shot<Missile>(name, "Missile", new Vector3(0.5f, 0.5f, 1f)).gameObject;
 				return m;
 			case "Mine":
-				return Shot<Mine>(name, "").gameObject;
+				return Shot<Mine>(name, "", new Vector3(0.5f, 0.5f, 1f)).gameObject;
 			case "Heli":
 				return Heli(name);
 		}
 		return null;
 	}
 
-	// A weapon: a moving body (no gravity) with a box, its script, a sound and a hit effect.
-	static T Shot<T>(string name, string tag) where T : MonoBehaviour
+	// A weapon: a moving body (no gravity) with a box, its script, a sound and a hit effect. A bullet homes on a point
+	// 0.5 above its target's centre, so its box reaches down to the centre.
+	static T Shot<T>(string name, string tag, Vector3 size) where T : MonoBehaviour
 	{
-		GameObject go = Body(name, new Vector3(0.5f, 0.5f, 1f));
+		GameObject go = Body(name, size);
 		if (tag != "")
 			go.tag = tag;
 		go.AddComponent<Renderer>();
@@ -278,7 +279,11 @@ public static class Tracks
 		h.gobj_Explo = Effect("Heli_Explo");
 		GameObject bullet = (GameObject)Resources.Load("PreFabWeap/Bullet_0_0", typeof(GameObject));
 		for (int side = 0; side < 2; side++)
-			Part<Heli_Shoot>(go, "Heli_Shoot_" + side, new Vector3(side == 0 ? -1.5f : 1.5f, 0f, 1f)).gobj_Bullet = bullet;
+		{
+			Heli_Shoot g = Part<Heli_Shoot>(go, "Heli_Shoot_" + side, new Vector3(side == 0 ? -1.5f : 1.5f, 0f, 1f));
+			g.gobj_Bullet = bullet;
+			g.g_nGunPosSide = side;
+		}
 		return go;
 	}
 }
