@@ -385,7 +385,7 @@ public class MenuTests
 			Assert.Null(Line(s, "button127"));
 			Assert.Null(Line(s, "button126"));
 			s = Taps(game, "button114", "image235");
-			Assert.StartsWith("label156 Model  MS-01 Spec Speed  70 Distance  350 Power  60", Line(s, "label156"));
+			Assert.StartsWith("label156 Model  MS-01 Spec Speed  220 Distance  350 Power  60", Line(s, "label156"));
 			Assert.Equal("button127 Buy ( ¤1,500 ) (passive)", Line(s, "button127"));
 			Assert.Equal("button128 Half Price ( ¤750  &  ADc: 5 )", Line(s, "button128"));
 			s = Taps(game, "button128", "image234");

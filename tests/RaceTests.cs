@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 
 // The track scenes from the menu's fight: the first track (one lap, four jets) in each mode, with the player's taps and
@@ -39,6 +42,44 @@ public class RaceTests
 	{
 		ExampleProcess game = new ExampleProcess();
 		foreach (string w in new[] { "image43", "button61", "button87", "button98", mode, "button16", "button29" })
+			game.Send("tap " + w);
+		return game;
+	}
+
+	// A second start on the first one's save, changed: GV_I values ("6=2"), fields of the first jet's row ("nWD_L_Launcher=3"),
+	// a track unlocked ("track15").
+	static ExampleProcess Equipped(string mode, params string[] changes)
+	{
+		string dir;
+		using (ExampleProcess first = new ExampleProcess(Directory.CreateTempSubdirectory("game").FullName))
+		{
+			foreach (string w in new[] { "image43", "button61", "button87" })
+				first.Send("tap " + w);
+			dir = first.DataDir + "2";
+			Directory.CreateDirectory(dir);
+			File.Copy(Path.Combine(first.DataDir, "XML_DB.xml"), Path.Combine(dir, "XML_DB.xml"));
+		}
+		XDocument doc = XDocument.Load(Path.Combine(dir, "XML_DB.xml"));
+		string[] parts = ((string)doc.Root.Attribute("Data")).Split('@');
+		string[] gv = parts[0].Split(','), rows = parts[2].Split('/'), car = rows[0].Split(','), tracks = parts[3].Split('/');
+		string[] fields = typeof(XML_DB.clsCarData).GetFields().Select(f => f.Name).OrderBy(n => n, StringComparer.Ordinal).ToArray();
+		foreach (string[] kv in changes.Select(c => c.Split('=')))
+		{
+			if (kv[0].StartsWith("track"))
+				tracks[int.Parse(kv[0].Substring(5))] = string.Join(",", tracks[int.Parse(kv[0].Substring(5))].Split(',').Select((v, i) => i == 1 ? "0" : v));
+			else if (char.IsDigit(kv[0][0]))
+				gv[int.Parse(kv[0])] = kv[1];
+			else
+				car[Array.IndexOf(fields, kv[0])] = kv[1];
+		}
+		rows[0] = string.Join(",", car);
+		parts[0] = string.Join(",", gv);
+		parts[2] = string.Join("/", rows);
+		parts[3] = string.Join("/", tracks);
+		doc.Root.SetAttributeValue("Data", string.Join("@", parts));
+		doc.Save(Path.Combine(dir, "XML_DB.xml"));
+		ExampleProcess game = new ExampleProcess(dir);
+		foreach (string w in new[] { "button98", mode, "button16", "button29" })
 			game.Send("tap " + w);
 		return game;
 	}
@@ -302,6 +343,66 @@ public class RaceTests
 			s = game.Send("seconds 1");
 			Assert.Equal("control_manual", Text(s, "container1", "image29"));
 			Assert.Equal("view_front_3", Text(s, "container1", "image3"));
+		}
+	}
+
+	[Fact]
+	public void Missiles_bring_down_a_jet_ahead_at_its_armour_and_retry_races_again_with_them_spent()
+	{
+		using (ExampleProcess game = Fight("button12"))
+		{
+			int missile = Number(game.Send("seconds 4"), "container1", "button12");
+			// SRAM_G homes on the jets ahead: 40 a hit, so the third brings down the one with 120 (unflown, third place)
+			for (int i = 0; i < 6; i++)
+			{
+				Touch(game, "1200 230");
+				game.Send("seconds 0.7");
+			}
+			string s = game.Send("seconds 8");
+			Assert.Equal("rank_2", Text(s, "container2", "image28"));
+			game.Send("tap button4");
+			s = game.Send("seconds 1");
+			Assert.Equal("CoutDown_3", Text(s, "container1", "image11"));
+			Assert.Equal("0:00:00", Text(s, "container1", "label3"));
+			Assert.Equal(missile - 6, Number(s, "container1", "button12"));
+		}
+	}
+
+	[Fact]
+	public void The_top_launcher_adds_the_anti_missile_below_track_16_and_each_kind_fires_one()
+	{
+		using (ExampleProcess game = Equipped("button12", "6=2", "8=2", "nWD_L_Launcher=3"))
+		{
+			string s = game.Send("seconds 4");
+			Assert.Equal("2", Text(s, "container1", "button28"));
+			Assert.Null(Text(s, "container1", "button24"));
+			Assert.Null(Text(s, "container1", "button25"));
+			Assert.Null(Text(s, "container1", "button27"));
+			game.Send("tap button26");
+			s = game.Send("tap button28");
+			Assert.Equal("1", Text(s, "container1", "button26"));
+			Assert.Equal("1", Text(s, "container1", "button28"));
+		}
+	}
+
+	[Fact]
+	public void On_track_16_the_jet_ahead_drops_a_helicopter_that_flies_back_and_shoots_the_player_down()
+	{
+		using (ExampleProcess game = Equipped("button14", "51=15", "track15"))
+		{
+			Assert.Equal("Track : 16", Text(game.Screen, "container1", "label62"));
+			Assert.Equal("100", Text(game.Send("seconds 43"), "container1", "label64"));
+			// its rounds take 30 each, until the jet goes down (the blinking label shows 40 of 100, 70, 40, 10); then it comes back
+			List<string> shown = new List<string> { "100" };
+			for (int i = 0; i < 300 && shown.Last() != "0"; i++)
+			{
+				string a = Text(game.Send("frames 1"), "container1", "label64");
+				if (a != null && a != shown.Last())
+					shown.Add(a);
+			}
+			Assert.Equal("100 40 0", string.Join(" ", shown));
+			game.Send("seconds 8");
+			Assert.Equal("100", Shown(game, "container1", "label64"));
 		}
 	}
 }
