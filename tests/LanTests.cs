@@ -274,8 +274,18 @@ public class LanTests
 		});
 	}
 
+	// The race runs both players a few frames in turn, as both would at once, so each car follows the other's messages closely.
+	static void Race(ExampleProcess a, ExampleProcess b, Func<bool> done)
+	{
+		for (int i = 0; i < 400 && !done(); i++)
+		{
+			a.Send("frames 1");
+			b.Send("frames 1");
+		}
+	}
+
 	[Fact]
-	public void Lan_race_ends_with_the_first_home_ranked_first_of_two_and_on_to_the_ranking_upload()
+	public void Lan_race_shows_each_car_to_the_other_and_brings_both_results_back_to_the_room()
 	{
 		InNamespace(() =>
 		{
@@ -287,13 +297,27 @@ public class LanTests
 				guest.Send("tap button11");
 				Until(host, guest, Shows(host, "container3", "label23 Ready"));
 				host.Send("tap button10");
-				Until(host, guest, () => Block(host.Screen, "container2").Length > 0 || Block(guest.Screen, "container2").Length > 0);
-				ExampleProcess first = Block(host.Screen, "container2").Length > 0 ? host : guest;
-				Assert.Equal("label6 1", Line(first.Screen, "container2", "label6"));
-				Assert.Equal("label8 125", Line(first.Screen, "container2", "label8"));
-				first.Send("tap button3");
-				Until(host, guest, () => Block(first.Screen, "container19").Length > 0);
-				Assert.Equal("textfield1 " + (first == host ? "HostPilot" : "GuestPilot"), Line(first.Screen, "container19", "textfield1"));
+				Race(host, guest, () => Shows(guest, "container1", "label4 300 km/h")());
+				guest.Send("touch 350 90");
+				Race(host, guest, () => Shows(host, "container1", "label2 1")());
+				Assert.Equal("label2 1", Line(host.Screen, "container1", "label2"));
+				Assert.Equal("label2 2", Line(guest.Screen, "container1", "label2"));
+				guest.Send("untouch");
+				Race(host, guest, () => Shows(host, "container5", "label40 GuestPilot")() && Shows(guest, "container5", "label39 HostPilot")());
+				foreach (ExampleProcess x in p)
+				{
+					Assert.Equal("label39 HostPilot", Line(x.Screen, "container5", "label39"));
+					Assert.Equal("label45 125", Line(x.Screen, "container5", "label45"));
+					Assert.Equal("label40 GuestPilot", Line(x.Screen, "container5", "label40"));
+				}
+				Assert.Equal("label6 1", Line(host.Screen, "container2", "label6"));
+				Assert.Equal("label8 125", Line(host.Screen, "container2", "label8"));
+				Assert.Equal("label6 2", Line(guest.Screen, "container2", "label6"));
+				host.Send("tap button3");
+				guest.Send("tap button3");
+				Until(host, guest, () => Block(host.Screen, "container19").Length > 0 && Block(guest.Screen, "container3").Length > 0);
+				Assert.Equal("textfield1 HostPilot", Line(host.Screen, "container19", "textfield1"));
+				Assert.Equal("label139 T: 1 W: 0% R: 100%", Line(guest.Screen, "container3", "label139"));
 			}
 		});
 	}
