@@ -722,6 +722,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 					split = XML_DB.g_lis_Scene[nSceneID].Car_LineID.Split(new Char[] { '_' });
 					strCarSel = split[i];
 					scpZeroAI.g_fRaceTrackLineID = float.Parse(split[i]);
+					scpZeroAI.flight.g_v2_ChasePointSpline.x = float.Parse(split[i]);
 
 					scpZeroAI.g_nAntiSODir = XML_DB.g_lis_Scene[nSel].AntiSODir;
 
