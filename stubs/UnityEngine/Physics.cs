@@ -41,7 +41,8 @@ namespace UnityEngine
 				now[i] = swept[i] = cols[i].bounds;
 				rbs[i] = cols[i].attachedRigidbody;
 				Bounds last;
-				if (rbs[i] != null && s_LastBounds.TryGetValue(cols[i], out last))
+				// a body sweeps only the way its velocity explains; a body set to a new place jumps there
+				if (rbs[i] != null && s_LastBounds.TryGetValue(cols[i], out last) && (now[i].center - last.center).magnitude <= rbs[i].velocity.magnitude * step * 1.5f + 0.01f)
 					swept[i].Encapsulate(last);
 				lastBounds[cols[i]] = now[i];
 			}
