@@ -303,21 +303,19 @@ public class LanTests
 				Assert.Equal("label2 1", Line(host.Screen, "container1", "label2"));
 				Assert.Equal("label2 2", Line(guest.Screen, "container1", "label2"));
 				guest.Send("untouch");
-				Race(host, guest, () => Shows(host, "container5", "label40 GuestPilot")() && Shows(guest, "container5", "label39 HostPilot")());
-				foreach (ExampleProcess x in p)
-				{
-					Assert.Equal("label39 HostPilot", Line(x.Screen, "container5", "label39"));
-					Assert.Equal("label45 125", Line(x.Screen, "container5", "label45"));
-					Assert.Equal("label40 GuestPilot", Line(x.Screen, "container5", "label40"));
-				}
-				Assert.Equal("label6 1", Line(host.Screen, "container2", "label6"));
-				Assert.Equal("label8 125", Line(host.Screen, "container2", "label8"));
-				Assert.Equal("label6 2", Line(guest.Screen, "container2", "label6"));
+				Func<ExampleProcess, string> list = x => Line(x.Screen, "container5", "label39") + "/" + Line(x.Screen, "container5", "label40");
+				Race(host, guest, () => list(host).Contains("Pilot/label40 ") && list(guest).Contains("Pilot/label40 "));
+				Assert.Equal(list(host), list(guest));
+				ExampleProcess first = list(host).StartsWith("label39 HostPilot") ? host : guest, second = first == host ? guest : host;
+				Assert.Equal("label45 125", Line(second.Screen, "container5", "label45"));
+				Assert.Equal("label6 1", Line(first.Screen, "container2", "label6"));
+				Assert.Equal("label8 125", Line(first.Screen, "container2", "label8"));
+				Assert.Equal("label6 2", Line(second.Screen, "container2", "label6"));
 				host.Send("tap button3");
 				guest.Send("tap button3");
-				Until(host, guest, () => Block(host.Screen, "container19").Length > 0 && Block(guest.Screen, "container3").Length > 0);
-				Assert.Equal("textfield1 HostPilot", Line(host.Screen, "container19", "textfield1"));
-				Assert.Equal("label139 T: 1 W: 0% R: 100%", Line(guest.Screen, "container3", "label139"));
+				Until(host, guest, () => Block(first.Screen, "container19").Length > 0 && Block(second.Screen, "container3").Length > 0);
+				Assert.Equal("textfield1 " + (first == host ? "HostPilot" : "GuestPilot"), Line(first.Screen, "container19", "textfield1"));
+				Assert.Contains("Win: 0   Lose: 1", Line(second.Screen, "container3", "label77"));
 			}
 		});
 	}

@@ -145,7 +145,8 @@ public class ServicesTests
 			game.Send("tap button71");
 			Assert.Contains("label126 label126 2", Block(game.Screen, "container27"));
 			Assert.Contains("label129 ¤500 / ADc: 5 / FBs: 0", Block(game.Screen, "container29 (passive)"));
-			Assert.Contains("button83 5'0 left (passive)", Block(game.Screen, "container29 (passive)"));
+			// the cooldown runs on the real clock: 5'0, or 4'5x when a second has passed since the reward
+			Assert.Contains(Block(game.Screen, "container29 (passive)"), l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^button83 (5'0|4'5\d) left \(passive\)$"));
 			Assert.Equal(new[] { "500", "5", "5", "5" }, new[] { 0, 20, 22, 27 }.Select(i => Saved(game)[i]));
 		}
 	}
