@@ -425,4 +425,40 @@ public class OnlineTests
 			Assert.Equal("button139", Line(alone.Screen, "button139"));
 		}
 	}
+
+	// The saved progress (XML_DB.xml): GV_I values.
+	static string[] Saved(ExampleProcess game)
+	{
+		return ((string)XDocument.Load(Path.Combine(game.DataDir, "XML_DB.xml")).Root.Attribute("Data")).Split('@')[0].Split(',');
+	}
+
+	[Fact]
+	public void Networked_race_ranks_the_players_pays_the_winner_and_returns_to_the_room()
+	{
+		using (GameServer server = new GameServer())
+		using (ExampleProcess host = Host(Env(server.Photon, server.Port), "PilotOne", "RoomA"))
+		using (ExampleProcess guest = Player(Env(server.Photon, server.Port), "PilotTwo"))
+		{
+			Join(guest, host);
+			Fight(host, guest);
+			Until(() => Shows(host.Screen, "container2") && Shows(guest.Screen, "container2"), host, guest);
+			ExampleProcess winner = Line(host.Screen, "image28") == "image28 rank_1" ? host : guest, loser = winner == host ? guest : host;
+			Assert.Equal("image28 rank_1", Line(winner.Screen, "image28"));
+			Assert.Equal("image27 over_ui_failure_ENG", Line(loser.Screen, "image27"));
+			Assert.Equal("label5 2", Line(loser.Screen, "label5"));
+			string prize = Line(winner.Screen, "label8").Split(' ')[1];
+			Assert.True(int.Parse(prize) > 0);
+			Assert.Equal(prize, Saved(winner)[0]);
+			Assert.Equal(new[] { "1", "1", "0" }, Saved(winner).Skip(65).Take(3));
+			Assert.Equal(new[] { "1", "0", "1" }, Saved(loser).Skip(65).Take(3));
+
+			winner.Send("tap button3");
+			loser.Send("tap button3");
+			Until(() => Shows(winner.Screen, "container19") && Line(loser.Screen, "label70") != null, host, guest);
+			winner.Send("tap button41");
+			Until(() => Line(winner.Screen, "label70") != null && Line(loser.Screen, "label138") == "label138 T: 1 W: " + (winner == host ? "100" : "0") + "% R: 100%", host, guest);
+			Assert.Contains("Total(T): 1   Win: 0   Lose: 1", Line(loser.Screen, "label77"));
+			Assert.Contains("Total scores: " + prize, Line(winner.Screen, "label77"));
+		}
+	}
 }
