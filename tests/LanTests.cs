@@ -302,7 +302,7 @@ public class LanTests
 				Race(host, guest, () => Shows(host, "container1", "label2 1")());
 				Assert.Equal("label2 1", Line(host.Screen, "container1", "label2"));
 				Assert.Equal("label2 2", Line(guest.Screen, "container1", "label2"));
-				guest.Send("untouch");
+				// the guest keeps braking to the end, so the host finishes well ahead on both sides
 				Func<ExampleProcess, string> list = x => Line(x.Screen, "container5", "label39") + "/" + Line(x.Screen, "container5", "label40");
 				Race(host, guest, () => list(host).Contains("Pilot/label40 ") && list(guest).Contains("Pilot/label40 "));
 				Assert.Equal(list(host), list(guest));

@@ -441,6 +441,8 @@ public class OnlineTests
 		{
 			Join(guest, host);
 			Fight(host, guest);
+			// the guest brakes all the way (the pad's brake), so the host finishes well ahead on both sides
+			guest.Send("touch 350 90");
 			Until(() => Shows(host.Screen, "container2") && Shows(guest.Screen, "container2"), host, guest);
 			ExampleProcess winner = Line(host.Screen, "image28") == "image28 rank_1" ? host : guest, loser = winner == host ? guest : host;
 			Assert.Equal("image28 rank_1", Line(winner.Screen, "image28"));
