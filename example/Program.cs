@@ -142,7 +142,8 @@ public static class Program
 
 	static int s_Opened;
 
-	// The enabled containers of the roots that are on, with their enabled widgets, one line each; then the links opened since.
+	// The enabled containers of the roots that are on, with their enabled widgets, one line each; then the labels that OnGUI
+	// drew in the last frame; then the links opened since.
 	static void Show()
 	{
 		foreach (KeyValuePair<iGUIRoot, Dictionary<string, iGUIElement>> s in Scenes.Screens)
@@ -157,6 +158,8 @@ public static class Program
 					Print(c, 0);
 			}
 		}
+		foreach (string label in Host.GuiLabels)
+			Console.WriteLine("gui " + label);
 		for (; s_Opened < Host.OpenedURLs.Count; s_Opened++)
 			Console.WriteLine("opened " + Host.OpenedURLs[s_Opened]);
 		Console.WriteLine();

@@ -1,5 +1,6 @@
 // The host side of the Unity engine stand-in: the example builds the scenes (BuildScene, LoadPrefab) and drives the player loop
-// (LoadLevel, Frame, Run, Pause); Input reads Touches and KeysDown; Application.OpenURL records into OpenedURLs.
+// (LoadLevel, Frame, Run, Pause); Input reads Touches and KeysDown; Application.OpenURL records into OpenedURLs; GUI.Label
+// records the texts drawn in the last frame's OnGUI into GuiLabels.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,6 +17,7 @@ namespace UnityEngine
 		public static List<Touch> Touches = new List<Touch>();
 		public static HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
 		public static List<string> OpenedURLs = new List<string>();
+		public static List<string> GuiLabels = new List<string>();
 		// Run at the start of each frame: network stand-ins deliver what arrived since the last frame.
 		public static event Action BeforeFrame;
 
@@ -81,6 +83,7 @@ namespace UnityEngine
 				if (mb.m_On && !mb.m_Destroyed)
 					mb.Tick();
 			Broadcast("LateUpdate", null);
+			GuiLabels.Clear();
 			Broadcast("OnGUI", null);
 			EndOfFrame();
 		}
