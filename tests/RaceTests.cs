@@ -31,6 +31,12 @@ public class RaceTests
 		return Text(game.Screen, container, widget);
 	}
 
+	// The labels that OnGUI drew (a hit jet's armour over it).
+	static IEnumerable<string> Gui(string screen)
+	{
+		return screen.Split('\n').Where(l => l.StartsWith("gui ")).Select(l => l.Trim());
+	}
+
 	static int Number(string screen, string container, string widget)
 	{
 		Assert.True(Text(screen, container, widget) != null, widget + " not in " + container + ":\n" + screen);
@@ -129,6 +135,8 @@ public class RaceTests
 			Assert.Equal("over_ui_good_ENG", Text(s, "container2", "image27"));
 			Assert.Equal("100", Text(s, "container2", "label8"));
 			Assert.NotNull(Text(s, "container2", "label22"));
+			// the result camera (view 3) is on, and saved
+			Assert.Equal("3", ServerTests.Saved(game.DataDir, 0)[11]);
 		}
 	}
 
@@ -280,6 +288,42 @@ public class RaceTests
 			game.Send("tap image5");
 			game.Send("tap button14");
 			Assert.Equal(gun - 1, Number(game.Send("seconds 1"), "container1", "button11"));
+		}
+	}
+
+	[Fact]
+	public void Front_gun_rounds_hit_the_jets_ahead_and_each_takes_5_of_their_armour()
+	{
+		using (ExampleProcess game = Fight("button12"))
+		{
+			game.Send("seconds 4");
+			// JetAI draws a hit jet's armour over it for 2 s: first the one ahead on the player's line (150), then the next (120)
+			List<string> shown = new List<string>();
+			for (int i = 0; i < 4; i++)
+			{
+				Touch(game, "1070 100");
+				shown.AddRange(Gui(game.Send("frames 20")));
+			}
+			Assert.Equal(new[] { "gui Armor: 145", "gui Armor: 140", "gui Armor: 115" }, shown.Distinct().Take(3));
+		}
+	}
+
+	[Fact]
+	public void Mines_dropped_on_the_line_of_the_jet_behind_take_50_each_and_the_second_brings_it_down()
+	{
+		using (ExampleProcess game = Fight("button12"))
+		{
+			// seen through the rear view: the slowest jet (100) keeps the line three to the left, which the pad's left edge reaches
+			game.Send("seconds 6");
+			game.Send("tap image44");
+			game.Send("touch 50 160");
+			game.Send("frames 18");
+			game.Send("untouch");
+			game.Send("seconds 1");
+			List<string> shown = new List<string>();
+			foreach (string c in new[] { "touch 1070 230", "untouch", "touch 1070 230", "untouch", "touch 1070 230", "untouch" }.Concat(Enumerable.Repeat("frames 5", 20)))
+				shown.AddRange(Gui(game.Send(c)));
+			Assert.Equal(new[] { "gui Armor: 50", "gui Armor: 0" }, shown.Distinct());
 		}
 	}
 
