@@ -167,6 +167,37 @@ public class ServicesTests
 		}
 	}
 
+	// The ad popup's button after the ad has loaded; the click-through keeps the app away for the given seconds.
+	static string[] AdClick(ExampleProcess game, string away)
+	{
+		game.Send("seconds 6");
+		game.Send("away " + away);
+		return Block(game.Send("tap button140"), "container38");
+	}
+
+	// A return sooner than 10 s unlocks nothing and the next ad counts down.
+	[Fact]
+	public void A_locked_track_and_a_locked_part_are_unlocked_for_sale_by_an_ad_click()
+	{
+		using (ExampleProcess game = Start())
+		{
+			foreach (string w in new[] { "button98", "button12", "image109", "image109", "button17" })
+				game.Send("tap " + w);
+			Assert.Contains("label20 Race : Track 3  Easy", game.Screen);
+			Assert.Equal(new[] { "container38", "button141", "label217 Reward (5)" }, AdClick(game, "1"));
+			Assert.Contains("button17", Block(game.Screen, "container11 (passive)"));
+			Assert.Contains("label217 Unlocked", AdClick(game, "10.2"));
+			Assert.Contains("button68 Buy Track ¤4,000 (passive)", Block(game.Screen, "container11 (passive)"));
+			foreach (string w in new[] { "button141", "button15", "button11", "button5", "button74", "button91", "button101", "button101", "button101", "button101", "button142" })
+				game.Send("tap " + w);
+			Assert.Contains("button142", Block(game.Screen, "container15 (passive)"));
+			Assert.Contains("label217 Unlocked", AdClick(game, "10.2"));
+			string[] part = Block(game.Screen, "container15 (passive)");
+			Assert.Contains("label153 Level 5 Max Speed 420 km/h", part);
+			Assert.Contains("button103 Buy ( ¤4,000 ) (passive)", part);
+		}
+	}
+
 	[Fact]
 	public void A_banner_click_away_10_s_in_the_menu_gives_the_ad_points_and_the_rank_popup()
 	{
