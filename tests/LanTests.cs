@@ -264,14 +264,20 @@ public class LanTests
 			using (ExampleProcess guest = p[1])
 			{
 				Assert.Equal("label16 HostPilot", Line(guest.Screen, "container3", "label16"));
-				host.Send("tap button11");
-				guest.Send("tap button11");
-				Until(host, guest, Shows(host, "container3", "label23 Ready"));
-				host.Send("tap button10");
+				Fight(host, guest);
 				Until(host, guest, () => Shows(host, "container1", "label1 1  /  1")() && Shows(guest, "container1", "label1 1  /  1")());
 				Assert.Equal("label1 1  /  1", Line(guest.Screen, "container1", "label1"));
 			}
 		});
+	}
+
+	// Both players get ready in the room, and the host starts the race.
+	static void Fight(ExampleProcess host, ExampleProcess guest)
+	{
+		host.Send("tap button11");
+		guest.Send("tap button11");
+		Until(host, guest, Shows(host, "container3", "label23 Ready"));
+		host.Send("tap button10");
 	}
 
 	// The race runs both players a few frames in turn, as both would at once, so each car follows the other's messages closely.
@@ -284,6 +290,15 @@ public class LanTests
 		}
 	}
 
+	// The guest steers off the host's line for the launch (200 km/h), so that the jets don't meet when they speed up.
+	static void SteerOff(ExampleProcess host, ExampleProcess guest)
+	{
+		Race(host, guest, Shows(guest, "container1", "label4 200 km/h"));
+		guest.Send("touch 50 160");
+		Race(host, guest, () => !Shows(guest, "container1", "label4 200 km/h")());
+		guest.Send("untouch");
+	}
+
 	[Fact]
 	public void Lan_race_shows_each_car_to_the_other_and_brings_both_results_back_to_the_room()
 	{
@@ -293,10 +308,8 @@ public class LanTests
 			using (ExampleProcess host = p[0])
 			using (ExampleProcess guest = p[1])
 			{
-				host.Send("tap button11");
-				guest.Send("tap button11");
-				Until(host, guest, Shows(host, "container3", "label23 Ready"));
-				host.Send("tap button10");
+				Fight(host, guest);
+				SteerOff(host, guest);
 				Race(host, guest, () => Shows(guest, "container1", "label4 300 km/h")());
 				guest.Send("touch 350 90");
 				Race(host, guest, () => Shows(host, "container1", "label2 1")());
@@ -316,6 +329,46 @@ public class LanTests
 				Until(host, guest, () => Block(first.Screen, "container19").Length > 0 && Block(second.Screen, "container3").Length > 0);
 				Assert.Equal("textfield1 " + (first == host ? "HostPilot" : "GuestPilot"), Line(first.Screen, "container19", "textfield1"));
 				Assert.Contains("Win: 0   Lose: 1", Line(second.Screen, "container3", "label77"));
+			}
+		});
+	}
+
+	[Fact]
+	public void Lan_missile_the_guest_fires_from_behind_takes_40_off_the_host_as_both_screens_show()
+	{
+		InNamespace(() =>
+		{
+			ExampleProcess[] p = Room();
+			using (ExampleProcess host = p[0])
+			using (ExampleProcess guest = p[1])
+			{
+				Fight(host, guest);
+				// the guest brakes until it is well behind, then fires a missile every 10 frames (SRAM_G homes on the jet ahead:
+				// 40 a hit); the host's copy of the guest fires it at the host
+				Func<int> speed = () =>
+				{
+					string[] w = (Line(guest.Screen, "container1", "label4") ?? "").Split(' ');
+					return w.Length > 1 ? int.Parse(w[1]) : 0;
+				};
+				SteerOff(host, guest);
+				guest.Send("touch 350 90");
+				Race(host, guest, () => speed() < 130);
+				guest.Send("untouch");
+				bool hit = false, seen = false;
+				for (int i = 0; i < 100 && !(hit && seen); i++)
+				{
+					if (i % 10 == 0 && !hit)
+					{
+						guest.Send("touch 1200 230");
+						guest.Send("untouch");
+					}
+					hit |= Shows(host, "container1", "label64 60")();
+					seen |= guest.Screen.Contains("\ngui Armor: 60");
+					host.Send("frames 1");
+					guest.Send("frames 1");
+				}
+				Assert.True(hit, "the host's armour did not drop to 60:\n" + host.Screen);
+				Assert.True(seen, "the guest did not see the host's jet at 60:\n" + guest.Screen);
 			}
 		});
 	}
