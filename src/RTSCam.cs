@@ -4,9 +4,6 @@ public class RTSCam : MonoBehaviour
 {
 	public	static	bool	g_b_AllowRot	= true;
 	
-	public	Transform	target					;
-	public	float		g_f_RotSpeed			= 0.3f;
-	
 	bool	g_b_Touching	;
 	float	g_f_LastX		;
 	/////////////////////////////////////////////////////////////
@@ -22,8 +19,7 @@ public class RTSCam : MonoBehaviour
 		float	fX	=	touches[0].position.x;
 		if(g_b_Touching)
 		{
-			Vector3	v3Center	=	(target != null) ? target.position : Vector3.zero;
-			transform.RotateAround(v3Center, Vector3.up, (fX - g_f_LastX) * g_f_RotSpeed);
+			transform.RotateAround(Vector3.zero, Vector3.up, (fX - g_f_LastX) * 0.3f);
 		}
 		g_b_Touching	=	true;
 		g_f_LastX		=	fX;

@@ -8,11 +8,9 @@ public class _Main
 	
 	public class clsMusic
 	{
-		// n = -1 only asks; 0 or 1 sets the music setting (GV_I[14]) first. Answers whether the music is on.
+		// Answers whether the music setting (GV_I[14]) is on; every caller passes -1.
 		public bool muteMusic(int n)
 		{
-			if(n >= 0)
-				XML_DB.g_lis_GV_I[14].nValue = n;
 			return XML_DB.g_lis_GV_I[14].nValue == 1;
 		}
 	}

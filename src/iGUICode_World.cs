@@ -1,5 +1,5 @@
 /*
- * Keeps the widget references and plain state fields of one iGUI screen, and handles two Unity
+ * Keeps the widget references and plain state fields of one iGUI screen, and handles three Unity
  * callbacks on them. OnDestroy
  * passes _Main.g_str_FB_LinkContent to FB.AppRequest whenever _Main.g_str_FB_LinkURL is non-null.
  * OnApplicationPause acts only on resume, and plays bgmMusic when _Main.g_iMusic.muteMusic(-1)
