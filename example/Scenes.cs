@@ -22,7 +22,7 @@ public static class Scenes
 	// Which container holds which widget in the World screen (the designer's hierarchy, as the handlers that
 	// switch the containers show it). Widgets not listed hang on the root and are not shown.
 	const string WorldTree =
-		"container2:button4 button5 button6 button7 button8 button9 button10 button57 button62 button70 button88 button98 button134 label55 image178;" +
+		"container2:button4 button5 button6 button7 button8 button9 button10 button57 button62 button70 button88 button98 button134 label55 label57 image178 image38 image83 image17 image79 image80 image77 image225 image266 image267;" +
 		"container1:progressBar2 label101;container3:button19 button20 label2 label3 label52 label62 image14;container4:image30;container5:button21 label99;" +
 		"container6:button11 button12 button13 button14 button112 button138 button139;" +
 		"container7:button22 button23 button24 button25 button26 button27 button28 button29 button56 button80 button81;" +
@@ -63,7 +63,7 @@ public static class Scenes
 		w.dropDownList1.options = new GUIContent[18];
 		for (int i = 0; i < 18; i++)
 			w.dropDownList1.options[i] = new GUIContent();
-		w.container38.enabled = w.button29.enabled = false;
+		w.container38.enabled = w.button29.enabled = w.label57.enabled = false;
 		w.image262.rect = w.image264.rect = new Rect(40f, 300f, 120f, 120f);
 		w.image263.rect = w.image265.rect = new Rect(1120f, 300f, 120f, 120f);
 		w.gameObject.AddComponent<SwipeRecognizer>();
@@ -83,8 +83,7 @@ public static class Scenes
 		Camera cam = Add<Camera>("Main Camera");
 		cam.gameObject.tag = "MainCamera";
 		cam.gameObject.AddComponent<cam_world>();
-		if (typeof(Component).IsAssignableFrom(typeof(RTSCam)))
-			cam.gameObject.AddComponent(typeof(RTSCam));
+		cam.gameObject.AddComponent<RTSCam>();
 		Add<Light>("Light").gameObject.tag = "Light";
 		for (int i = 0; i < XML_DB.g_lis_Car.Count; i++)
 		{

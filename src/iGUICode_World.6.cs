@@ -425,6 +425,7 @@ public partial class iGUICode_World : MonoBehaviour
 
     private void setup_message_update()
     {
+        setup_message_sound_update(false);
         switch ((int)XML_DB.g_lis_GV_I[11].nValue)
         {
             case 0:

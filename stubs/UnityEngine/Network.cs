@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Network (Unity's old networking, removed in 2018.2): a server and its clients over TCP on loopback.
+// Stand-in for UnityEngine.Network (Unity's old networking, removed in 2018.2): a server and its clients over TCP.
 // The server is player 0 and relays clients' RPCs by RPCMode; a reader thread per link queues what arrives, and Host.BeforeFrame
 // delivers it on the main thread: RPCs to the NetworkView of the same view ID, and the network messages to the scene.
 using System;
@@ -81,7 +81,7 @@ namespace UnityEngine
 		{
 			if (peerType != NetworkPeerType.Disconnected)
 				return NetworkConnectionError.AlreadyConnectedToAnotherServer;
-			TcpListener listener = new TcpListener(IPAddress.Loopback, listenPort);
+			TcpListener listener = new TcpListener(IPAddress.Any, listenPort);
 			try
 			{
 				listener.Start();
