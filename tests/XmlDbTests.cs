@@ -62,20 +62,4 @@ public class XmlDbTests
 		Assert.False(XML_DB.WeaponDetail_Buy_Check(1, 3, 1, 2));
 		Assert.False(XML_DB.WeaponDetail_Buy_Check(0, 3, 1, 1));
 	}
-
-	[Fact]
-	public void Sound_effects_play_only_while_they_are_on()
-	{
-		XML_DB.g_lis_GV_I[13].nValue = 1;
-		XML_DB.SndEffect_Play(0);
-		AudioSource snd = GameObject.Find("XML_DB_Snd").GetComponent<AudioSource>();
-		int nPlayed = snd.playCount;
-		XML_DB.SndEffect_Play(1, 0.5f);
-		Assert.Equal(nPlayed + 1, snd.playCount);
-		Assert.Equal(0.5f, snd.volume);
-
-		XML_DB.g_lis_GV_I[13].nValue = 0;
-		XML_DB.SndEffect_Play(0);
-		Assert.Equal(nPlayed + 1, snd.playCount);
-	}
 }

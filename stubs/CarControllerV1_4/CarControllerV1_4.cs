@@ -16,9 +16,7 @@ public class CarControllerV1_4 : UnityEngine.MonoBehaviour
 	public int g_nPlayerControlType;
 	public int g_n_Sound;
 	public float g_f_TurboBoost;
-	public int g_n_TouchTurn;
-	public bool g_b_AllowSound;
 
-	public void TouchTurn(int dir) { g_n_TouchTurn = dir; }
-	public void CheckAllowSound() { g_b_AllowSound = g_n_Sound == 1; }
+	public void TouchTurn(int dir) { }
+	public void CheckAllowSound() { }
 }

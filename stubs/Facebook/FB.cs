@@ -7,7 +7,7 @@ public class FB : UnityEngine.ScriptableObject
 	public static void AppRequest(string message, string[] to = null, string filters = "", string[] excludeIds = null, int? maxRecipients = null, string data = "", string title = "", FacebookDelegate callback = null)
 	{
 		if (callback != null)
-			callback(new FBResult(null, "{\"request\":\"" + System.DateTime.Now.Ticks + "\"}"));
+			callback(new FBResult(null));
 	}
 	public static string AppId { get { return "local"; } }
 	public static string UserId { get { return SPFacebook.instance.userInfo != null ? SPFacebook.instance.userInfo.id : ""; } }

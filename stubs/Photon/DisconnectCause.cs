@@ -1,5 +1,5 @@
 // Stand-in for Photon Unity Networking (DisconnectCause): why a connection failed or ended.
 public enum DisconnectCause
 {
-	ExceptionOnConnect, TimeoutDisconnect, DisconnectByServer, DisconnectByClientTimeout
+	ExceptionOnConnect, DisconnectByServer, DisconnectByClientTimeout
 }

@@ -1,8 +1,7 @@
-// Stand-in for Photon Unity Networking (Photon.MonoBehaviour): a MonoBehaviour that reaches the PhotonView on its GameObject.
+// Stand-in for Photon Unity Networking (Photon.MonoBehaviour): the base class of networked scripts.
 namespace Photon
 {
 	public class MonoBehaviour : UnityEngine.MonoBehaviour
 	{
-		public PhotonView photonView { get { return GetComponent<PhotonView>(); } }
 	}
 }

@@ -1,6 +1,4 @@
-// Stand-in for Photon Unity Networking (PhotonMessageInfo): who sent a message, and when.
+// Stand-in for Photon Unity Networking (PhotonMessageInfo): the info an RPC receives; the game reads none of it.
 public struct PhotonMessageInfo
 {
-	public PhotonPlayer sender;
-	public double timestamp;
 }

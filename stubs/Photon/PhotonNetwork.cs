@@ -20,13 +20,11 @@ public static class PhotonNetwork
 	static List<PhotonPlayer> players = new List<PhotonPlayer>();
 	static List<RoomInfo> rooms = new List<RoomInfo>();
 	static int master;
-	public static string gameVersion;
 
 	public static bool ConnectUsingSettings(string gameVersion)
 	{
 		if (relay != null)
 			return false;
-		PhotonNetwork.gameVersion = gameVersion;
 		string server = Environment.GetEnvironmentVariable("PHOTON_SERVER");
 		relay = new TcpClient();
 		Host.BeforeFrame -= Deliver;

@@ -32,13 +32,5 @@ namespace PreviewLabs
 			data[key] = value.ToString(CultureInfo.InvariantCulture);
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(data));
 		}
-
-		public static int GetInt(string key, int defaultValue = 0)
-		{
-			string text;
-			return Read().TryGetValue(key, out text) ? int.Parse(text, CultureInfo.InvariantCulture) : defaultValue;
-		}
-
-		public static bool HasKey(string key) { return Read().ContainsKey(key); }
 	}
 }

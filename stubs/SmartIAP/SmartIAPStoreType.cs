@@ -1,5 +1,5 @@
 // Stand-in for the SmartIAP in-app purchase plug-in (SmartIAPStoreType): the store the app runs under.
 public enum SmartIAPStoreType
 {
-	GooglePlay, Amazon, AppleAppStore
+	GooglePlay
 }

@@ -1,5 +1,5 @@
 // Stand-in for Stan's Assets Google Mobile Ad (GADBannerSize).
 public enum GADBannerSize
 {
-	BANNER, SMART_BANNER
+	SMART_BANNER
 }

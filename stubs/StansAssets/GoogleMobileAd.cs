@@ -15,8 +15,6 @@ public static class GoogleMobileAd
 		GameObject go = new GameObject("GoogleMobileAdBanner");
 		UnityEngine.Object.DontDestroyOnLoad(go);
 		GoogleMobileAdBannerView banner = go.AddComponent<GoogleMobileAdBannerView>();
-		banner.anchor = anchor;
-		banner.size = size;
 		banners.Add(banner);
 		return banner;
 	}

@@ -17,8 +17,6 @@ public interface GoogleMobileAdBanner
 
 public class GoogleMobileAdBannerView : MonoBehaviour, GoogleMobileAdBanner
 {
-	public TextAnchor anchor;
-	public GADBannerSize size;
 	public bool IsLoaded { get; private set; }
 	public bool IsVisible { get { return IsLoaded && shown; } }
 	bool shown;

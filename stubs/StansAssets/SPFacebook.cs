@@ -34,7 +34,7 @@ public class SPFacebook : SA_Singleton<SPFacebook>
 	public void Login(string scopes)
 	{
 		IsLoggedIn = true;
-		if (OnAuthCompleteAction != null) OnAuthCompleteAction(new FBResult(null, "{\"user_id\":\"" + LocalUser().id + "\"}"));
+		if (OnAuthCompleteAction != null) OnAuthCompleteAction(new FBResult(null));
 	}
 	public void Logout()
 	{
@@ -44,11 +44,11 @@ public class SPFacebook : SA_Singleton<SPFacebook>
 	{
 		if (!IsLoggedIn)
 		{
-			if (OnUserDataRequestCompleteAction != null) OnUserDataRequestCompleteAction(new FBResult("not logged in", null));
+			if (OnUserDataRequestCompleteAction != null) OnUserDataRequestCompleteAction(new FBResult("not logged in"));
 			return;
 		}
 		userInfo = LocalUser();
-		if (OnUserDataRequestCompleteAction != null) OnUserDataRequestCompleteAction(new FBResult(null, "{\"id\":\"" + userInfo.id + "\"}"));
+		if (OnUserDataRequestCompleteAction != null) OnUserDataRequestCompleteAction(new FBResult(null));
 	}
 	public void AppRequest(string message, string[] to = null, List<object> filters = null, string[] excludeIds = null, int? maxRecipients = null, string data = "", string title = "")
 	{

@@ -6,5 +6,4 @@ using UnityEngine;
 public class SwipeInfo
 {
 	public float angle;
-	public float length;
 }

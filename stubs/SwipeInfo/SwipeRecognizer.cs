@@ -31,7 +31,6 @@ public class SwipeRecognizer : UnityEngine.MonoBehaviour
 		if (angle < 0f) angle += 360f;
 		SwipeInfo info = new SwipeInfo();
 		info.angle = angle;
-		info.length = length;
 		gameObject.SendMessage("OnSwipe", info);
 	}
 }

@@ -3,6 +3,5 @@ namespace UnityEngine
 {
 	public class AudioClip : UnityEngine.Object
 	{
-		public float length { get; set; }
 	}
 }

@@ -3,6 +3,6 @@ namespace UnityEngine
 {
 	public enum AudioRolloffMode
 	{
-		Logarithmic = 0, Linear = 1, Custom = 2
+		Logarithmic = 0
 	}
 }

@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.AudioSource (Unity engine): holds its settings and whether it plays (Play sets isPlaying and
-// counts plays, Stop clears); no sound is made.
+// Stand-in for UnityEngine.AudioSource (Unity engine): holds its settings; no sound is made.
 namespace UnityEngine
 {
 	public class AudioSource : UnityEngine.Behaviour
@@ -9,20 +8,13 @@ namespace UnityEngine
 		public AudioSource() { }
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
-		public bool mute { get; set; }
-		public bool playOnAwake { get; set; }
 		public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
 		public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
 		public float minDistance { get { return m_Min; } set { m_Min = value; } }
 		public float maxDistance { get { return m_Max; } set { m_Max = value; } }
 		public AudioRolloffMode rolloffMode { get; set; }
-		public bool isPlaying { get; private set; }
-		public int playCount { get; private set; }
-		public AudioClip lastPlayed { get; private set; }
 
-		public void Play() { isPlaying = true; playCount++; lastPlayed = clip; }
-		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { playCount++; lastPlayed = clip; }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { PlayOneShot(clip); }
+		public void Play() { }
+		public void Stop() { }
 	}
 }

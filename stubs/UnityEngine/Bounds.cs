@@ -9,33 +9,23 @@ namespace UnityEngine
 
 		public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
 		public Vector3 min { get { return m_Center - m_Extents; } }
 		public Vector3 max { get { return m_Center + m_Extents; } }
 		public void SetMinMax(Vector3 min, Vector3 max) { m_Extents = (max - min) * 0.5f; m_Center = min + m_Extents; }
 		public void Encapsulate(Bounds b) { SetMinMax(Vector3.Min(min, b.min), Vector3.Max(max, b.max)); }
-		public bool Contains(Vector3 p)
-		{
-			Vector3 a = min, b = max;
-			return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z;
-		}
 		public bool Intersects(Bounds o)
 		{
 			Vector3 a = min, b = max, oa = o.min, ob = o.max;
 			return a.x <= ob.x && b.x >= oa.x && a.y <= ob.y && b.y >= oa.y && a.z <= ob.z && b.z >= oa.z;
 		}
-		public bool IntersectRay(Ray ray) { float d; return IntersectRay(ray, out d); }
-		public bool IntersectRay(Ray ray, out float distance) { Vector3 n; return Slab(ray, out distance, out n); }
 
-		// slab test; false when the ray starts inside or misses; normal is the face entered
-		internal bool Slab(Ray ray, out float distance, out Vector3 normal)
+		// slab test; false when the ray starts inside or misses
+		internal bool Slab(Ray ray, out float distance)
 		{
 			Vector3 o = ray.origin, d = ray.direction, lo = min, hi = max;
 			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
 			int axis = -1;
 			distance = 0f;
-			normal = Vector3.zero;
 			for (int i = 0; i < 3; i++)
 			{
 				if (Mathf.Abs(d[i]) < 1E-12f)
@@ -51,9 +41,7 @@ namespace UnityEngine
 			}
 			if (axis < 0 || tmin < 0f) return false;
 			distance = tmin;
-			normal[axis] = d[axis] > 0f ? -1f : 1f;
 			return true;
 		}
-		public override string ToString() { return string.Format("Center: {0}, Extents: {1}", m_Center, m_Extents); }
 	}
 }

@@ -46,11 +46,10 @@ namespace UnityEngine
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			float d;
-			Vector3 n;
 			hitInfo = new RaycastHit();
-			if (!bounds.Slab(ray, out d, out n) || d > maxDistance)
+			if (!bounds.Slab(ray, out d) || d > maxDistance)
 				return false;
-			hitInfo = new RaycastHit(this, ray.GetPoint(d), n, d);
+			hitInfo = new RaycastHit(ray.GetPoint(d), d);
 			return true;
 		}
 	}

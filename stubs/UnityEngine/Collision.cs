@@ -3,17 +3,13 @@ namespace UnityEngine
 {
 	public class Collision
 	{
-		internal Collision(Collider other, ContactPoint contact, Vector3 relativeVelocity)
+		internal Collision(Collider other, ContactPoint contact)
 		{
 			collider = other;
 			contacts = new ContactPoint[] { contact };
-			this.relativeVelocity = relativeVelocity;
 		}
 		public Collider collider { get; private set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 		public ContactPoint[] contacts { get; private set; }
-		public Vector3 relativeVelocity { get; private set; }
 	}
 }

@@ -4,7 +4,6 @@ namespace UnityEngine
 {
 	public class GUI
 	{
-		public static void Label(Rect position, string text) { Host.GuiLabels.Add(text); }
 		public static void Label(Rect position, string text, GUIStyle style) { Host.GuiLabels.Add(text); }
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.GameObject (Unity engine): components, tag, active state, the Find functions over the live scene,
-// SendMessage/BroadcastMessage. Objects made while Resources.Load asks Host.LoadPrefab are assets (not in the scene, no messages).
+// SendMessage. Objects made while Resources.Load asks Host.LoadPrefab are assets (not in the scene, no messages).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,15 +38,7 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)m_Components[0]; } }
-		public bool activeSelf { get { return m_ActiveSelf; } }
 		public bool activeInHierarchy { get { return m_ActiveSelf && (transform.m_Parent == null || transform.m_Parent.gameObject.activeInHierarchy); } }
-		public void SetActive(bool value)
-		{
-			if (m_ActiveSelf == value)
-				return;
-			m_ActiveSelf = value;
-			Activate();
-		}
 		internal bool live { get { return !m_IsAsset && !m_Destroyed; } }
 
 		// Awake/OnEnable/OnDisable for what changed in this hierarchy; idempotent.
@@ -120,7 +112,6 @@ namespace UnityEngine
 		}
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public T[] GetComponents<T>() { return m_Components.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray(); }
-		public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(false); }
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
@@ -163,14 +154,6 @@ namespace UnityEngine
 			foreach (Component c in m_Components.ToArray())
 				if (c is MonoBehaviour mb && !mb.m_Destroyed)
 					mb.Call(methodName, value);
-		}
-		public void BroadcastMessage(string methodName, object value)
-		{
-			if (!activeInHierarchy)
-				return;
-			SendMessage(methodName, value);
-			foreach (Transform child in transform.m_Children.ToArray())
-				child.gameObject.BroadcastMessage(methodName, value);
 		}
 	}
 }

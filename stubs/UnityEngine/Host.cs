@@ -58,7 +58,6 @@ namespace UnityEngine
 			}
 			BeforeFrame?.Invoke();
 			Time.frameCount++;
-			Time.realtimeSinceStartup += Time.s_FrameTime;
 			float dt = Time.s_FrameTime * Time.timeScale;
 			Time.time += dt;
 			Input.NewFrame();
@@ -99,7 +98,6 @@ namespace UnityEngine
 			Broadcast("OnApplicationPause", true);
 			if (seconds > 0f)
 				Thread.Sleep((int)(seconds * 1000f));
-			Time.realtimeSinceStartup += seconds;
 			Broadcast("OnApplicationPause", false);
 		}
 

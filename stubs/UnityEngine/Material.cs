@@ -9,7 +9,6 @@ namespace UnityEngine
 		Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
 
 		public Material() { color = Color.white; }
-		public Material(Shader shader) : this() { this.shader = shader; }
 		public Material(Material source)
 		{
 			name = source.name;
@@ -23,7 +22,5 @@ namespace UnityEngine
 		public Texture GetTexture(string propertyName) { Texture t; return m_Textures.TryGetValue(propertyName, out t) ? t : null; }
 		public Texture GetTexture(int nameID) { return GetTexture(Shader.IDToProperty(nameID) ?? ""); }
 		public void SetTexture(string propertyName, Texture texture) { m_Textures[propertyName] = texture; }
-		public void SetTexture(int nameID, Texture texture) { SetTexture(Shader.IDToProperty(nameID) ?? "", texture); }
-		public bool HasProperty(string propertyName) { return m_Textures.ContainsKey(propertyName); }
 	}
 }

@@ -64,7 +64,6 @@ namespace UnityEngine
 			return (Object[])arr;
 		}
 
-		public static Object Instantiate(Object original) { return Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
 
 		static Object Clone(Object original, Vector3? position, Quaternion? rotation)

@@ -87,8 +87,8 @@ namespace UnityEngine
 					Vector3 vb = rbs[ij[1]] != null ? rbs[ij[1]].velocity : Vector3.zero;
 					Vector3 point, normal;
 					Contact(now[ij[0]], now[ij[1]], swept[ij[0]], swept[ij[1]], va - vb, out point, out normal);
-					Send(a, "OnCollisionEnter", new Collision(b, new ContactPoint(point, normal, a, b), va - vb));
-					Send(b, "OnCollisionEnter", new Collision(a, new ContactPoint(point, -normal, b, a), vb - va));
+					Send(a, "OnCollisionEnter", new Collision(b, new ContactPoint(point, normal)));
+					Send(b, "OnCollisionEnter", new Collision(a, new ContactPoint(point, -normal)));
 				}
 			}
 			foreach (int[] ij in blocked)
@@ -156,11 +156,6 @@ namespace UnityEngine
 			hitInfo = all.Length > 0 ? all[0] : new RaycastHit();
 			return all.Length > 0;
 		}
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(new Ray(origin, direction), out hitInfo, distance); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance); }
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) { return Raycast(new Ray(start, end - start), out hitInfo, (end - start).magnitude); }
-		public static bool Linecast(Vector3 start, Vector3 end) { RaycastHit h; return Linecast(start, end, out h); }
 
 		// every enabled collider the ray enters within distance, nearest first
 		public static RaycastHit[] RaycastAll(Ray ray, float distance)

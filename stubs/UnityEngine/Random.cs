@@ -9,7 +9,6 @@ namespace UnityEngine
 		static int s_seed;
 
 		public static int seed { get { return s_seed; } set { s_seed = value; s_rng = new System.Random(value); } }
-		public static float value { get { return (float)s_rng.NextDouble(); } }
 		// min and max inclusive
 		public static float Range(float min, float max) { return min + (max - min) * (float)s_rng.NextDouble(); }
 		// max exclusive

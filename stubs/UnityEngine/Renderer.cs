@@ -11,9 +11,6 @@ namespace UnityEngine
 		bool m_Instanced;
 
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public bool isVisible { get { return m_Enabled; } }
-		public Material sharedMaterial { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { sharedMaterials = new Material[] { value }; } }
-		public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = (Material[])(value ?? new Material[0]).Clone(); m_Instanced = false; } }
 		public Material material
 		{
 			get

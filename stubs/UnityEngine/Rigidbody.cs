@@ -14,10 +14,7 @@ namespace UnityEngine
 
 		public Vector3 velocity { get; set; }
 		public Vector3 angularVelocity { get; set; }
-		public float mass { get { return m_Mass; } set { m_Mass = Mathf.Max(value, 1E-07f); } }
 		public float drag { get; set; }
-		public float angularDrag { get { return m_AngularDrag; } set { m_AngularDrag = value; } }
-		public float maxAngularVelocity { get { return m_MaxAngularVelocity; } set { m_MaxAngularVelocity = value; } }
 		public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
 		public bool isKinematic { get; set; }
 		public Vector3 inertiaTensor { get { return m_InertiaTensor == Vector3.zero ? Vector3.one * (m_Mass / 6f) : m_InertiaTensor; } set { m_InertiaTensor = value; } }
@@ -25,7 +22,6 @@ namespace UnityEngine
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
 		public void AddForce(Vector3 force) { m_Force += force; }
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.rotation * force); }
 		public void AddTorque(Vector3 torque) { m_Torque += torque; }
 		public void AddForceAtPosition(Vector3 force, Vector3 position)
 		{

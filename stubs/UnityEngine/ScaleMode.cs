@@ -3,6 +3,6 @@ namespace UnityEngine
 {
 	public enum ScaleMode
 	{
-		StretchToFill = 0, ScaleAndCrop = 1, ScaleToFit = 2
+		ScaleToFit = 2
 	}
 }

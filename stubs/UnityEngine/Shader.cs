@@ -9,12 +9,6 @@ namespace UnityEngine
 		static readonly List<string> s_Properties = new List<string> { "_MainTex" };
 
 		public static Shader Find(string name) { return new Shader { name = name }; }
-		public static int PropertyToID(string name)
-		{
-			int id = s_Properties.IndexOf(name);
-			if (id < 0) { id = s_Properties.Count; s_Properties.Add(name); }
-			return id;
-		}
 		internal static string IDToProperty(int id) { return id >= 0 && id < s_Properties.Count ? s_Properties[id] : null; }
 	}
 }

@@ -3,6 +3,6 @@ namespace UnityEngine
 {
 	public enum TextAnchor
 	{
-		UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8
+		UpperCenter = 1, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5
 	}
 }

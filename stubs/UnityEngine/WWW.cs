@@ -22,15 +22,11 @@ namespace UnityEngine
 		public WWW(string url) : this(url, (WWWForm)null) { }
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			m_Task = Task.Run(() => Fetch(url, form == null ? null : form.data, form == null ? null : form.headers["Content-Type"]));
 		}
 
-		public string url { get; private set; }
 		public bool isDone { get { m_Task.Wait(); return m_Done; } }
-		public float progress { get { return m_Done ? 1f : 0f; } }
 		public string error { get { return m_Done ? m_Error : null; } }
-		public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
 		public string text
 		{
 			get
@@ -40,7 +36,6 @@ namespace UnityEngine
 				return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
 			}
 		}
-		public Texture2D texture { get { var t = new Texture2D(2, 2); LoadImageIntoTexture(t); return t; } }
 		public void LoadImageIntoTexture(Texture2D tex) { if (m_Done && tex != null) tex.LoadImage(m_Bytes); }
 
 		// one client per proxy setting, so a changed http_proxy takes effect

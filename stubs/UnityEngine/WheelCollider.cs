@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public class WheelCollider : UnityEngine.Collider
 	{
-		public float radius { get; set; }
 		public float brakeTorque { get; set; }
 		public float motorTorque { get; set; }
 		public float steerAngle { get; set; }

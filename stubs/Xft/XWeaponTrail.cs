@@ -1,4 +1,4 @@
-// Stand-in for Xft.XWeaponTrail (X-WeaponTrail asset): a weapon trail as state; Activate/Deactivate switch it on and off, nothing is drawn.
+// Stand-in for Xft.XWeaponTrail (X-WeaponTrail asset): a weapon trail as state; Deactivate switches it off, nothing is drawn.
 using System;
 using UnityEngine;
 
@@ -6,7 +6,6 @@ namespace Xft
 {
 	public class XWeaponTrail : UnityEngine.MonoBehaviour
 	{
-		public void Activate() { enabled = true; }
 		public void Deactivate() { enabled = false; }
 	}
 }

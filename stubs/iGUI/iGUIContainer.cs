@@ -8,13 +8,5 @@ namespace iGUI
 {
 	public class iGUIContainer : iGUI.iGUIElement
 	{
-		// The elements directly inside, in order.
-		public iGUIElement[] items
-		{
-			get
-			{
-				return Array.FindAll(GetComponentsInChildren<iGUIElement>(), e => (object)e.transform.parent == (object)transform);
-			}
-		}
 	}
 }

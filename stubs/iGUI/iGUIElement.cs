@@ -1,5 +1,5 @@
 // Stand-in for iGUI.iGUIElement (iGUI UI plug-in): a widget as state on its GameObject; nothing is drawn.
-// rect is in pixels relative to the parent element. Tap/ClickDown/ClickUp/ValueChange/DragEnd fire the handler
+// rect is in pixels relative to the parent element. Fire calls the handler
 // the iGUI designer wires by name: <variableName>_Click etc. on the scene's MonoBehaviours.
 using System;
 using System.Collections;
@@ -21,9 +21,6 @@ namespace iGUI
 		public float opacity { get; set; } = 1f;
 		public bool passive { get; set; }
 		public Rect rect { get; set; }
-		public float scale { get; set; } = 1f;
-		public float rotation { get; set; }
-		public float dynamicFontSize { get; set; }
 		public GUIStyle style { get; set; } = new GUIStyle();
 		public string variableName
 		{
@@ -33,15 +30,15 @@ namespace iGUI
 
 		public void setEnabled(bool enabled) { this.enabled = enabled; }
 		public void setOpacity(float opacity) { this.opacity = opacity; }
-		public void setScale(float scale) { this.scale = scale; }
-		public void setRotation(float angle) { rotation = angle; }
+		public void setScale(float scale) { }
+		public void setRotation(float angle) { }
 		public void setColor(Color c) { color = c; }
-		public void setDynamicFontSize(float size) { dynamicFontSize = size; }
+		public void setDynamicFontSize(float size) { }
 		public void setPosition(Vector2 position) { Rect r = rect; r.x = position.x; r.y = position.y; rect = r; }
 		public void setWidth(float w) { Rect r = rect; r.width = w; rect = r; }
 		public void setHeight(float h) { Rect r = rect; r.height = h; rect = r; }
 		public void fadeTo(float opacity, float time) { this.opacity = opacity; }
-		public void scaleTo(float scale, float time) { this.scale = scale; }
+		public void scaleTo(float scale, float time) { }
 		public void moveTo(Rect from, Rect to, float delay, float time) { rect = to; }
 
 		public iGUIElement container
@@ -70,7 +67,6 @@ namespace iGUI
 			if (!m_animations.TryGetValue(name, out a))
 			{
 				a = new iGUITextureAnimation();
-				a.name = name;
 				m_animations[name] = a;
 			}
 			return a;
@@ -88,12 +84,6 @@ namespace iGUI
 				return true;
 			}
 		}
-
-		public int Tap() { return interactive ? Fire("_Click") : 0; }
-		public int ClickDown() { return interactive ? Fire("_ClickDown") : 0; }
-		public int ClickUp() { return interactive ? Fire("_ClickUp") : 0; }
-		public int ValueChange() { return interactive ? Fire("_ValueChange") : 0; }
-		public int DragEnd() { return interactive ? Fire("_DragEnd") : 0; }
 
 		// Calls <variableName><suffix>(this) on the scene's MonoBehaviours; where several have it, only those whose
 		// field <variableName> links this element (the designer's link). Returns how many handlers ran.

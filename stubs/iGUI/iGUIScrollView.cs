@@ -1,4 +1,4 @@
-// Stand-in for iGUI.iGUIScrollView (iGUI UI plug-in): a container with a scroll position.
+// Stand-in for iGUI.iGUIScrollView (iGUI UI plug-in): a container that scrolls.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,8 +8,7 @@ namespace iGUI
 {
 	public class iGUIScrollView : iGUI.iGUIContainer
 	{
-		public float verticalScrollPosition { get; set; }
-		public void setVerticalScrollPosition(float y) { verticalScrollPosition = y; }
+		public void setVerticalScrollPosition(float y) { }
 		public iGUIElement[] allItems { get { return Array.FindAll(GetComponentsInChildren<iGUIElement>(), e => (object)e != (object)this); } }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for iGUI.iGUITextfield (iGUI UI plug-in): the typed text as state; the host sets value and calls ValueChange().
+// Stand-in for iGUI.iGUITextfield (iGUI UI plug-in): the typed text as state; the host sets value and fires _ValueChange.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,7 +9,6 @@ namespace iGUI
 	public class iGUITextfield : iGUI.iGUIElement
 	{
 		public string value { get; set; } = "";
-		public bool focused { get; set; }
-		public void focus() { focused = true; }
+		public void focus() { }
 	}
 }

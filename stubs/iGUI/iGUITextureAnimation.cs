@@ -1,4 +1,4 @@
-// Stand-in for iGUI.iGUITextureAnimation (iGUI UI plug-in): a frame animation of an image as state; nothing is drawn.
+// Stand-in for iGUI.iGUITextureAnimation (iGUI UI plug-in): a frame animation of an image; nothing is drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,16 +8,8 @@ namespace iGUI
 {
 	public class iGUITextureAnimation
 	{
-		public string name;
-		public bool isPlaying;
-		public int frame;
+		public void playFromStart() { }
 
-		public void playFromStart()
-		{
-			frame = 0;
-			isPlaying = true;
-		}
-
-		public void stop() { isPlaying = false; }
+		public void stop() { }
 	}
 }
