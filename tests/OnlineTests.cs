@@ -141,12 +141,12 @@ public class OnlineTests
 		{
 			Assert.Equal("label1 Online", Line(game.Screen, "label1"));
 			game.Send("type textfield2 Pilot");
-			Assert.Equal("label89 label89 2", Line(game.Send("tap button1"), "label89"));
+			Assert.Equal("label89 Name too short (6-18 characters)", Line(game.Send("tap button1"), "label89"));
 			game.Send("type textfield2 PilotWithAVeryLongName");
-			Assert.Equal("label89 label89 3", Line(game.Send("tap button1"), "label89"));
+			Assert.Equal("label89 Name too long (6-18 characters)", Line(game.Send("tap button1"), "label89"));
 			Assert.True(Shows(game.Screen, "container1"));
 			game.Send("type textfield2 PilotOne");
-			Assert.Equal("label89 label89 0", Line(game.Screen, "label89"));
+			Assert.Equal("label89 Name: 6-18 characters", Line(game.Screen, "label89"));
 			Assert.True(Shows(game.Send("tap button1"), "container2"));
 			Assert.False(Shows(game.Screen, "container1"));
 			Assert.Equal("PilotOne", (string)XDocument.Load(Path.Combine(game.DataDir, "XML_DB.xml")).Root.Attribute("Rec_Name"));
@@ -167,13 +167,13 @@ public class OnlineTests
 		{
 			waiting.Send("type textfield2 PilotOne");
 			waiting.Send("tap button1");
-			Assert.Equal("label87 label87 1", Line(waiting.Send("frames 30"), "label87"));
+			Assert.Equal("label87 Connecting to server...", Line(waiting.Send("frames 30"), "label87"));
 			Assert.Equal("button4 Create Room (passive)", Line(waiting.Screen, "button4"));
 			Assert.Equal("button6 (passive)", Line(waiting.Screen, "button6"));
 
 			game.Send("type textfield2 PilotTwo");
 			game.Send("tap button1");
-			Until(() => Line(game.Screen, "label87") == "label87 label87 2", game);
+			Until(() => Line(game.Screen, "label87") == "label87 Cannot connect to server", game);
 			Assert.Equal("button4 Create Room (passive)", Line(game.Screen, "button4"));
 			Assert.Equal("button5 Join Room (passive)", Line(game.Screen, "button5"));
 			Assert.True(Shows(game.Send("tap button5"), "container2"));
@@ -191,8 +191,8 @@ public class OnlineTests
 		{
 			host.Send("tap button4");
 			Assert.True(Shows(host.Screen, "container10"));
-			Assert.Equal("label94 label94 2", Line(host.Send("type textfield5 ab"), "label94"));
-			Assert.Equal("label94 label94 3", Line(host.Send("type textfield5 RoomNameLongerThan18"), "label94"));
+			Assert.Equal("label94 Room name too short (3-18 characters)", Line(host.Send("type textfield5 ab"), "label94"));
+			Assert.Equal("label94 Room name too long (3-18 characters)", Line(host.Send("type textfield5 RoomNameLongerThan18"), "label94"));
 			host.Send("type textfield5 Ro$m");
 			Assert.True(Shows(host.Send("tap button17"), "container10"));
 			host.Send("type textfield5 RoomA");
@@ -203,7 +203,7 @@ public class OnlineTests
 			Until(() => Line(host.Screen, "label128").EndsWith(" Room: RoomA"), host);
 
 			other.Send("tap button4");
-			Until(() => Line(other.Send("type textfield5 RoomA"), "label94") == "label94 label94 1", other);
+			Until(() => Line(other.Send("type textfield5 RoomA"), "label94") == "label94 Room name already taken", other);
 			Assert.True(Shows(other.Send("tap button17"), "container10"));
 		}
 	}

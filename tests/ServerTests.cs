@@ -117,7 +117,7 @@ public class ServerTests
 			game.Send("tap button6");
 			game.Send("tap button59");
 			game.Send("seconds 1");
-			Assert.Contains("label17 LB_T_17 2", Block(game.Screen, "container20"));
+			Assert.Contains("label17 Ranking", Block(game.Screen, "container20"));
 			Assert.Contains("dropDownList1", Block(game.Screen, "container20"));
 			string[] board = Block(game.Screen, "container20");
 			Assert.Contains("label194 Maverick", board);
@@ -136,7 +136,7 @@ public class ServerTests
 			game.Send("tap button59");
 			game.Send("seconds 1");
 			string[] board = Block(game.Screen, "container20");
-			Assert.Contains("label17 LB_T_17 2", board);
+			Assert.Contains("label17 Ranking", board);
 			Assert.DoesNotContain(board, l => l.StartsWith("label194") || l.StartsWith("image201"));
 		}
 	}
@@ -156,7 +156,7 @@ public class ServerTests
 			// the reply is empty: the error popup, no list text
 			string[] board = Block(game.Screen, "container20");
 			Assert.Contains("image201", board);
-			Assert.Contains("label17 LB_T_17 0", board);
+			Assert.Contains("label17 Loading...", board);
 		}
 	}
 

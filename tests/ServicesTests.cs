@@ -139,11 +139,11 @@ public class ServicesTests
 			game.Send("tap button83");
 			game.Send("away 1");
 			game.Send("tap button71");
-			Assert.Contains("label126 label126 4", Block(game.Screen, "container27"));
+			Assert.Contains("label126 Back too soon: no reward", Block(game.Screen, "container27"));
 			Assert.Contains("label55 ¤0", game.Screen);
 			game.Send("away 10.2");
 			game.Send("tap button71");
-			Assert.Contains("label126 label126 2", Block(game.Screen, "container27"));
+			Assert.Contains("label126 Reward received", Block(game.Screen, "container27"));
 			Assert.Contains("label129 ¤500 / ADc: 5 / FBs: 0", Block(game.Screen, "container29 (passive)"));
 			// the cooldown runs on the real clock: 5'0, or 4'5x when a second has passed since the reward
 			Assert.Contains(Block(game.Screen, "container29 (passive)"), l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^button83 (5'0|4'5\d) left \(passive\)$"));
@@ -209,7 +209,7 @@ public class ServicesTests
 			game.Send("tap button60");
 			game.Send("away 10.2");
 			game.Send("banner");
-			Assert.Contains("label67 label67 4", Block(game.Screen, "container19"));
+			Assert.Contains("label67 Ad visit: ADc earned", Block(game.Screen, "container19"));
 			Assert.Equal(new[] { "1", "1", "1" }, new[] { 20, 22, 27 }.Select(i => Saved(game)[i]));
 		}
 	}
@@ -238,7 +238,7 @@ public class ServicesTests
 		using (ExampleProcess game = Start())
 		{
 			game.Send("tap button57");
-			Assert.Contains("label67 label67 5", Block(game.Screen, "container19"));
+			Assert.Contains("label67 Facebook: FBs earned", Block(game.Screen, "container19"));
 			Assert.Equal(new[] { "1", "1", "1" }, new[] { 21, 23, 28 }.Select(i => Saved(game)[i]));
 			game.Send("tap image188");
 			game.Send("tap image178");
