@@ -10,13 +10,9 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using Xunit;
-using Xunit.Abstractions;
 
 public class LanTests
 {
-	readonly ITestOutputHelper output;
-	public LanTests(ITestOutputHelper output) { this.output = output; }
-
 	[DllImport("libc", SetLastError = true)]
 	static extern int unshare(int flags);
 
@@ -45,8 +41,7 @@ public class LanTests
 		});
 		t.Start();
 		t.Join();
-		if (denied)
-			output.WriteLine("NOT RUN: a private network namespace is not permitted here (unshare -n), so LAN play was not tried");
+		Assert.False(denied, "a private network namespace is not permitted here (unshare -n), so LAN play was not tried");
 		if (error != null)
 			ExceptionDispatchInfo.Capture(error).Throw();
 	}
