@@ -10,6 +10,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using Xunit;
+using static Shared;
 
 public class LanTests
 {
@@ -46,17 +47,6 @@ public class LanTests
 			ExceptionDispatchInfo.Capture(error).Throw();
 	}
 
-	static string[] Block(string screen, string container)
-	{
-		string[] lines = screen.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
-		return lines.SkipWhile(l => l != container).TakeWhile((l, i) => i == 0 || l.StartsWith(" ")).ToArray();
-	}
-
-	static string Line(string screen, string container, string widget)
-	{
-		return Block(screen, container).Select(l => l.Trim()).FirstOrDefault(l => l == widget || l.StartsWith(widget + " "));
-	}
-
 	// From the first run to the lobby of a mode (button138 Wi-Fi, button112 Bluetooth), past the name.
 	static ExampleProcess Player(string mode, string name)
 	{
@@ -68,19 +58,9 @@ public class LanTests
 		return p;
 	}
 
-	// Both players run the game in turns, a second each, until the screens show what is awaited (at most 30 s).
-	static void Until(ExampleProcess a, ExampleProcess b, Func<bool> done)
-	{
-		for (int i = 0; i < 30 && !done(); i++)
-		{
-			a.Send("seconds 1");
-			b.Send("seconds 1");
-		}
-	}
-
 	static Func<bool> Shows(ExampleProcess p, string container, string line)
 	{
-		return () => Line(p.Screen, container, line.Split(' ')[0]) == line;
+		return () => Line(p.Screen, line.Split(' ')[0], container) == line;
 	}
 
 	static UdpClient Listen()
@@ -112,9 +92,9 @@ public class LanTests
 			using (ExampleProcess host = Player("button138", "HostPilot"))
 			{
 				string room = host.Send("tap button4");
-				Assert.Equal("label16 HostPilot", Line(room, "container3", "label16"));
-				Assert.NotNull(Line(room, "container3", "image11"));
-				Assert.Equal("label128 IP: 127.0.0.1", Line(host.Send("seconds 3"), "container3", "label128"));
+				Assert.Equal("label16 HostPilot", Line(room, "label16", "container3"));
+				Assert.NotNull(Line(room, "image11", "container3"));
+				Assert.Equal("label128 IP: 127.0.0.1", Line(host.Send("seconds 3"), "label128", "container3"));
 				Assert.InRange(Beacons(u), 2, 4);
 				string menu = host.Send("tap button7");
 				Assert.Empty(Block(menu, "container3"));
@@ -133,7 +113,7 @@ public class LanTests
 		host.Send("tap button4");
 		ExampleProcess guest = Player(mode, "GuestPilot");
 		guest.Send("tap button5");
-		Until(host, guest, () => Shows(host, "container3", "label17 GuestPilot")() && Shows(guest, "container3", "label17 GuestPilot")());
+		Until(() => Shows(host, "container3", "label17 GuestPilot")() && Shows(guest, "container3", "label17 GuestPilot")(), host, guest);
 		return new[] { host, guest };
 	}
 
@@ -147,24 +127,24 @@ public class LanTests
 			using (ExampleProcess guest = p[1])
 			{
 				string room = guest.Send("show");
-				Assert.Equal("label16 HostPilot", Line(room, "container3", "label16"));
-				Assert.Equal("label17 GuestPilot", Line(room, "container3", "label17"));
-				Assert.Null(Line(room, "container3", "image26"));
-				Assert.Equal("label17 GuestPilot", Line(host.Send("show"), "container3", "label17"));
+				Assert.Equal("label16 HostPilot", Line(room, "label16", "container3"));
+				Assert.Equal("label17 GuestPilot", Line(room, "label17", "container3"));
+				Assert.Null(Line(room, "image26", "container3"));
+				Assert.Equal("label17 GuestPilot", Line(host.Send("show"), "label17", "container3"));
 
 				guest.Send("tap button7");
 				foreach (string w in new[] { "button138", "button1", "button24" })
 					guest.Send("tap " + w);
-				Assert.Equal("textfield3 127.0.0.", Line(guest.Screen, "container8", "textfield3"));
+				Assert.Equal("textfield3 127.0.0.", Line(guest.Screen, "textfield3", "container8"));
 				guest.Send("type textfield3 127.0.0.1");
 				guest.Send("tap button13");
-				Until(host, guest, Shows(guest, "container3", "label17 GuestPilot"));
-				Assert.Equal("label17 GuestPilot", Line(guest.Screen, "container3", "label17"));
+				Until(Shows(guest, "container3", "label17 GuestPilot"), host, guest);
+				Assert.Equal("label17 GuestPilot", Line(guest.Screen, "label17", "container3"));
 
 				guest.Send("tap button7");
 				foreach (string w in new[] { "button138", "button1", "button24" })
 					guest.Send("tap " + w);
-				Assert.Equal("textfield3 127.0.0.1", Line(guest.Screen, "container8", "textfield3"));
+				Assert.Equal("textfield3 127.0.0.1", Line(guest.Screen, "textfield3", "container8"));
 			}
 		});
 	}
@@ -179,8 +159,8 @@ public class LanTests
 			using (ExampleProcess guest = p[1])
 			{
 				Assert.NotEmpty(Block(guest.Send("tap button7"), "container6"));
-				Until(host, guest, Shows(host, "container3", "label17"));
-				Assert.Equal("label17", Line(host.Screen, "container3", "label17"));
+				Until(Shows(host, "container3", "label17"), host, guest);
+				Assert.Equal("label17", Line(host.Screen, "label17", "container3"));
 				using (UdpClient u = Listen())
 				{
 					host.Send("seconds 2");
@@ -204,7 +184,7 @@ public class LanTests
 			using (ExampleProcess guest = p[1])
 			{
 				host.Send("tap button7");
-				Until(guest, host, () => Block(guest.Screen, "container7").Length > 0);
+				Until(() => Block(guest.Screen, "container7").Length > 0, guest, host);
 				Assert.Empty(Block(guest.Screen, "container3"));
 				Assert.NotEmpty(Block(guest.Screen, "container7"));
 				Assert.NotEmpty(Block(guest.Send("tap button12"), "container6"));
@@ -225,26 +205,26 @@ public class LanTests
 				guest.Send("tap button8");
 				host.Send("tap image38");
 				guest.Send("tap image29");
-				Until(host, guest, () => Shows(host, "container3", "label49 hello host")() && Shows(host, "container3", "image18 rank_car1")()
-					&& Shows(guest, "container3", "label82 Laps: 2")());
+				Until(() => Shows(host, "container3", "label49 hello host")() && Shows(host, "container3", "image18 rank_car1")()
+					&& Shows(guest, "container3", "label82 Laps: 2")(), host, guest);
 				string room = host.Screen;
-				Assert.Equal("label29 GuestPilot", Line(room, "container3", "label29"));
-				Assert.Equal("label49 hello host", Line(room, "container3", "label49"));
-				Assert.Equal("image18 rank_car1", Line(room, "container3", "image18"));
-				Assert.Equal("label82 Laps: 2", Line(guest.Screen, "container3", "label82"));
+				Assert.Equal("label29 GuestPilot", Line(room, "label29", "container3"));
+				Assert.Equal("label49 hello host", Line(room, "label49", "container3"));
+				Assert.Equal("image18 rank_car1", Line(room, "image18", "container3"));
+				Assert.Equal("label82 Laps: 2", Line(guest.Screen, "label82", "container3"));
 
 				guest.Send("tap image27");
 				host.Send("tap button11");
 				guest.Send("tap button11");
-				Until(host, guest, () => Shows(host, "container3", "label23 Ready")() && Shows(host, "container3", "label22 Ready")());
+				Until(() => Shows(host, "container3", "label23 Ready")() && Shows(host, "container3", "label22 Ready")(), host, guest);
 				room = host.Screen;
-				Assert.Equal("label22 Ready", Line(room, "container3", "label22"));
-				Assert.Equal("label23 Ready", Line(room, "container3", "label23"));
-				Assert.Null(Line(guest.Send("show"), "container3", "button10"));
+				Assert.Equal("label22 Ready", Line(room, "label22", "container3"));
+				Assert.Equal("label23 Ready", Line(room, "label23", "container3"));
+				Assert.Null(Line(guest.Send("show"), "button10", "container3"));
 				host.Send("tap button10");
-				Until(host, guest, () => Shows(host, "container1", "label1 1  /  2")() && Shows(guest, "container1", "label1 1  /  2")());
-				Assert.Equal("label1 1  /  2", Line(host.Screen, "container1", "label1"));
-				Assert.Equal("label1 1  /  2", Line(guest.Screen, "container1", "label1"));
+				Until(() => Shows(host, "container1", "label1 1  /  2")() && Shows(guest, "container1", "label1 1  /  2")(), host, guest);
+				Assert.Equal("label1 1  /  2", Line(host.Screen, "label1", "container1"));
+				Assert.Equal("label1 1  /  2", Line(guest.Screen, "label1", "container1"));
 			}
 		});
 	}
@@ -258,10 +238,10 @@ public class LanTests
 			using (ExampleProcess host = p[0])
 			using (ExampleProcess guest = p[1])
 			{
-				Assert.Equal("label16 HostPilot", Line(guest.Screen, "container3", "label16"));
+				Assert.Equal("label16 HostPilot", Line(guest.Screen, "label16", "container3"));
 				Fight(host, guest);
-				Until(host, guest, () => Shows(host, "container1", "label1 1  /  1")() && Shows(guest, "container1", "label1 1  /  1")());
-				Assert.Equal("label1 1  /  1", Line(guest.Screen, "container1", "label1"));
+				Until(() => Shows(host, "container1", "label1 1  /  1")() && Shows(guest, "container1", "label1 1  /  1")(), host, guest);
+				Assert.Equal("label1 1  /  1", Line(guest.Screen, "label1", "container1"));
 			}
 		});
 	}
@@ -271,7 +251,7 @@ public class LanTests
 	{
 		host.Send("tap button11");
 		guest.Send("tap button11");
-		Until(host, guest, Shows(host, "container3", "label23 Ready"));
+		Until(Shows(host, "container3", "label23 Ready"), host, guest);
 		host.Send("tap button10");
 	}
 
@@ -308,22 +288,22 @@ public class LanTests
 				Race(host, guest, () => Shows(guest, "container1", "label4 300 km/h")());
 				guest.Send("touch 350 90");
 				Race(host, guest, () => Shows(host, "container1", "label2 1")());
-				Assert.Equal("label2 1", Line(host.Screen, "container1", "label2"));
-				Assert.Equal("label2 2", Line(guest.Screen, "container1", "label2"));
+				Assert.Equal("label2 1", Line(host.Screen, "label2", "container1"));
+				Assert.Equal("label2 2", Line(guest.Screen, "label2", "container1"));
 				// the guest keeps braking to the end, so the host finishes well ahead on both sides
-				Func<ExampleProcess, string> list = x => Line(x.Screen, "container5", "label39") + "/" + Line(x.Screen, "container5", "label40");
+				Func<ExampleProcess, string> list = x => Line(x.Screen, "label39", "container5") + "/" + Line(x.Screen, "label40", "container5");
 				Race(host, guest, () => list(host).Contains("Pilot/label40 ") && list(guest).Contains("Pilot/label40 "));
 				Assert.Equal(list(host), list(guest));
 				ExampleProcess first = list(host).StartsWith("label39 HostPilot") ? host : guest, second = first == host ? guest : host;
-				Assert.Equal("label45 125", Line(second.Screen, "container5", "label45"));
-				Assert.Equal("label6 1", Line(first.Screen, "container2", "label6"));
-				Assert.Equal("label8 125", Line(first.Screen, "container2", "label8"));
-				Assert.Equal("label6 2", Line(second.Screen, "container2", "label6"));
+				Assert.Equal("label45 125", Line(second.Screen, "label45", "container5"));
+				Assert.Equal("label6 1", Line(first.Screen, "label6", "container2"));
+				Assert.Equal("label8 125", Line(first.Screen, "label8", "container2"));
+				Assert.Equal("label6 2", Line(second.Screen, "label6", "container2"));
 				host.Send("tap button3");
 				guest.Send("tap button3");
-				Until(host, guest, () => Block(first.Screen, "container19").Length > 0 && Block(second.Screen, "container3").Length > 0);
-				Assert.Equal("textfield1 " + (first == host ? "HostPilot" : "GuestPilot"), Line(first.Screen, "container19", "textfield1"));
-				Assert.Contains("Win: 0   Lose: 1", Line(second.Screen, "container3", "label77"));
+				Until(() => Block(first.Screen, "container19").Length > 0 && Block(second.Screen, "container3").Length > 0, host, guest);
+				Assert.Equal("textfield1 " + (first == host ? "HostPilot" : "GuestPilot"), Line(first.Screen, "textfield1", "container19"));
+				Assert.Contains("Win: 0   Lose: 1", Line(second.Screen, "label77", "container3"));
 			}
 		});
 	}
@@ -342,7 +322,7 @@ public class LanTests
 				// 40 a hit); the host's copy of the guest fires it at the host
 				Func<int> speed = () =>
 				{
-					string[] w = (Line(guest.Screen, "container1", "label4") ?? "").Split(' ');
+					string[] w = (Line(guest.Screen, "label4", "container1") ?? "").Split(' ');
 					return w.Length > 1 ? int.Parse(w[1]) : 0;
 				};
 				SteerOff(host, guest);

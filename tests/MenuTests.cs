@@ -1,22 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Xunit;
+using static Shared;
 
 // The menu's jobs from the start, on a saved progress made for each test (coins, locks); the daily reward already
 // taken today unless a test says otherwise.
 public class MenuTests
 {
-	static readonly string[] CarFields = Fields(typeof(XML_DB.clsCarData)), TrackFields = Fields(typeof(XML_DB.clsSceneData));
-
-	static string[] Fields(Type t)
-	{
-		return t.GetFields().Select(f => f.Name).OrderBy(n => n, StringComparer.Ordinal).ToArray();
-	}
-
 	static long Now()
 	{
 		return DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
@@ -29,65 +21,11 @@ public class MenuTests
 		int[] gv = new int[table.Elements().Max(e => (int)e.Attribute("ID")) + 1];
 		foreach (XElement e in table.Elements())
 			gv[(int)e.Attribute("ID")] = (int)e.Attribute("Value");
-		long[] lg = { 0, Now(), 0, 0 };
-		List<int[]> cars = new List<int[]>(), tracks = new List<int[]>();
-		foreach (string kv in progress.Split(' ', StringSplitOptions.RemoveEmptyEntries))
-		{
-			string[] a = kv.Split('=');
-			Match m = Regex.Match(a[0], @"^(car|track)(\d+)\.(\w+)$");
-			if (a[0].StartsWith("lg"))
-				lg[int.Parse(a[0].Substring(2))] = long.Parse(a[1]);
-			else if (m.Success)
-			{
-				bool car = m.Groups[1].Value == "car";
-				List<int[]> rows = car ? cars : tracks;
-				string[] fields = car ? CarFields : TrackFields;
-				while (rows.Count <= int.Parse(m.Groups[2].Value))
-				{
-					int[] row = new int[fields.Length];
-					int i = rows.Count;
-					row[Array.IndexOf(fields, "nID")] = i;
-					row[Array.IndexOf(fields, "nLock")] = i == 0 ? 0 : 1;
-					row[Array.IndexOf(fields, "nTrial")] = 1;
-					row[Array.IndexOf(fields, car ? "nColor" : "nRank")] = car ? -1 : 4;
-					rows.Add(row);
-				}
-				rows[int.Parse(m.Groups[2].Value)][Array.IndexOf(fields, m.Groups[3].Value)] = int.Parse(a[1]);
-			}
-			else
-				gv[int.Parse(a[0])] = int.Parse(a[1]);
-		}
 		string dir = Directory.CreateTempSubdirectory("game").FullName;
-		Func<List<int[]>, string> rowsText = rows => rows.Count == 0 ? "0" : string.Join("/", rows.Select(r => string.Join(",", r)));
-		new XElement("SAVE", new XAttribute("Data", string.Join(",", gv) + "@" + string.Join(",", lg) + "@" + rowsText(cars) + "@" + rowsText(tracks) + "@"),
+		new XElement("SAVE", new XAttribute("Data", string.Join(",", gv) + "@0," + Now() + ",0,0@0@0@"),
 			new XAttribute("Lang", "ENG")).Save(Path.Combine(dir, "XML_DB.xml"));
+		Edit(dir, progress);
 		return new ExampleProcess(dir);
-	}
-
-	// The saved progress: GV_I, GV_LG, car rows, track rows, weapons bought; and the language.
-	sealed class Saved
-	{
-		readonly string[] m_parts;
-		public readonly string Lang;
-
-		public Saved(ExampleProcess game)
-		{
-			XElement e = XDocument.Load(Path.Combine(game.DataDir, "XML_DB.xml")).Root;
-			m_parts = ((string)e.Attribute("Data")).Split('@');
-			Lang = (string)e.Attribute("Lang");
-		}
-
-		public int GV(int i) { return int.Parse(m_parts[0].Split(',')[i]); }
-		public long LG(int i) { return long.Parse(m_parts[1].Split(',')[i]); }
-		public int Car(int i, string f) { return int.Parse(m_parts[2].Split('/')[i].Split(',')[Array.IndexOf(CarFields, f)]); }
-		public int Track(int i, string f) { return int.Parse(m_parts[3].Split('/')[i].Split(',')[Array.IndexOf(TrackFields, f)]); }
-		public string[] Weapons { get { return m_parts[4].Split('/', StringSplitOptions.RemoveEmptyEntries); } }
-	}
-
-	// The line of a widget on the screen (trimmed), or null when it is not shown.
-	static string Line(string screen, string widget)
-	{
-		return screen.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l == widget || l.StartsWith(widget + " "));
 	}
 
 	static string Taps(ExampleProcess game, params string[] widgets)

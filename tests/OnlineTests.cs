@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -9,40 +8,13 @@ using System.Text.Json.Nodes;
 using System.Threading;
 using System.Xml.Linq;
 using Xunit;
+using static Shared;
 
 // The online jobs (mode 25), each player a process of the example, against the stand-in server (Server.dll) whose Photon
 // relay the game reaches through PHOTON_SERVER. Messages travel between the processes in real time, so a test runs the
 // players' loops in turn until what it waits for shows (Until).
 public class OnlineTests
 {
-	sealed class GameServer : IDisposable
-	{
-		readonly Process p;
-		public int Port { get; }
-		public int Photon { get; }
-
-		public GameServer()
-		{
-			ProcessStartInfo si = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
-			foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Server.dll"), "--port", "0", "--xml", Path.Combine(AppContext.BaseDirectory, "Resources/xml") })
-				si.ArgumentList.Add(a);
-			p = Process.Start(si);
-			p.BeginErrorReadLine();
-			Port = PortOf(p.StandardOutput.ReadLine());
-			Photon = PortOf(p.StandardOutput.ReadLine());
-		}
-
-		static int PortOf(string line) => int.Parse(line.Substring(line.LastIndexOf(':') + 1));
-
-		public void Dispose()
-		{
-			if (p.HasExited)
-				return;
-			p.Kill(true);
-			p.WaitForExit();
-		}
-	}
-
 	// A peer that speaks the relay's line protocol, to fill the room list beyond what a few players make.
 	sealed class Peer : IDisposable
 	{
@@ -112,24 +84,6 @@ public class OnlineTests
 		guest.Send("tap image45");
 		guest.Send("tap button19");
 		Until(() => Line(guest.Screen, "label70") != null && Line(guest.Screen, "label16") != "label16", guest, host);
-	}
-
-	// Runs the players' loops in turn until cond holds.
-	static void Until(Func<bool> cond, params ExampleProcess[] games)
-	{
-		for (Stopwatch sw = Stopwatch.StartNew(); sw.Elapsed.TotalSeconds < 40 && !cond();)
-		{
-			foreach (ExampleProcess g in games)
-				g.Send("frames 5");
-			Thread.Sleep(20);
-		}
-		Assert.True(cond(), string.Join("\n----\n", games.Select(g => g.Screen)));
-	}
-
-	// A widget's line on the screen (trimmed), or null when it is not shown.
-	static string Line(string screen, string widget)
-	{
-		return screen.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l == widget || l.StartsWith(widget + " "));
 	}
 
 	static bool Shows(string screen, string container) => screen.Split('\n').Any(l => l.TrimEnd('\r') == container);
@@ -426,12 +380,6 @@ public class OnlineTests
 		}
 	}
 
-	// The saved progress (XML_DB.xml): GV_I values.
-	static string[] Saved(ExampleProcess game)
-	{
-		return ((string)XDocument.Load(Path.Combine(game.DataDir, "XML_DB.xml")).Root.Attribute("Data")).Split('@')[0].Split(',');
-	}
-
 	[Fact]
 	public void Networked_race_ranks_the_players_pays_the_winner_and_returns_to_the_room()
 	{
@@ -450,9 +398,9 @@ public class OnlineTests
 			Assert.Equal("label5 2", Line(loser.Screen, "label5"));
 			string prize = Line(winner.Screen, "label8").Split(' ')[1];
 			Assert.True(int.Parse(prize) > 0);
-			Assert.Equal(prize, Saved(winner)[0]);
-			Assert.Equal(new[] { "1", "1", "0" }, Saved(winner).Skip(65).Take(3));
-			Assert.Equal(new[] { "1", "0", "1" }, Saved(loser).Skip(65).Take(3));
+			Assert.Equal(int.Parse(prize), new Saved(winner).GV(0));
+			Assert.Equal(new[] { 1, 1, 0 }, new[] { 65, 66, 67 }.Select(new Saved(winner).GV));
+			Assert.Equal(new[] { 1, 0, 1 }, new[] { 65, 66, 67 }.Select(new Saved(loser).GV));
 
 			winner.Send("tap button3");
 			loser.Send("tap button3");

@@ -2,24 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Xml.Linq;
 using Xunit;
+using static Shared;
 
 // The track scenes from the menu's fight: the first track (one lap, four jets) in each mode, with the player's taps and
 // touches. Touches are in screen pixels from the bottom left: boost (1200,100), gun (1070,100), missile (1200,230),
 // mine (1070,230), brake (350,90).
 public class RaceTests
 {
-	static string[] Block(string screen, string container)
-	{
-		string[] lines = screen.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
-		return lines.SkipWhile(l => l.Trim() != container).TakeWhile((l, i) => i == 0 || l.StartsWith("  ")).ToArray();
-	}
-
 	// The text a widget shows in a container ("" when it shows none), or null when it is not on screen.
 	static string Text(string screen, string container, string widget)
 	{
-		string line = Block(screen, container).Select(l => l.Trim()).FirstOrDefault(l => l == widget || l.StartsWith(widget + " "));
+		string line = Line(screen, widget, container);
 		return line == null ? null : line.Substring(widget.Length).Trim();
 	}
 
@@ -52,8 +46,7 @@ public class RaceTests
 		return game;
 	}
 
-	// A second start on the first one's save, changed: GV_I values ("6=2"), fields of the first jet's row ("nWD_L_Launcher=3"),
-	// a track unlocked ("track15").
+	// A second start on the first one's save, changed (as Edit takes it: "6=2", "car0.nWD_L_Launcher=3", "track15.nLock=0").
 	static ExampleProcess Equipped(string mode, params string[] changes)
 	{
 		string dir;
@@ -65,25 +58,7 @@ public class RaceTests
 			Directory.CreateDirectory(dir);
 			File.Copy(Path.Combine(first.DataDir, "XML_DB.xml"), Path.Combine(dir, "XML_DB.xml"));
 		}
-		XDocument doc = XDocument.Load(Path.Combine(dir, "XML_DB.xml"));
-		string[] parts = ((string)doc.Root.Attribute("Data")).Split('@');
-		string[] gv = parts[0].Split(','), rows = parts[2].Split('/'), car = rows[0].Split(','), tracks = parts[3].Split('/');
-		string[] fields = typeof(XML_DB.clsCarData).GetFields().Select(f => f.Name).OrderBy(n => n, StringComparer.Ordinal).ToArray();
-		foreach (string[] kv in changes.Select(c => c.Split('=')))
-		{
-			if (kv[0].StartsWith("track"))
-				tracks[int.Parse(kv[0].Substring(5))] = string.Join(",", tracks[int.Parse(kv[0].Substring(5))].Split(',').Select((v, i) => i == 1 ? "0" : v));
-			else if (char.IsDigit(kv[0][0]))
-				gv[int.Parse(kv[0])] = kv[1];
-			else
-				car[Array.IndexOf(fields, kv[0])] = kv[1];
-		}
-		rows[0] = string.Join(",", car);
-		parts[0] = string.Join(",", gv);
-		parts[2] = string.Join("/", rows);
-		parts[3] = string.Join("/", tracks);
-		doc.Root.SetAttributeValue("Data", string.Join("@", parts));
-		doc.Save(Path.Combine(dir, "XML_DB.xml"));
+		Edit(dir, string.Join(" ", changes));
 		ExampleProcess game = new ExampleProcess(dir);
 		foreach (string w in new[] { "button98", mode, "button16", "button29" })
 			game.Send("tap " + w);
@@ -136,7 +111,7 @@ public class RaceTests
 			Assert.Equal("100", Text(s, "container2", "label8"));
 			Assert.NotNull(Text(s, "container2", "label22"));
 			// the result camera (view 3) is on, and saved
-			Assert.Equal("3", ServerTests.Saved(game.DataDir, 0)[11]);
+			Assert.Equal(3, new Saved(game).GV(11));
 		}
 	}
 
@@ -415,7 +390,7 @@ public class RaceTests
 	[Fact]
 	public void The_top_launcher_adds_the_anti_missile_below_track_16_and_each_kind_fires_one()
 	{
-		using (ExampleProcess game = Equipped("button12", "6=2", "8=2", "nWD_L_Launcher=3"))
+		using (ExampleProcess game = Equipped("button12", "6=2", "8=2", "car0.nWD_L_Launcher=3"))
 		{
 			string s = game.Send("seconds 4");
 			Assert.Equal("2", Text(s, "container1", "button28"));
@@ -432,7 +407,7 @@ public class RaceTests
 	[Fact]
 	public void On_track_16_the_jet_ahead_drops_a_helicopter_that_flies_back_and_shoots_the_player_down()
 	{
-		using (ExampleProcess game = Equipped("button14", "51=15", "track15"))
+		using (ExampleProcess game = Equipped("button14", "51=15", "track15.nLock=0"))
 		{
 			Assert.Equal("Track : 16", Text(game.Screen, "container1", "label62"));
 			Assert.Equal("100", Text(game.Send("seconds 43"), "container1", "label64"));

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -8,45 +7,12 @@ using System.Net;
 using System.Net.Sockets;
 using System.Xml.Linq;
 using Xunit;
+using static Shared;
 
 // The server jobs, each from the program's start against the stand-in server (Server.dll, copied next to the tests)
 // started on a free loopback port; the game reaches it through http_proxy.
 public class ServerTests
 {
-	internal sealed class GameServer : IDisposable
-	{
-		readonly Process p;
-		public string DataDir { get; } = Directory.CreateTempSubdirectory("server").FullName;
-		public int Port { get; }
-		// the Photon relay's port, from the server's second line
-		public int Photon => m_Photon ??= int.Parse(p.StandardOutput.ReadLine().Split(':')[^1]);
-		int? m_Photon;
-
-		// state: the server's state.json written before the start (seeded data), args: --version / --xml
-		public GameServer(string state = null, params string[] args)
-		{
-			if (state != null)
-				File.WriteAllText(Path.Combine(DataDir, "state.json"), state);
-			ProcessStartInfo si = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
-			foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Server.dll"), "--port", "0", "--data", DataDir, "--xml", Path.Combine(AppContext.BaseDirectory, "Resources/xml") }.Concat(args))
-				si.ArgumentList.Add(a);
-			p = Process.Start(si);
-			p.BeginErrorReadLine();
-			string line = p.StandardOutput.ReadLine();
-			Port = int.Parse(line.Substring(line.LastIndexOf(':') + 1));
-		}
-
-		public string State => File.ReadAllText(Path.Combine(DataDir, "state.json"));
-
-		public void Dispose()
-		{
-			p.Kill(true);
-			p.WaitForExit();
-			p.Dispose();
-			try { Directory.Delete(DataDir, true); } catch (IOException) { }
-		}
-	}
-
 	internal static Dictionary<string, string> Proxy(int port) => new Dictionary<string, string> { ["http_proxy"] = "http://127.0.0.1:" + port };
 
 	static ExampleProcess Game(int port, string dataDir = null) => new ExampleProcess(dataDir, Proxy(port));
@@ -61,32 +27,13 @@ public class ServerTests
 		return game;
 	}
 
-	internal static string[] Block(string screen, string container)
-	{
-		string[] lines = screen.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
-		return lines.SkipWhile(l => l != container).TakeWhile((l, i) => i == 0 || l.StartsWith(" ")).Select(l => l.Trim()).ToArray();
-	}
-
-	// The saved progress (XML_DB.xml): GV_I values and GV_LG values.
-	internal static string[] Saved(string dataDir, int part)
-	{
-		string data = (string)XDocument.Load(Path.Combine(dataDir, "XML_DB.xml")).Root.Attribute("Data");
-		return data.Split('@')[part].Split(',');
-	}
-
 	// A copy of the game's data folder with the coins (GV_I[0]) set, as a restart with a changed save.
 	static string CopyWithCoins(string dataDir, int coins)
 	{
 		string dir = Directory.CreateTempSubdirectory("game").FullName;
 		foreach (string f in Directory.GetFiles(dataDir))
 			File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
-		XDocument doc = XDocument.Load(Path.Combine(dir, "XML_DB.xml"));
-		string[] parts = ((string)doc.Root.Attribute("Data")).Split('@');
-		string[] gv = parts[0].Split(',');
-		gv[0] = coins.ToString(CultureInfo.InvariantCulture);
-		parts[0] = string.Join(",", gv);
-		doc.Root.SetAttributeValue("Data", string.Join("@", parts));
-		doc.Save(Path.Combine(dir, "XML_DB.xml"));
+		Edit(dir, "0=" + coins);
 		return dir;
 	}
 
@@ -112,7 +59,7 @@ public class ServerTests
 			Assert.Empty(Block(game.Screen, "container19"));
 			Assert.Contains("\"Name\": \"Maverick\"", server.State);
 			// done0_<UID>: the server's UID is kept
-			Assert.Equal("1", Saved(game.DataDir, 0)[25]);
+			Assert.Equal(1, new Saved(game).GV(25));
 
 			game.Send("tap button6");
 			game.Send("tap button59");
@@ -214,9 +161,9 @@ public class ServerTests
 			Assert.Contains("label116 Exiting Game", box);
 			// server time = local seconds (DateTime ticks) + LG[2]; LG[3] = the time of this init
 			long local = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
-			string[] lg = Saved(game.DataDir, 1);
-			Assert.InRange(local + long.Parse(lg[2]) - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -30, 30);
-			Assert.InRange(local - long.Parse(lg[3]), 0, 30);
+			Saved saved = new Saved(game);
+			Assert.InRange(local + saved.LG(2) - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -30, 30);
+			Assert.InRange(local - saved.LG(3), 0, 30);
 		}
 	}
 
@@ -296,9 +243,9 @@ public class ServerTests
 				game.Send("tap " + w);
 			game.Send("seconds 40");
 			// the race end saved its kills (GV_I[49]); the results' menu button returns to the menu's rank-submit popup
-			int kills = int.Parse(Saved(game.DataDir, 0)[49]);
+			int kills = new Saved(game).GV(49);
 			Assert.NotEqual(0, kills);
-			int total = int.Parse(Saved(game.DataDir, 0)[18]) + kills;
+			int total = new Saved(game).GV(18) + kills;
 			game.Send("tap button3");
 			game.Send("seconds 8");
 			Assert.NotEmpty(Block(game.Screen, "container19"));
@@ -313,7 +260,7 @@ public class ServerTests
 			Assert.Contains("\"Name\": \"Maverick\"", server.State);
 			Assert.Contains("\"Total\": " + total, server.State);
 			// done1_<UID>: the server's UID is kept
-			Assert.Equal("1", Saved(game.DataDir, 0)[25]);
+			Assert.Equal(1, new Saved(game).GV(25));
 			Assert.Empty(Block(game.Screen, "container19"));
 			Assert.NotEmpty(Block(game.Screen, "container11"));
 		}

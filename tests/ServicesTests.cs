@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
+using static Shared;
 
 // Loaded into the example's process (DOTNET_STARTUP_HOOKS=Tests.dll) by the purchase tests only: sets the billing
 // stand-in's test switches before the program starts, from SMARTIAP_TEST ("paid", "nobilling", "order=X", "receipt=Y").
@@ -24,10 +25,6 @@ internal class StartupHook
 // Ads, in-app purchases and Facebook through their stand-ins, each from the program's start.
 public class ServicesTests
 {
-	static string[] Block(string screen, string container) => ServerTests.Block(screen, container);
-
-	static string[] Saved(ExampleProcess game) => ServerTests.Saved(game.DataDir, 0);
-
 	static string S(int id) => (string)XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Resources/xml/BaseValue_S.xml")).Root.Elements()
 		.First(e => (string)e.Attribute("ID") == id.ToString()).Attribute("Value");
 
@@ -64,7 +61,7 @@ public class ServicesTests
 	[Fact]
 	public void A_paid_coin_pack_credits_its_coins_raises_the_totals_and_is_posted()
 	{
-		using (ServerTests.GameServer server = new ServerTests.GameServer())
+		using (GameServer server = new GameServer())
 		using (ExampleProcess game = Start("paid", server.Port))
 		{
 			BuySmallestPack(game);
@@ -72,7 +69,7 @@ public class ServicesTests
 			string[] popup = Block(game.Screen, "container19");
 			Assert.Contains("label53 0", popup);
 			Assert.Contains("label54 1000", popup);
-			Assert.Equal(new[] { "1000", "1000", "1000" }, new[] { 0, 19, 26 }.Select(i => Saved(game)[i]));
+			Assert.Equal(new[] { 1000, 1000, 1000 }, new[] { 0, 19, 26 }.Select(new Saved(game).GV));
 			Assert.Contains("\"ProductID\": \"" + S(124) + "\"", server.State);
 			Assert.Contains("\"OrderID\": \"" + S(241), server.State);
 		}
@@ -100,7 +97,7 @@ public class ServicesTests
 			string[] packs = BuySmallestPack(game);
 			Assert.Contains("button39 Coins Pack 1 (passive)", packs);
 			Assert.Contains(packs, l => l.StartsWith("label125"));
-			Assert.Equal("0", Saved(game)[19]);
+			Assert.Equal(0, new Saved(game).GV(19));
 		}
 	}
 
@@ -108,11 +105,11 @@ public class ServicesTests
 	[Fact]
 	public void The_receipt_answer_credits_only_with_the_verify_code()
 	{
-		foreach ((string answer, string coins) in new[] { (S(240), "1000"), (S(242), "0") })
+		foreach ((string answer, int coins) in new[] { (S(240), 1000), (S(242), 0) })
 			using (ExampleProcess game = Start("paid;order=X-1;receipt=" + answer))
 			{
 				BuySmallestPack(game);
-				Assert.Equal(coins, Saved(game)[19]);
+				Assert.Equal(coins, new Saved(game).GV(19));
 			}
 	}
 
@@ -120,12 +117,12 @@ public class ServicesTests
 	[Fact]
 	public void A_failed_receipt_post_posts_the_order_and_credits_only_the_store_order_prefix()
 	{
-		using (ServerTests.GameServer server = new ServerTests.GameServer())
+		using (GameServer server = new GameServer())
 		using (ExampleProcess game = Start("paid;order=X-2", server.Port))
 		{
 			BuySmallestPack(game);
 			Assert.Contains("\"OrderID\": \"X-2\"", server.State);
-			Assert.Equal("0", Saved(game)[19]);
+			Assert.Equal(0, new Saved(game).GV(19));
 			Assert.Empty(Block(game.Screen, "container19"));
 		}
 	}
@@ -147,7 +144,7 @@ public class ServicesTests
 			Assert.Contains("label129 ¤500 / ADc: 5 / FBs: 0", Block(game.Screen, "container29 (passive)"));
 			// the cooldown runs on the real clock: 5'0, or 4'5x when a second has passed since the reward
 			Assert.Contains(Block(game.Screen, "container29 (passive)"), l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^button83 (5'0|4'5\d) left \(passive\)$"));
-			Assert.Equal(new[] { "500", "5", "5", "5" }, new[] { 0, 20, 22, 27 }.Select(i => Saved(game)[i]));
+			Assert.Equal(new[] { 500, 5, 5, 5 }, new[] { 0, 20, 22, 27 }.Select(new Saved(game).GV));
 		}
 	}
 
@@ -210,7 +207,7 @@ public class ServicesTests
 			game.Send("away 10.2");
 			game.Send("banner");
 			Assert.Contains("label67 label67 4", Block(game.Screen, "container19"));
-			Assert.Equal(new[] { "1", "1", "1" }, new[] { 20, 22, 27 }.Select(i => Saved(game)[i]));
+			Assert.Equal(new[] { 1, 1, 1 }, new[] { 20, 22, 27 }.Select(new Saved(game).GV));
 		}
 	}
 
@@ -228,7 +225,7 @@ public class ServicesTests
 			game.Send("away 10.2");
 			game.Send("banner");
 			Assert.Contains("button26", Block(game.Screen, "container14"));
-			Assert.Equal(new[] { "1", "1", "1" }, new[] { 20, 22, 27 }.Select(i => Saved(game)[i]));
+			Assert.Equal(new[] { 1, 1, 1 }, new[] { 20, 22, 27 }.Select(new Saved(game).GV));
 		}
 	}
 
@@ -239,7 +236,7 @@ public class ServicesTests
 		{
 			game.Send("tap button57");
 			Assert.Contains("label67 label67 5", Block(game.Screen, "container19"));
-			Assert.Equal(new[] { "1", "1", "1" }, new[] { 21, 23, 28 }.Select(i => Saved(game)[i]));
+			Assert.Equal(new[] { 1, 1, 1 }, new[] { 21, 23, 28 }.Select(new Saved(game).GV));
 			game.Send("tap image188");
 			game.Send("tap image178");
 			Assert.Contains("opened https://www.facebook.com/ExampleStudioPage", game.Screen);
@@ -250,7 +247,7 @@ public class ServicesTests
 	[Fact]
 	public void The_cloud_backup_follows_the_facebook_user_to_a_new_install()
 	{
-		using (ServerTests.GameServer server = new ServerTests.GameServer())
+		using (GameServer server = new GameServer())
 		{
 			string fbUser;
 			using (ExampleProcess game = Start(null, server.Port))
@@ -270,7 +267,7 @@ public class ServicesTests
 				foreach (string w in new[] { "image43", "button61", "button87", "button134", "button136", "seconds 1" })
 					game.Send(w.StartsWith("seconds") ? w : "tap " + w);
 				Assert.Contains("label216 Restore done", Block(game.Screen, "container37"));
-				Assert.Equal("1", Saved(game)[23]);
+				Assert.Equal(1, new Saved(game).GV(23));
 			}
 		}
 	}
@@ -288,12 +285,10 @@ public class ServicesTests
 			game.Send("tap " + w);
 	}
 
-	static string Line(string screen, string widget) => screen.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith(widget + " "));
-
 	[Fact]
 	public void The_race_result_is_captured_previewed_and_posted_the_share_counters_go_up_and_the_profile_picture_shows()
 	{
-		using (ServerTests.GameServer server = new ServerTests.GameServer())
+		using (GameServer server = new GameServer())
 		using (ExampleProcess game = Start(null, server.Port))
 		{
 			Race(game);
@@ -306,7 +301,7 @@ public class ServicesTests
 			game.Send("tap button16");
 			game.Send("seconds 1");
 			Assert.Matches(@"_[0-9]+\timage\t1x1\t\n$", Wall(game));
-			Assert.Equal(new[] { "1", "1", "1", "1" }, new[] { 21, 23, 28, 47 }.Select(i => Saved(game)[i]));
+			Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { 21, 23, 28, 47 }.Select(new Saved(game).GV));
 		}
 	}
 
@@ -324,30 +319,22 @@ public class ServicesTests
 			Assert.Contains("button30", Block(game.Send("seconds 1"), "container8"));
 			int now = int.Parse(Line(game.Screen, "button10").Split(' ')[1]);
 			Assert.Equal(boost + int.Parse(I(13)), now);
-			Assert.Equal(now.ToString(), Saved(game)[2]);
+			Assert.Equal(now, new Saved(game).GV(2));
 		}
-	}
-
-	// Runs the loop until cond holds on the screen.
-	static void Until(ExampleProcess game, Func<string, bool> cond)
-	{
-		for (int i = 0; i < 100 && !cond(game.Screen); i++)
-			game.Send("frames 5");
-		Assert.True(cond(game.Screen), game.Screen);
 	}
 
 	[Fact]
 	public void In_the_lobby_room_the_host_invites_friends_and_shares_the_store_link()
 	{
-		using (ServerTests.GameServer server = new ServerTests.GameServer())
+		using (GameServer server = new GameServer())
 		using (ExampleProcess game = Start(null, server.Port, server.Photon))
 		{
 			foreach (string c in new[] { "tap button98", "tap button139", "type textfield2 PilotOne", "tap button1" })
 				game.Send(c);
-			Until(game, s => s.Contains("button4 Create Room\n"));
+			Until(() => game.Screen.Contains("button4 Create Room\n"), game);
 			foreach (string c in new[] { "tap button4", "type textfield5 RoomA", "tap button17" })
 				game.Send(c);
-			Until(game, s => s.Contains("label16 PilotOne"));
+			Until(() => game.Screen.Contains("label16 PilotOne"), game);
 			game.Send("tap button9");
 			Assert.Matches(@"^request\t.+\n$", Wall(game));
 			game.Send("tap button28");

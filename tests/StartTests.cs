@@ -4,16 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
+using static Shared;
 
 public class StartTests
 {
-	// The lines of one top-level container on the screen: its own line and the indented ones under it.
-	static string[] Block(string screen, string container)
-	{
-		string[] lines = screen.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
-		return lines.SkipWhile(l => l != container).TakeWhile((l, i) => i == 0 || l.StartsWith(" ")).ToArray();
-	}
-
 	[Fact]
 	public void Start_reaches_the_menu_hub_and_answers_taps()
 	{
