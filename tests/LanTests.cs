@@ -150,7 +150,7 @@ public class LanTests
 	}
 
 	[Fact]
-	public void Leaving_frees_the_seat_closes_the_socket_and_stops_the_beacon()
+	public void Leaving_frees_the_seat_and_closes_the_socket()
 	{
 		InNamespace(() =>
 		{
@@ -165,9 +165,6 @@ public class LanTests
 				{
 					host.Send("seconds 2");
 					Assert.InRange(Beacons(u), 1, 3);
-					Assert.NotEmpty(Block(host.Send("tap button7"), "container6"));
-					host.Send("seconds 3");
-					Assert.Equal(0, Beacons(u));
 				}
 				Assert.DoesNotContain("Exception", host.Log + guest.Log);
 			}

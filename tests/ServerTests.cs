@@ -123,6 +123,8 @@ public class ServerTests
 				game.Send("tap button135");
 				game.Send("seconds 1");
 				Assert.Contains("label216 Backup done", Block(game.Screen, "container37"));
+				// kept under the Facebook user's ID, which the data folder holds
+				Assert.Contains("\"" + File.ReadAllText(Path.Combine(game.DataDir, "fb_user.txt")) + "\"", server.State);
 				second = CopyWithCoins(game.DataDir, 7);
 			}
 			using (ExampleProcess game = Game(server.Port, second))

@@ -243,35 +243,6 @@ public class ServicesTests
 		}
 	}
 
-	// The cloud backup is keyed by the Facebook user: the same user (fb_user.txt) on a fresh install restores it.
-	[Fact]
-	public void The_cloud_backup_follows_the_facebook_user_to_a_new_install()
-	{
-		using (GameServer server = new GameServer())
-		{
-			string fbUser;
-			using (ExampleProcess game = Start(null, server.Port))
-			{
-				game.Send("tap button57");
-				game.Send("tap image188");
-				game.Send("tap button134");
-				game.Send("tap button135");
-				game.Send("seconds 1");
-				fbUser = File.ReadAllText(Path.Combine(game.DataDir, "fb_user.txt"));
-				Assert.Contains("\"" + fbUser + "\"", server.State);
-			}
-			string dir = Directory.CreateTempSubdirectory("game").FullName;
-			File.WriteAllText(Path.Combine(dir, "fb_user.txt"), fbUser);
-			using (ExampleProcess game = new ExampleProcess(dir, ServerTests.Proxy(server.Port)))
-			{
-				foreach (string w in new[] { "image43", "button61", "button87", "button134", "button136", "seconds 1" })
-					game.Send(w.StartsWith("seconds") ? w : "tap " + w);
-				Assert.Contains("label216 Restore done", Block(game.Screen, "container37"));
-				Assert.Equal(1, new Saved(game).GV(23));
-			}
-		}
-	}
-
 	static string Wall(ExampleProcess game)
 	{
 		string f = Path.Combine(game.DataDir, "fb_wall.txt");

@@ -10,6 +10,8 @@ using System.Threading;
 using System.Xml.Linq;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public static class Shared
 {
 	// The lines of one container on the screen (trimmed): its own line and the indented ones under it.

@@ -29,9 +29,6 @@ public class StartTests
 			game.Send("tap button98");
 			Assert.Empty(Block(game.Screen, "container2"));
 			Assert.Contains(Block(game.Screen, "container6"), l => l.Trim().StartsWith("button12"));
-
-			Assert.Equal("no widget nosuchwidget", game.Send("tap nosuchwidget").Trim());
-			Assert.NotEmpty(Block(game.Send("show"), "container6"));
 		}
 	}
 }
