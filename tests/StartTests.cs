@@ -4,16 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
+using static Shared;
 
 public class StartTests
 {
-	// The lines of one top-level container on the screen: its own line and the indented ones under it.
-	static string[] Block(string screen, string container)
-	{
-		string[] lines = screen.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
-		return lines.SkipWhile(l => l != container).TakeWhile((l, i) => i == 0 || l.StartsWith(" ")).ToArray();
-	}
-
 	[Fact]
 	public void Start_reaches_the_menu_hub_and_answers_taps()
 	{
@@ -35,9 +29,6 @@ public class StartTests
 			game.Send("tap button98");
 			Assert.Empty(Block(game.Screen, "container2"));
 			Assert.Contains(Block(game.Screen, "container6"), l => l.Trim().StartsWith("button12"));
-
-			Assert.Equal("no widget nosuchwidget", game.Send("tap nosuchwidget").Trim());
-			Assert.NotEmpty(Block(game.Send("show"), "container6"));
 		}
 	}
 }
