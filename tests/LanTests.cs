@@ -122,10 +122,13 @@ public class LanTests
 	{
 		InNamespace(() =>
 		{
+			// a second address besides loopback, as a Wi-Fi network gives: the room shows it, and a guest joins by it
+			Process.Start("ip", "addr add 10.9.9.8/32 dev lo").WaitForExit();
 			ExampleProcess[] p = Room();
 			using (ExampleProcess host = p[0])
 			using (ExampleProcess guest = p[1])
 			{
+				Assert.Equal("label128 IP: 10.9.9.8", Line(host.Send("show"), "label128", "container3"));
 				string room = guest.Send("show");
 				Assert.Equal("label16 HostPilot", Line(room, "label16", "container3"));
 				Assert.Equal("label17 GuestPilot", Line(room, "label17", "container3"));
@@ -135,8 +138,8 @@ public class LanTests
 				guest.Send("tap button7");
 				foreach (string w in new[] { "button138", "button1", "button24" })
 					guest.Send("tap " + w);
-				Assert.Equal("textfield3 127.0.0.", Line(guest.Screen, "textfield3", "container8"));
-				guest.Send("type textfield3 127.0.0.1");
+				Assert.Equal("textfield3 10.9.9.", Line(guest.Screen, "textfield3", "container8"));
+				guest.Send("type textfield3 10.9.9.8");
 				guest.Send("tap button13");
 				Until(Shows(guest, "container3", "label17 GuestPilot"), host, guest);
 				Assert.Equal("label17 GuestPilot", Line(guest.Screen, "label17", "container3"));
@@ -144,7 +147,7 @@ public class LanTests
 				guest.Send("tap button7");
 				foreach (string w in new[] { "button138", "button1", "button24" })
 					guest.Send("tap " + w);
-				Assert.Equal("textfield3 127.0.0.1", Line(guest.Screen, "textfield3", "container8"));
+				Assert.Equal("textfield3 10.9.9.8", Line(guest.Screen, "textfield3", "container8"));
 			}
 		});
 	}

@@ -471,7 +471,10 @@ public class MenuTests
 			Assert.Null(Line(s, "container25"));
 			Assert.Equal("button98 Jugar", Line(s, "button98"));
 			Assert.Equal("button7 Ajustes", Line(s, "button7"));
-			Assert.Equal("label20 Carrera : Pista 1  Fácil", Line(Taps(game, "button98", "button12"), "label20"));
+			s = Taps(game, "button7");
+			Assert.Equal("button22 Sonido sí", Line(s, "button22"));
+			Assert.Equal("button25 Música sí", Line(s, "button25"));
+			Assert.Equal("label20 Carrera : Pista 1  Fácil", Line(Taps(game, "button28", "button98", "button12"), "label20"));
 			Assert.Equal("SPA", new Saved(game).Lang);
 			s = Taps(game, "button15", "button11", "button62", "image76", "button61");
 			Assert.Equal("button98 プレイ", Line(s, "button98"));

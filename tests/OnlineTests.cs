@@ -370,7 +370,9 @@ public class OnlineTests
 			Until(() => Shows(host.Screen, "container6") && Shows(guest.Screen, "container6"), host, guest);
 			guest.Send("tap button21");
 			Until(() => Line(guest.Screen, "label89") != null, guest);
+			guest.Send("seconds 1");
 			Assert.True(Shows(guest.Screen, "container1"));
+			Assert.False(Shows(guest.Screen, "container7"));
 
 			Until(() => Shows(alone.Screen, "container7"), alone);
 			Assert.False(Shows(alone.Screen, "container3"));

@@ -161,6 +161,7 @@ public class ServerTests
 			string[] box = Block(game.Screen, "container24");
 			Assert.Contains("label115 Upgrade", box);
 			Assert.Contains("label116 Exiting Game", box);
+			Assert.Equal("label57 New version 9.0.0 is out. Please update.", Line(game.Screen, "label57", "container2 (passive)"));
 			// server time = local seconds (DateTime ticks) + LG[2]; LG[3] = the time of this init
 			long local = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 			Saved saved = new Saved(game);
@@ -192,6 +193,8 @@ public class ServerTests
 			{
 				game.Send("seconds 1");
 				Assert.True(File.Exists(Path.Combine(game.DataDir, "promo5.png")));
+				Assert.Contains("image38 128x128", Block(game.Screen, "container2"));
+				Assert.Contains("image83 128x128", Block(game.Screen, "container2"));
 				// a tap on slot 0 (image38) opens the picture's store link
 				Assert.Contains("opened market://details?id=promo5", game.Send("tap image38"));
 				Assert.Contains("market://details?id=promo5", File.ReadAllText(Path.Combine(game.DataDir, "ACR.DAT")));
