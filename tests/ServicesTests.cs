@@ -202,7 +202,7 @@ public class ServicesTests
 		{
 			game.Send("away 1");
 			game.Send("banner");
-			Assert.Contains("label116 Message", Block(game.Screen, "container24"));
+			Assert.Contains("label116 Back too soon: no reward", Block(game.Screen, "container24"));
 			game.Send("tap button60");
 			game.Send("away 10.2");
 			game.Send("banner");
