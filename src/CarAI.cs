@@ -1031,7 +1031,7 @@ public class CarAI : MonoBehaviour
 				v3Impact.y = 0;
 				v3Impact.z = UnityEngine.Random.Range(-0.5f, 0.5f);
 				
-				rigidbody.AddForceAtPosition(Vector3.up*1800000, v3Impact);
+				rigidbody.AddForceAtPosition(Vector3.up*1800000, transform.position + v3Impact);
 				blink comp_blink;
 				
 				comp_blink = transform.Find("Body").GetComponent<blink>();
@@ -1089,7 +1089,7 @@ public class CarAI : MonoBehaviour
 				v3Impact.y = 0;
 				v3Impact.z = UnityEngine.Random.Range(-0.2f, 0.2f);
 				
-				rigidbody.AddForceAtPosition(Vector3.up*1800000, v3Impact);
+				rigidbody.AddForceAtPosition(Vector3.up*1800000, transform.position + v3Impact);
 				blink comp_blink;
 				
 				comp_blink = transform.Find("Body").GetComponent<blink>();

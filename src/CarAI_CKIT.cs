@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 using CodeStage.AntiCheat.ObscuredTypes;
 
@@ -1418,7 +1419,7 @@ public class CarAI_CKIT : MonoBehaviour {
             tvc3.y = 0.0f;
             tvc3.z = UnityEngine.Random.Range(-0.5f,0.5f);
             //
-            rigidbody.AddForceAtPosition(Vector3.up * fKoff * 1000.0f, tvc3);
+            rigidbody.AddForceAtPosition(Vector3.up * fKoff * 1000.0f, transform.position + tvc3);
             //
             tScp = (blink)(transform.Find("Body")).GetComponent( typeof(blink));
             tScp.BlinkStart(60, true);
@@ -1492,7 +1493,7 @@ public class CarAI_CKIT : MonoBehaviour {
             tvc3.z = UnityEngine.Random.Range(-0.5f,0.5f);
             //
             fKoff = (mScp.g_nDestoryPower - g_nArmorDefend) * 1000;
-            rigidbody.AddForceAtPosition(Vector3.up * fKoff, tvc3);
+            rigidbody.AddForceAtPosition(Vector3.up * fKoff, transform.position + tvc3);
             //
             tScp = (blink)(transform.Find("Body")).GetComponent( typeof(blink));
             tScp.BlinkStart(90, true);
@@ -1682,11 +1683,11 @@ public class CarAI_CKIT : MonoBehaviour {
                 (int)XML_DB.g_lis_cardetail [i].nLv == g_n_CS1_Engine) {
                 tstr = (string)XML_DB.g_lis_cardetail [i].strContent;
                 st = tstr.Split('_');
-                g_f_MaxSpeed = float.Parse (st [0]);
-                testScp.maxSpeed = float.Parse (st [0]);
-                testScp.EngineTorque = float.Parse (st [1]);
+                g_f_MaxSpeed = float.Parse (st [0], CultureInfo.InvariantCulture);
+                testScp.maxSpeed = float.Parse (st [0], CultureInfo.InvariantCulture);
+                testScp.EngineTorque = float.Parse (st [1], CultureInfo.InvariantCulture);
                 
-                g_f_Max_RPM = float.Parse (st [2]);
+                g_f_Max_RPM = float.Parse (st [2], CultureInfo.InvariantCulture);
                 print("max rpm " + g_f_Max_RPM.ToString() + "  Maxspeed  " + g_f_MaxSpeed.ToString() );
             }
         }
@@ -1698,7 +1699,7 @@ public class CarAI_CKIT : MonoBehaviour {
                 tstr = (string)XML_DB.g_lis_cardetail [i].strContent;
                 st = tstr.Split('_');
 
-                g_turbo_f_boost = float.Parse (st [1]);
+                g_turbo_f_boost = float.Parse (st [1], CultureInfo.InvariantCulture);
                 g_turbo_n_lastingTime = int.Parse(st[2]);
                 g_turbo_n_coolingTime = int.Parse (st [3]);
             }
@@ -1709,11 +1710,11 @@ public class CarAI_CKIT : MonoBehaviour {
                 (int)XML_DB.g_lis_cardetail[i].nLv == g_n_CS3_Gear) {
                 tstr = (string)XML_DB.g_lis_cardetail[i].strContent;
                 st = tstr.Split('_');
-                testScp.GearRatio [0] = float.Parse (st [0]);
-                testScp.GearRatio [1] = float.Parse (st [1]);
-                testScp.GearRatio [2] = float.Parse (st [2]);
-                testScp.GearRatio [3] = float.Parse (st [3]);
-                testScp.GearRatio [4] = float.Parse (st [4]);
+                testScp.GearRatio [0] = float.Parse (st [0], CultureInfo.InvariantCulture);
+                testScp.GearRatio [1] = float.Parse (st [1], CultureInfo.InvariantCulture);
+                testScp.GearRatio [2] = float.Parse (st [2], CultureInfo.InvariantCulture);
+                testScp.GearRatio [3] = float.Parse (st [3], CultureInfo.InvariantCulture);
+                testScp.GearRatio [4] = float.Parse (st [4], CultureInfo.InvariantCulture);
 
             }
         }
@@ -1723,7 +1724,7 @@ public class CarAI_CKIT : MonoBehaviour {
                 (int)XML_DB.g_lis_cardetail[i].nLv == g_n_CS5_brake) {
                 tstr = (string)XML_DB.g_lis_cardetail[i].strContent;
                 st = tstr.Split('_');
-                testScp.Brake = float.Parse (st [0]);
+                testScp.Brake = float.Parse (st [0], CultureInfo.InvariantCulture);
             }
         }
         //Wheel
@@ -1734,8 +1735,8 @@ public class CarAI_CKIT : MonoBehaviour {
                 (int)XML_DB.g_lis_cardetail[i].nLv == g_n_CS4_Wheel) {
                 tstr = (string) XML_DB.g_lis_cardetail[i].strContent;
                 st = tstr.Split('_');
-                _FC = float.Parse(st[0]);
-                _SC = float.Parse(st[1]);
+                _FC = float.Parse(st[0], CultureInfo.InvariantCulture);
+                _SC = float.Parse(st[1], CultureInfo.InvariantCulture);
             }
         }
         //susp
@@ -1747,9 +1748,9 @@ public class CarAI_CKIT : MonoBehaviour {
                 (int)XML_DB.g_lis_cardetail[i].nLv == g_n_CS6_susp) {
                 tstr = (string) XML_DB.g_lis_cardetail[i].strContent;
                 st = tstr.Split('_');
-                _SusD = float.Parse(st[0]);
-                _Spring = float.Parse(st[1]);
-                _Damper = float.Parse(st[2]);
+                _SusD = float.Parse(st[0], CultureInfo.InvariantCulture);
+                _Spring = float.Parse(st[1], CultureInfo.InvariantCulture);
+                _Damper = float.Parse(st[2], CultureInfo.InvariantCulture);
             }
         }
         //
