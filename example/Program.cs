@@ -13,7 +13,6 @@ public static class Program
 
 	public static void Main()
 	{
-		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Host.BuildScene = Scenes.Build;
 		Host.LoadPrefab = Tracks.LoadPrefab;
 		Host.SceneNames = Scenes.Names();

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 public class JetAI : MonoBehaviour {
@@ -326,7 +327,7 @@ public class JetAI : MonoBehaviour {
 			if(XML_DB.g_lis_cardetail[_i].nT==1 && XML_DB.g_lis_cardetail[_i].nLv==g_n_CS1_Engine){
 				_s = XML_DB.g_lis_cardetail[_i].strContent;
 				strValue = _s.Split('_');
-				float fSpeed=float.Parse(strValue[0]);
+				float fSpeed=float.Parse(strValue[0], CultureInfo.InvariantCulture);
 				flight.Speed=fSpeed*0.1389f;
 			}
 		}
@@ -335,8 +336,8 @@ public class JetAI : MonoBehaviour {
 			if(XML_DB.g_lis_cardetail[_i].nT==2 && XML_DB.g_lis_cardetail[_i].nLv==g_n_CS2_Turbo){
 				_s = XML_DB.g_lis_cardetail[_i].strContent;
 				strValue = _s.Split('_');
-				g_turbo_f_boost= float.Parse(strValue[1]);
-				g_turbo_f_lastingTime = float.Parse(strValue[2]);
+				g_turbo_f_boost= float.Parse(strValue[1], CultureInfo.InvariantCulture);
+				g_turbo_f_lastingTime = float.Parse(strValue[2], CultureInfo.InvariantCulture);
 				g_turbo_n_coolingTime = int.Parse (strValue[3]);
 			}
 		}
@@ -562,7 +563,7 @@ public class JetAI : MonoBehaviour {
 	}
 	
 	void OnGUI(){
-		g_f_Time2ShowArmorText-=Time.deltaTime;
+		if(Event.current.type == EventType.Repaint) g_f_Time2ShowArmorText-=Time.deltaTime;
 		if(g_f_Time2ShowArmorText<0 ){
 			return;
 		}
@@ -1152,7 +1153,7 @@ public class JetAI : MonoBehaviour {
 			v3Offset.x=Random.Range(-.5f, .5f);
 			v3Offset.y=0;
 			v3Offset.z=Random.Range(-.5f, .5f);
-			rigidbody.AddForceAtPosition (Vector3.up*1000.0f, v3Offset);
+			rigidbody.AddForceAtPosition (Vector3.up*1000.0f, transform.position + v3Offset);
 
 			transform.position+=Vector3.up*2.0f;
 			g_f_BoostTime=0.0f;

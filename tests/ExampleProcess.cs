@@ -1,5 +1,5 @@
 // Runs the example (Example.dll, copied next to the tests) as a second process on a fresh data folder:
-// environment adds variables (e.g. http_proxy); writes typed commands to it and reads back each answer (the lines up to an empty line).
+// environment adds variables (e.g. http_proxy; the locale is C.UTF-8 unless it sets LC_ALL); writes typed commands to it and reads back each answer (the lines up to an empty line).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -20,6 +20,7 @@ public sealed class ExampleProcess : IDisposable
 		ProcessStartInfo si = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = DataDir };
 		si.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Example.dll"));
 		si.Environment["GAME_DATA_DIR"] = DataDir;
+		si.Environment["LC_ALL"] = "C.UTF-8";
 		si.Environment.Remove("http_proxy");
 		si.Environment.Remove("HTTP_PROXY");
 		foreach (KeyValuePair<string, string> kv in environment ?? new Dictionary<string, string>())
