@@ -222,14 +222,12 @@ public class Shoot_Gun : MonoBehaviour {
 					
 					float fItemAngle = Vector3.Angle(transform.root.forward, item.transform.forward);
 					
-					// A candidate must lie within 35 degrees of the root's forward and be 0.1 to
-					// 500 units away. The stored best distance is 1.5 times the hit, so after a
-					// hit at 100 units the limit becomes 150, and a later item at 120 still
-					// replaces it.
+					// A candidate must lie within 35 degrees of the root's forward, be 0.1 to
+					// 500 units away and nearer than the best found so far.
 					if(fAngle < 35.0f && fDist > 0.1f && fDist < 500f && fDist < fMinimumDist)
 					{
 						fMinimumAngle = fAngle * 2.0f;		
-						fMinimumDist = fDist * 1.5f;
+						fMinimumDist = fDist;
 						
 						g_bTargetFound = true;
 						

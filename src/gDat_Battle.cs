@@ -97,9 +97,9 @@ public class gDat_Battle : MonoBehaviour {
 			mwp.v3Right.z = zL;
 			
 			mwp.v3Right_Dir = (mwp.v3Left - mwp.v3Centre) / 5.0f;
-			mwp.fLen_Right = Vector3.Magnitude(mwp.v3Left_Dir);
 			
 			mwp.v3Left_Dir = (mwp.v3Right - mwp.v3Centre) / 5.0f;
+			mwp.fLen_Right = Vector3.Magnitude(mwp.v3Left_Dir);
 			mwp.fLen_Left = Vector3.Magnitude(mwp.v3Right_Dir);
 			
 			lis_WayPoint.Add(mwp);

@@ -32,7 +32,7 @@ public class objtex : MonoBehaviour {
                     case 1:
                         for (int i = 0; i < this.renderer.materials.Length; i++)
                         {
-                            string l_str_mat = this.renderer.materials[i].GetTexture(0).name;
+                            string l_str_mat = this.renderer.materials[i].mainTexture.name;
                             Texture2D l_tex_tst = Resources.Load("ingame/Brakes") as Texture2D;
                             this.renderer.materials[i].mainTexture = l_tex_tst;
                             print(nQty + "  " + l_str_mat);
@@ -41,7 +41,7 @@ public class objtex : MonoBehaviour {
                     case 2:
                         for (int i = 0; i < this.renderer.materials.Length; i++)
                         {
-                            string l_str_mat = this.renderer.materials[i].GetTexture(0).name;
+                            string l_str_mat = this.renderer.materials[i].mainTexture.name;
                             Texture l_tex_tst = Resources.Load("objtex/" + strResource + "/050/" + l_str_mat) as Texture;
                             this.renderer.materials[i].SetTexture("node_2", l_tex_tst);
                             print(nQty + "  " + l_str_mat);

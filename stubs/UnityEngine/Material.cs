@@ -20,7 +20,6 @@ namespace UnityEngine
 		public Color color { get; set; }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Texture GetTexture(string propertyName) { Texture t; return m_Textures.TryGetValue(propertyName, out t) ? t : null; }
-		public Texture GetTexture(int nameID) { return GetTexture(Shader.IDToProperty(nameID) ?? ""); }
 		public void SetTexture(string propertyName, Texture texture) { m_Textures[propertyName] = texture; }
 	}
 }
