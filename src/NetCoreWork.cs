@@ -273,7 +273,12 @@ public class NetCoreWork : MonoBehaviour
 	void ServerLookup (IAsyncResult ar)
 	{
 		
-		byte[] bytes = udp_client.EndReceive (ar, ref remote_end);
+		byte[] bytes;
+		try {
+			bytes = udp_client.EndReceive (ar, ref remote_end);
+		} catch (ObjectDisposedException) {
+			return;
+		}
 		server_ip = remote_end.Address.ToString ();
 		g_str_Msg0+="Server: " + server_ip + "\n";
 	}

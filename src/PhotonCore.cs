@@ -105,6 +105,7 @@ public class PhotonCore : Photon.MonoBehaviour
 	{
 		g_str_Msg0 += "OnDisconnectedFromPhoton\n";
 		print("OnDisconnectedFromPhoton");
+		g_n_PhotonInit	=	0;
 		NetCoreWork.g_n_ServerDown = 1;
 		NetCoreWork.g_n_Server     = 0;
 	}

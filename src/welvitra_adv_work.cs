@@ -67,7 +67,7 @@ public class welvitra_adv_work : MonoBehaviour
     {
         if (debug)
             Debug.Log(this.GetType().ToString() + " - OnReceiveAd() Fired.");
-        g_n_BannerReceive = 1; g_n_InterReceive = 1;
+        g_n_BannerReceive = 1;
     }
 
     private void OnFailedToReceiveAd(GoogleMobileAdBanner banner)
