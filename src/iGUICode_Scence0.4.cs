@@ -580,7 +580,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		scpt = g_scpt_PlayerAI;
 		if (scpt.g_f_BoostTime > 0 && g_nBattleStart == 1) {
 			g_nGlobalRunCount++;
-			if (g_nGlobalRunCount % 3 == 0) {
+			if (g_nGlobalRunCount % 6 == 0) {
 				image13.setEnabled(true);
 				image14.setEnabled(false);
 			}

@@ -116,11 +116,11 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
             _nTimingBest = XML_DB.lis_SceneData[gDat_Battle.g_s_nSceneID].nScore3;
             print("best " + _nTimingBest);
             _nTimingNow = Mathf.FloorToInt(_script.g_fCircleTime * 100f);
-            if (_nTimingBest == 0) {
+            if (_nTimingBest == 0 && g_bWin) {
                 _nTimingBest = _nTimingNow;
                 XML_DB.lis_SceneData[gDat_Battle.g_s_nSceneID].nScore3 = _nTimingNow;
             }
-            if (_nTimingNow < _nTimingBest) {
+            if (g_bWin && _nTimingNow < _nTimingBest) {
                 XML_DB.lis_SceneData[gDat_Battle.g_s_nSceneID].nScore3 = _nTimingNow;
                 _nTimingBest = _nTimingNow;
             }
@@ -149,9 +149,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
             Save_Weapon();
             _Lable_rgb = new Color();
             _Lable_rgb.r = 0;
-            _Lable_rgb.g = 255;
-            _Lable_rgb.b = 255;
-            _Lable_rgb.a = 255;
+            _Lable_rgb.g = 1f;
+            _Lable_rgb.b = 1f;
+            _Lable_rgb.a = 1f;
             label28.label.text = XML_Get_ITEM_Text("label28", 3);
             label28.setColor(_Lable_rgb);
         }
@@ -173,11 +173,11 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 
             _nTimingBest = XML_DB.lis_SceneData[gDat_Battle.g_s_nSceneID].nScore2;
             _nTimingNow = Mathf.FloorToInt(_script.g_fCircleTime * 100f);
-            if (_nTimingBest == 0) {
+            if (_nTimingBest == 0 && _script.g_nArmorDefend > 0) {
                 _nTimingBest = _nTimingNow;
                 XML_DB.lis_SceneData[gDat_Battle.g_s_nSceneID].nScore2 = _nTimingNow;
             }
-            if (_nTimingNow < _nTimingBest) {
+            if (_script.g_nArmorDefend > 0 && _nTimingNow < _nTimingBest) {
                 XML_DB.lis_SceneData[gDat_Battle.g_s_nSceneID].nScore2 = _nTimingNow;
                 _nTimingBest = _nTimingNow;
             }
@@ -189,9 +189,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 
             _Lable_rgb = new Color();
             _Lable_rgb.r = 0;
-            _Lable_rgb.g = 255;
-            _Lable_rgb.b = 132;
-            _Lable_rgb.a = 255;
+            _Lable_rgb.g = 1f;
+            _Lable_rgb.b = 132f / 255f;
+            _Lable_rgb.a = 1f;
             label28.label.text = XML_Get_ITEM_Text("label28", 2);
             label28.setColor(_Lable_rgb);
 
@@ -280,10 +280,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
             }
 
             _Lable_rgb = new Color();
-            _Lable_rgb.r = 255;
-            _Lable_rgb.g = 128;
-            _Lable_rgb.b = 128;
-            _Lable_rgb.a = 255;
+            _Lable_rgb.r = 1f;
+            _Lable_rgb.g = 128f / 255f;
+            _Lable_rgb.b = 128f / 255f;
+            _Lable_rgb.a = 1f;
             label28.label.text = XML_Get_ITEM_Text("label28", 1);
             label28.setColor(_Lable_rgb);
             image27.setEnabled(true);
@@ -472,10 +472,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
                 label22.setEnabled(false);
 
                 Color _Lable_rgb = new Color();
-                _Lable_rgb.r = 255;
-                _Lable_rgb.g = 128;
-                _Lable_rgb.b = 128;
-                _Lable_rgb.a = 255;
+                _Lable_rgb.r = 1f;
+                _Lable_rgb.g = 128f / 255f;
+                _Lable_rgb.b = 128f / 255f;
+                _Lable_rgb.a = 1f;
                 label28.label.text = XML_Get_ITEM_Text("label28", (int)XML_DB.g_lis_GV_I[50].nValue);
                 label28.setColor(_Lable_rgb);
                 image27.setEnabled(true);

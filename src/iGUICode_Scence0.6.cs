@@ -42,7 +42,7 @@ XML_DB.SndEffect_Play(4);
 
 		int nSceneLock = 1;
 		nSceneLock = XML_DB.lis_SceneData[nNextBK].nLock;
-		if( gDat_Battle.g_s_nSceneID < XML_DB.g_lis_Scene.Count && nSceneLock == 0 )
+		if( gDat_Battle.g_s_nSceneID+1 < XML_DB.g_lis_Scene.Count && nSceneLock == 0 )
 		{
 			XML_DB.g_lis_GV_I[51].nValue = gDat_Battle.g_s_nSceneID+1;
 			XML_DB.GV_Save();
@@ -287,9 +287,9 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 		            	//We are limiting the array to 80 just so the page doesn't scroll
 		                //forever. There is probably a better way to handle this.
 		                var cs = new char[80];
-		                reader.Read(cs, 0, cs.Length);
-		                foreach (char ch in cs) {
-		                    html +=ch;
+		                int nRead = reader.Read(cs, 0, cs.Length);
+		                for (int i = 0; i < nRead; i++) {
+		                    html +=cs[i];
 		                }
 		            }
 		        }
@@ -358,7 +358,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 		}
 	}
 	private IEnumerator Load_Facebook_Image(string _strFBID) {
-		Texx2D = new Texture2D(4, 4);
+		if (Texx2D == null) Texx2D = new Texture2D(4, 4);
 		string url = "http://graph.facebook.com/" + _strFBID + "/picture?type=large";
 
 		while(true) {

@@ -26,7 +26,7 @@ public class iGUICode_Welcome : MonoBehaviour
 	void Update ()
 	{
         if (g_fOpacity < 1f) { image1.opacity = g_fOpacity; }
-		g_fOpacity -= 0.5f;
+		g_fOpacity -= 0.5f * Time.deltaTime;
 		if (g_fOpacity < 0)
 		{
 			PreviewLabs.PlayerPrefs.SetInt("WordGUIStatus", 555);	//Just for One time~
