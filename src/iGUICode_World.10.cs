@@ -471,7 +471,7 @@ public partial class iGUICode_World : MonoBehaviour {
         if(dropDownList1.selectedIndex>17)
         {
             button48.setEnabled(false);
-            dropDownList1.selectedIndex=0;
+            dropDownList1.selectedIndex=17;
         }
 
         XML_DB.SndEffect_Play(0);

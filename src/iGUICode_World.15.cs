@@ -250,6 +250,7 @@ public partial class iGUICode_World : MonoBehaviour
 		if(nSel == 0)
 		{
 			int nPrice = XML_DB.Get_WeaponDetail_Price(nSel, nSetlectedType, XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Launcher);
+			nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Launcher;
 			//-ps- 确定扣钱购入
 			if(WeaponDetail_Buy_inner(_type,nPrice,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Launcher) == true)
 			{ 
@@ -265,6 +266,7 @@ public partial class iGUICode_World : MonoBehaviour
 			if(nSetlectedType == 0)
 			{
 				int nPrice = XML_DB.Get_WeaponDetail_Price(nSel, nSetlectedType, XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Ground);
+				nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Ground;
 				//-ps- 确定扣钱购入
 				if(WeaponDetail_Buy_inner(_type,nPrice,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Ground) == true)
 				{ 
@@ -277,6 +279,7 @@ public partial class iGUICode_World : MonoBehaviour
 				if(nSetlectedType == 1)
 			{
 				int nPrice = XML_DB.Get_WeaponDetail_Price(nSel, nSetlectedType, XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Sky);
+				nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Sky;
 				//-ps- 确定扣钱购入
 				if(WeaponDetail_Buy_inner(_type,nPrice,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Sky) == true)
 				{ 
@@ -289,6 +292,7 @@ public partial class iGUICode_World : MonoBehaviour
 				if(nSetlectedType == 2)
 			{
 				int nPrice = XML_DB.Get_WeaponDetail_Price(nSel, nSetlectedType, XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Ground);
+				nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Ground;
 				//-ps- 确定扣钱购入
 				if(WeaponDetail_Buy_inner(_type,nPrice,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Ground) == true)
 				{ 
@@ -301,6 +305,7 @@ public partial class iGUICode_World : MonoBehaviour
 				if(nSetlectedType == 3)
 			{
 				int nPrice = XML_DB.Get_WeaponDetail_Price(nSel, nSetlectedType, XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Sky);
+				nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Sky;
 				//-ps- 确定扣钱购入
 				if(WeaponDetail_Buy_inner(_type,nPrice,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Sky) == true)
 				{ 
@@ -313,6 +318,7 @@ public partial class iGUICode_World : MonoBehaviour
 				if(nSetlectedType == 4)
 			{
 				int nPrice = XML_DB.Get_WeaponDetail_Price(nSel, nSetlectedType, XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Ground);
+				nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Ground;
 				//-ps- 确定扣钱购入
 				if(WeaponDetail_Buy_inner(_type,nPrice,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Ground) == true)
 				{ 
@@ -325,6 +331,7 @@ public partial class iGUICode_World : MonoBehaviour
 				if(nSetlectedType == 5)
 			{
 				int nPrice = XML_DB.Get_WeaponDetail_Price(nSel, nSetlectedType, XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Sky);
+				nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Sky;
 				//-ps- 确定扣钱购入
 				if(WeaponDetail_Buy_inner(_type,nPrice,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Sky) == true)
 				{ 
@@ -339,6 +346,7 @@ public partial class iGUICode_World : MonoBehaviour
 		if(nSel == 2)
 		{
 			int nPrice = XML_DB.Get_WeaponDetail_Price(nSel, nSetlectedType, XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Gun);
+			nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Gun;
 			//-ps- 确定扣钱购入
 			if(WeaponDetail_Buy_inner(_type,nPrice,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Gun) == true)
 			{ 
@@ -352,6 +360,7 @@ public partial class iGUICode_World : MonoBehaviour
 		if(nSel == 3)
 		{
 			int nPrice = XML_DB.Get_WeaponDetail_Price(nSel, nSetlectedType, XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Mine);
+			nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Mine;
 			//-ps- 确定扣钱购入
 			if(WeaponDetail_Buy_inner(_type,nPrice,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Mine) == true)
 			{ 

@@ -128,7 +128,6 @@ string[] mystyle;
 					label58.label.text="3";
 					break ;
 		}
-			label58.label.text="1";
 	} else if((int)XML_DB.g_lis_GV_I[50].nValue==2) {
 			label26.label.text=XML_Get_ITEM_Text("label26",0)+" : "+XML_Get_ITEM_Text("label20",1)+" "+(((int)XML_DB.g_lis_GV_I[51].nValue)+1).ToString()+"  "+my_Dim;
 			if (XML_DB.lis_SceneData[myScene].nScore2 != 0) {

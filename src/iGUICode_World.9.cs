@@ -550,7 +550,7 @@ public partial class iGUICode_World:MonoBehaviour
 		int second = remainder % 60;
 		
 		
-		hour = hour - 8; 
+		hour = (hour - 8 + 24) % 24; 
 		g_str_Daily_Remain_Time = g_str_dailyTime_0 + hour + " \" " + min + " ' " + second + g_str_dailyTime_1;
 
 		label50.label.text = g_str_Daily_Remain_Time;

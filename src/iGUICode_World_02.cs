@@ -29,6 +29,8 @@ public partial class iGUICode_World : MonoBehaviour
 			image201.setEnabled(true);
 		} else if (www.text == "Empty") {
 			label17.label.text = g_str_LB_T_17_2;
+			for (int i = 0; i < lis_RankData.Count; i++) lis_RankData [i].bUse = false;
+			Update_SV_Content ((int)XML_DB.g_lis_GV_I[24].nValue);
 		} else {
 			label17.label.text = g_str_LB_T_17_2;
 

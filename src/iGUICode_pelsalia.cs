@@ -996,6 +996,7 @@ public class iGUICode_pelsalia : MonoBehaviour {
 				if (arr[1] == textfield5.value){	
 					label94.label.text = XML_Get_ITEM_Text("label94", 1);					
 					b_bResult=true;
+					break;
 				}else{
 					label94.label.text = XML_Get_ITEM_Text("label94", 0);
 				}
