@@ -37,10 +37,11 @@ public class RaceTests
 		return int.Parse(Text(screen, container, widget).Split(' ')[0]);
 	}
 
-	// The menu's way to the first track: daily bonus, fight, the mode (button12 race, 13 survival, 14 chase), track, go.
-	static ExampleProcess Fight(string mode)
+	// The menu's way to the first track: daily bonus, fight, the mode (button12 race, 13 survival, 14 chase), track, go;
+	// environment: the device's (LC_ALL, its locale).
+	static ExampleProcess Fight(string mode, IDictionary<string, string> environment = null)
 	{
-		ExampleProcess game = new ExampleProcess();
+		ExampleProcess game = new ExampleProcess(environment: environment);
 		foreach (string w in new[] { "image43", "button61", "button87", "button98", mode, "button16", "button29" })
 			game.Send("tap " + w);
 		return game;
@@ -142,6 +143,18 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void On_a_German_device_a_boost_adds_the_turbo_factor_read_from_the_engine_data()
+	{
+		using (ExampleProcess game = Fight("button12", new Dictionary<string, string> { ["LC_ALL"] = "de_DE.UTF-8" }))
+		{
+			game.Send("seconds 4");
+			Touch(game, "1200 100");
+			// the turbo's 1.3 (as in C.UTF-8): 300 km/h boosted to about 380, not its comma-decimal reading 13 (over 1000)
+			Assert.InRange(Number(game.Send("seconds 1"), "container1", "label4"), 340, 400);
+		}
+	}
+
+	[Fact]
 	public void Boosting_to_first_place_pays_the_first_prize_unlocks_the_next_track_and_the_menu_shows_the_money()
 	{
 		using (ExampleProcess game = Fight("button12"))
@@ -203,6 +216,26 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void Survival_ends_when_a_dive_takes_the_armour_pays_nothing_and_keeps_no_best_time()
+	{
+		using (ExampleProcess game = Fight("button13"))
+		{
+			game.Send("seconds 4");
+			game.Send("touch 160 270");
+			game.Send("frames 40");
+			game.Send("untouch");
+			string s = game.Send("seconds 1");
+			// the crash takes all the armour, which ends the run short of the distance: its time is no best
+			Assert.Equal("over_ui_failure_ENG", Text(s, "container2", "image27"));
+			Assert.NotEqual("0:00:00", Text(s, "container2", "label6"));
+			Assert.Equal("0:00:00", Text(s, "container2", "label5"));
+			game.Send("tap button3");
+			Assert.Equal("¤0", Text(game.Send("seconds 3"), "container2", "label55"));
+			Assert.Equal(0, new Saved(game).Track(0, "nScore2"));
+		}
+	}
+
+	[Fact]
 	public void Chase_wins_on_a_lead_and_pays()
 	{
 		using (ExampleProcess game = Fight("button14"))
@@ -220,7 +253,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void A_chase_without_the_lead_counts_its_six_laps_and_pays_nothing()
+	public void A_chase_without_the_lead_counts_its_six_laps_pays_nothing_and_keeps_no_best_time()
 	{
 		using (ExampleProcess game = Fight("button14"))
 		{
@@ -230,8 +263,10 @@ public class RaceTests
 			s = game.Send("seconds 85");
 			Assert.Equal("over_ui_failure_ENG", Text(s, "container2", "image27"));
 			Assert.Equal("0", Text(s, "container2", "label8"));
+			Assert.Equal("0:00:00", Text(s, "container2", "label5"));
 			game.Send("tap button3");
 			Assert.Equal("¤0", Text(game.Send("seconds 3"), "container2", "label55"));
+			Assert.Equal(0, new Saved(game).Track(0, "nScore3"));
 		}
 	}
 
