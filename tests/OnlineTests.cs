@@ -356,9 +356,10 @@ public class OnlineTests
 	}
 
 	[Fact]
-	public void Losing_the_server_in_the_race_or_the_room_leads_back_to_the_lobby_or_menu()
+	public void Losing_the_server_in_the_race_or_the_room_leads_back_to_the_lobby_or_menu_and_the_lobby_connects_again()
 	{
 		GameServer server = new GameServer();
+		int photon = server.Photon;
 		using (server)
 		using (ExampleProcess host = Host(Env(server.Photon), "PilotOne", "RoomA"))
 		using (ExampleProcess guest = Player(Env(server.Photon), "PilotTwo"))
@@ -379,6 +380,19 @@ public class OnlineTests
 			alone.Send("tap button12");
 			Assert.True(Shows(alone.Screen, "container6"));
 			Assert.Equal("button139", Line(alone.Screen, "button139"));
+
+			// the server back on the same port: the lobby's name step connects anew, and a room is created there
+			using (GameServer again = new GameServer(null, "--photon", photon.ToString()))
+			{
+				Assert.Equal(photon, again.Photon);
+				Assert.True(Shows(alone.Send("tap button139"), "container1"));
+				alone.Send("tap button1");
+				Until(() => Line(alone.Screen, "button4") == "button4 Create Room", alone);
+				alone.Send("tap button4");
+				alone.Send("type textfield5 RoomC");
+				alone.Send("tap button17");
+				Until(() => Line(alone.Screen, "label16") == "label16 PilotSolo", alone);
+			}
 		}
 	}
 
