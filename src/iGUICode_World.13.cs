@@ -605,6 +605,7 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		if(NetCoreWork.g_n_Stage == 30 && NetCoreWork.g_Result_Score_Got == 0 && container19.enabled == false)
 		{		//실패시 exit
+			NetCoreWork.Reset();
 			NetCoreWork.g_n_Stage = 0;		
 			NetCoreWork.g_n_ServerDown = 2;
 			NetCoreWork.g_n_Connect2Server = 0;

@@ -381,17 +381,19 @@ public class OnlineTests
 			Assert.True(Shows(alone.Screen, "container6"));
 			Assert.Equal("button139", Line(alone.Screen, "button139"));
 
-			// the server back on the same port: the lobby's name step connects anew, and a room is created there
+			// the server back on the same port: the guest's name step connects anew, to a lobby without the room of before, and
+			// a room is created there
 			using (GameServer again = new GameServer(null, "--photon", photon.ToString()))
 			{
 				Assert.Equal(photon, again.Photon);
-				Assert.True(Shows(alone.Send("tap button139"), "container1"));
-				alone.Send("tap button1");
-				Until(() => Line(alone.Screen, "button4") == "button4 Create Room", alone);
-				alone.Send("tap button4");
-				alone.Send("type textfield5 RoomC");
-				alone.Send("tap button17");
-				Until(() => Line(alone.Screen, "label16") == "label16 PilotSolo", alone);
+				guest.Send("tap button1");
+				Until(() => Line(guest.Screen, "button4") == "button4 Create Room", guest);
+				guest.Send("seconds 4");
+				Assert.False(Shows(guest.Screen, "container3"));
+				guest.Send("tap button4");
+				guest.Send("type textfield5 RoomC");
+				guest.Send("tap button17");
+				Until(() => Line(guest.Screen, "label16") == "label16 PilotTwo", guest);
 			}
 		}
 	}
