@@ -23,7 +23,7 @@ public static class Scenes
 	// switch the containers show it). Widgets not listed hang on the root and are not shown.
 	const string WorldTree =
 		"container2:button4 button5 button6 button7 button8 button9 button10 button57 button62 button70 button88 button98 button134 label55 label57 image178 image38 image83 image17 image79 image80 image77 image225 image266 image267;" +
-		"container1:progressBar2 label101;container3:button19 button20 label2 label3 label52 label62 image14;container4:image30;container5:button21 label99;" +
+		"container1:progressBar2 label101;container3:button19 button20 label2 label3 label51 label52 label62 image14;container4:image30;container5:button21 label99;" +
 		"container6:button11 button12 button13 button14 button112 button138 button139;" +
 		"container7:button22 button23 button24 button25 button26 button27 button28 button29 button56 button80 button81;" +
 		"container9:button33 button34 button50 button51 button52 button53 button129 button130 button131 button132 button133 label8 label9 label10 label11 label12 label173 label174 label175 label176 label177 image6 image7 image8 image245 image246 image247 image248 image249;" +

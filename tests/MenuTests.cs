@@ -433,11 +433,13 @@ public class MenuTests
 	[Fact]
 	public void Help_and_info_pages_open_and_close_and_quit_asks_first()
 	{
-		using (ExampleProcess game = Game())
+		// the game's clock (lg2, its offset from this one) at 19:45: the day turns at 16:00, in 20 hours 15 minutes
+		using (ExampleProcess game = Game("lg2=" + (71100 - Now() % 86400 + 86400) % 86400))
 		{
 			string s = Taps(game, "button8");
 			Assert.NotNull(Line(s, "container3"));
 			Assert.NotNull(Line(s, "label62"));
+			Assert.StartsWith("label51 Daily reset in20 \" 1", Line(s, "label51"));
 			Assert.Null(Line(s, "container2"));
 			s = Taps(game, "button20");
 			Assert.NotNull(Line(s, "container23"));
