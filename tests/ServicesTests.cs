@@ -64,8 +64,12 @@ public class ServicesTests
 		using (GameServer server = new GameServer())
 		using (ExampleProcess game = Start("paid", server.Port))
 		{
-			BuySmallestPack(game);
-			Assert.Contains("label12 ¤1,000 / ADc: 0 / FBs: 0", game.Screen);
+			// bought from the ranking board's coins button: the board's balance lines show the new coins
+			foreach (string w in new[] { "button6", "button43", "button39" })
+				game.Send("tap " + w);
+			game.Send("seconds 1");
+			Assert.Contains("label19 ¤1,000 / ADc: 0 / FBs: 0", game.Screen);
+			Assert.Contains("label46 Balance   ADc: 0   FBs: 0   Coins: ¤1,000   Balance", game.Screen);
 			string[] popup = Block(game.Screen, "container19");
 			Assert.Contains("label53 0", popup);
 			Assert.Contains("label54 1000", popup);
