@@ -107,7 +107,7 @@ public class CarAI : MonoBehaviour
 	
 	public float			g_f_CPU_Car_Speed = 0.92f;
 	
-	Vector3					g_v3NexTargetPos = new Vector3();
+	Vector3					g_v3NextTargetPos = new Vector3();
 	Vector3					g_v3Slope = new Vector3();
 	
 	float					g_fFovTarget = 60;
@@ -250,15 +250,15 @@ public class CarAI : MonoBehaviour
 		
 		
 		
-		g_v3NexTargetPos = g_v3pos;
+		g_v3NextTargetPos = g_v3pos;
 		g_v3Pos_Next = g_v3pos;
 		
-		g_v3_Forward = g_v3NexTargetPos;
+		g_v3_Forward = g_v3NextTargetPos;
 		g_Race_fAccDistance = Vector3.Magnitude(g_v3Pos_Next-transform.position)*-1;
 		
 		g_fLastAngleY = transform.eulerAngles.y;
 		
-		Path_Slop_Update(1);
+		Path_Slope_Update(1);
 		
 		g_fLastPosY = transform.position.y;
 		g_v3LastPos = transform.position;
@@ -306,7 +306,7 @@ public class CarAI : MonoBehaviour
 		comp_blink.BlinkStart(120, true);
 	}
 	
-	void Path_Slop_Update(int _nColliderID)
+	void Path_Slope_Update(int _nColliderID)
 	{
 		Vector3 v3Buff = Vector3.zero;
 		Vector3 v3Slope = Vector3.zero;
@@ -517,7 +517,7 @@ public class CarAI : MonoBehaviour
 	{	
 		if(g_bPlayerControl) return;
 		
-		Vector3 vDir = Vector3.Normalize(g_v3NexTargetPos - transform.position);
+		Vector3 vDir = Vector3.Normalize(g_v3NextTargetPos - transform.position);
 		
 		vDir.y = 0;
 		
@@ -598,14 +598,14 @@ public class CarAI : MonoBehaviour
 			v3Buffer = g_v3Pos_Next_R*g_f_AutoSlip_DrivingRange;
 		}
 		
-		g_v3NexTargetPos = g_v3Pos_Next+v3Buffer*g_nAntiSODir;
+		g_v3NextTargetPos = g_v3Pos_Next+v3Buffer*g_nAntiSODir;
 		
 		
-		Vector3 vDir = Vector3.Normalize(g_v3NexTargetPos - transform.position);
+		Vector3 vDir = Vector3.Normalize(g_v3NextTargetPos - transform.position);
 		
 		vDir.y = 0;
 		
-		float fDis = Vector3.Magnitude(g_v3NexTargetPos - transform.position);
+		float fDis = Vector3.Magnitude(g_v3NextTargetPos - transform.position);
 		
 		if(fDis>0.5f)
 		{
@@ -702,7 +702,7 @@ public class CarAI : MonoBehaviour
         sidereactAngle = Vector3.Angle(xVec, g_v3Pos_Next_Dir);
 		
 		
-		Vector3 vOldRot = g_v3NexTargetPos - transform.position;		
+		Vector3 vOldRot = g_v3NextTargetPos - transform.position;		
 		xVec = transform.forward;
 		
 		Vector3 vTgRot = Vector3.Lerp(transform.forward, g_v3Pos_Next_Dir, 0.3f);
@@ -808,12 +808,12 @@ public class CarAI : MonoBehaviour
 		
 		if(transform.position.y < -0)
 		{
-			Vector3 v3Last = g_v3Pos_Curr + g_v3NexTargetPos;
+			Vector3 v3Last = g_v3Pos_Curr + g_v3NextTargetPos;
 			v3Last = v3Last * 0.5f;
 			v3Last.y += 0.2f;
 			
 			transform.position = v3Last;
-			transform.LookAt(g_v3NexTargetPos);
+			transform.LookAt(g_v3NextTargetPos);
 		}
 		
 		//get fAccDistance;
@@ -985,12 +985,12 @@ public class CarAI : MonoBehaviour
 					}
 				}
 					
-				g_v3NexTargetPos = _v3Pos_Centre+v3Buff;
+				g_v3NextTargetPos = _v3Pos_Centre+v3Buff;
 				
 				g_v3pos = _v3Pos_Centre;
 				g_v3Diff = _v3Pos_Centre-fwd_Last+v3Buff;
 				
-				Path_Slop_Update(nColliderID);
+				Path_Slope_Update(nColliderID);
 				
 				
 			}

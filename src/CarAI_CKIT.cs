@@ -144,8 +144,8 @@ public class CarAI_CKIT : MonoBehaviour {
     private Vector3 g_v3Pos_Next_L = Vector3.zero, g_v3Pos_Next_R = Vector3.zero;
     private Vector3 g_v3Pos_Next_L2 = Vector3.zero, g_v3Pos_Next_R2 = Vector3.zero;
     //
-    private Vector3 g_v3NexTargetPos = new Vector3();
-    private Vector3 g_v3NexTargetPos2 = new Vector3();
+    private Vector3 g_v3NextTargetPos = new Vector3();
+    private Vector3 g_v3NextTargetPos2 = new Vector3();
     public Vector3 g_v3_init_Pos = Vector3.zero;
     public bool	g_bRun = true;
     public CarControllerV1_4 gcomp_JCtrl;
@@ -313,8 +313,8 @@ public class CarAI_CKIT : MonoBehaviour {
 		} else {
 			tv3Lerp = Vector3.zero;
 		}
-		g_v3NexTargetPos = g_v3pos + tv3Lerp;
-		g_v3NexTargetPos2 = g_v3NexTargetPos;
+		g_v3NextTargetPos = g_v3pos + tv3Lerp;
+		g_v3NextTargetPos2 = g_v3NextTargetPos;
 		//
 		g_v3Pos_Next = g_v3pos;
 		//
@@ -350,7 +350,7 @@ public class CarAI_CKIT : MonoBehaviour {
 		g_v3Pos_Next_L2 = g_v3Pos_Next_L;
 		g_v3Pos_Next_R2 = g_v3Pos_Next_R;
 		//
-		g_v3_Forward = g_v3NexTargetPos;
+		g_v3_Forward = g_v3NextTargetPos;
 		//
 		g_Race_fAccDistance = Vector3.Magnitude(g_v3Pos_Next - this.transform.position) * -1.0f;
 		//
@@ -803,7 +803,7 @@ public class CarAI_CKIT : MonoBehaviour {
             } else {
                 return;
             }
-            Vector3 _Aheadpos = (g_v3NexTargetPos +  g_v3NexTargetPos2) / 2.0f;
+            Vector3 _Aheadpos = (g_v3NextTargetPos +  g_v3NextTargetPos2) / 2.0f;
             Vector3 toPos = Vector3.Normalize(_Aheadpos - this.transform.position);
             toPos.y = 0.0f;
             //
@@ -861,13 +861,13 @@ public class CarAI_CKIT : MonoBehaviour {
         }
         //
 
-        g_v3NexTargetPos = g_v3Pos_Next +_addvec * (float)g_nAntiSODir;
-        g_v3NexTargetPos2 = g_v3pos2 + _addvec2 * (float)g_nAntiSODir;
+        g_v3NextTargetPos = g_v3Pos_Next +_addvec * (float)g_nAntiSODir;
+        g_v3NextTargetPos2 = g_v3pos2 + _addvec2 * (float)g_nAntiSODir;
         //
-        float fAheadDis = Vector3.Magnitude(this.transform.position - g_v3NexTargetPos);
-        float fAheadDir = fAheadDis / Vector3.Magnitude(g_v3Pos_Curr - g_v3NexTargetPos);
+        float fAheadDis = Vector3.Magnitude(this.transform.position - g_v3NextTargetPos);
+        float fAheadDir = fAheadDis / Vector3.Magnitude(g_v3Pos_Curr - g_v3NextTargetPos);
         //
-        Vector3 _Aheadpos = (g_v3NexTargetPos +  g_v3NexTargetPos2) / 2.0f;
+        Vector3 _Aheadpos = (g_v3NextTargetPos +  g_v3NextTargetPos2) / 2.0f;
         Vector3 toPos = Vector3.Normalize(_Aheadpos - this.transform.position);
         toPos.y = 0.0f;
         //
@@ -938,14 +938,14 @@ public class CarAI_CKIT : MonoBehaviour {
     }
     //
     private void Turn_Head_To_WayPoint() {
-        Vector3 toPos = Vector3.Normalize(g_v3NexTargetPos - this.transform.position);
+        Vector3 toPos = Vector3.Normalize(g_v3NextTargetPos - this.transform.position);
         Vector3 newPos = Vector3.Lerp(this.transform.forward, toPos, 0.5f);
         //
         //
         newPos.y = 0.0f;
         //
         newPos = newPos + this.transform.position;
-        Vector3 new_norm_Pos = new Vector3 (g_v3NexTargetPos.x, g_v3NexTargetPos.y, g_v3NexTargetPos.z);
+        Vector3 new_norm_Pos = new Vector3 (g_v3NextTargetPos.x, g_v3NextTargetPos.y, g_v3NextTargetPos.z);
         new_norm_Pos.y = this.transform.position.y;
         this.transform.LookAt(new_norm_Pos);
     }
@@ -959,7 +959,7 @@ public class CarAI_CKIT : MonoBehaviour {
         float f_to_angle;
         f_to_angle = Vector3.Angle(Selfpos, g_v3Pos_Next_Dir);
         //
-        Vector3 _delta = g_v3NexTargetPos - this.transform.position;
+        Vector3 _delta = g_v3NextTargetPos - this.transform.position;
         Selfpos = this.transform.forward;
         //
         Vector3 newPos = Vector3.Lerp(this.transform.forward, g_v3Pos_Next_Dir, 0.3f);
@@ -1268,7 +1268,7 @@ public class CarAI_CKIT : MonoBehaviour {
                     //
             g_Race_nLastSetBlock = tn_Block;
             if (g_bPlayerControl) {
-                CreateTraps.g_n_Player_Rech_Block = tn_Block;
+                CreateTraps.g_n_Player_Reach_Block = tn_Block;
             }
             //
             tn_Block = tn_Block + 1;
@@ -1323,7 +1323,7 @@ public class CarAI_CKIT : MonoBehaviour {
                 }
             }
             //
-            g_v3NexTargetPos = g_v3Pos_Next +_addvec;
+            g_v3NextTargetPos = g_v3Pos_Next +_addvec;
             g_v3pos = g_v3Pos_Next;
             //
             //
@@ -1364,7 +1364,7 @@ public class CarAI_CKIT : MonoBehaviour {
                     }
                 }
             }
-            g_v3NexTargetPos2 = _vec3 + _addvec;
+            g_v3NextTargetPos2 = _vec3 + _addvec;
             g_v3pos2 = _vec3;
         }
         //
@@ -1427,10 +1427,10 @@ public class CarAI_CKIT : MonoBehaviour {
             //
             Rand_LineID();
             //
-            Quaternion tempRotaion = Quaternion.FromToRotation(Vector3.up, Vector3.zero);
+            Quaternion tempRotation = Quaternion.FromToRotation(Vector3.up, Vector3.zero);
             Vector3 _Pvec = transform.position;
 
-            GameObject PartObj = (GameObject)Instantiate(Effect_Smoke_Big, _Pvec, tempRotaion);
+            GameObject PartObj = (GameObject)Instantiate(Effect_Smoke_Big, _Pvec, tempRotation);
             followObj tscp = PartObj.GetComponent<followObj>();
             tscp.follow_GObj = this.gameObject;
             //sync
@@ -1796,7 +1796,7 @@ public class CarAI_CKIT : MonoBehaviour {
     }
     //
     void SendTransform2Other(float fPx,float fPy,float fPz, float fRx, float fRy, float fRz,
-        float fW_FL, float fW_FR, float nMotType, float MaxSpeed, float MaxEngine, float BrakeTorge,
+        float fW_FL, float fW_FR, float nMotType, float MaxSpeed, float MaxEngine, float BrakeTorque,
         float fQua_w, float fQua_x, float fQua_y, float fQua_z) {
     }
     //

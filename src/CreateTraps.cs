@@ -9,7 +9,7 @@ using UnityEngine;
 public class CreateTraps : MonoBehaviour {
 	
 	public static bool 			g_b_Allow			= false;
-	public static int			g_n_Player_Rech_Block	= 0;
+	public static int			g_n_Player_Reach_Block	= 0;
 	
 	private bool				g_b_run_allow		;
 	private int					g_nRunCount			;

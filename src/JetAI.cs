@@ -696,7 +696,7 @@ public class JetAI : MonoBehaviour {
 			g_Race_nLastSetBlock=nBlockIndex;
 			
 			if(g_bPlayerControl){
-				CreateTraps.g_n_Player_Rech_Block=nBlockIndex;
+				CreateTraps.g_n_Player_Reach_Block=nBlockIndex;
 			}
 
 			if(nBlockIndex<gDat_Battle.lis_WayPoint.Count && nBlockIndex >= 0){

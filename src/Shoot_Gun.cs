@@ -30,8 +30,8 @@ public class Shoot_Gun : MonoBehaviour {
 	GameObject		gobj_Bullet_1;
 	bullet			g_blt__AI;	
 	
-	int				g_DestoryPower_0;		
-	int				g_DestoryPower_1;		
+	int				g_nDestroyPower_0;		
+	int				g_nDestroyPower_1;		
 	
 	int				g_nSpeed_0;		
 	int				g_nDistance_0;		
@@ -94,9 +94,9 @@ public class Shoot_Gun : MonoBehaviour {
 			clsReturnValue	reVal = GetDestoryPower(_ModelID);
 			g_nSpeed_0 = reVal.nV0;
 			g_nDistance_0 = reVal.nV1;
-			g_DestoryPower_0 = reVal.nV2;
+			g_nDestroyPower_0 = reVal.nV2;
 			
-			g_DestoryPower_1 = g_DestoryPower_0;
+			g_nDestroyPower_1 = g_nDestroyPower_0;
 		}
 		else
 		{
@@ -194,7 +194,7 @@ public class Shoot_Gun : MonoBehaviour {
 			bullet	blt = objTmp.GetComponent<bullet>();
 			blt.g_v3InitDir = transform.root.forward;
 			
-			blt.g_nDestoryPower = g_DestoryPower_0;
+			blt.g_nDestoryPower = g_nDestroyPower_0;
 						
 			objTmp.rigidbody.velocity = transform.root.forward * 300.0f; 
 			

@@ -12,7 +12,7 @@ public class Shoot_Mine : MonoBehaviour {
 	bool	g_bFire;
 	int		g_nStep;		
 	
-	int		g_DestoryPower;
+	int		g_nDestroyPower;
 	
 	public GameObject		gobj_Mine;
 	
@@ -32,7 +32,7 @@ public class Shoot_Mine : MonoBehaviour {
 			
 	}
 
-	int		GetDestoryPower(int nType)
+	int		GetDestroyPower(int nType)
 	{
 		string	strDB = XML_DB.Get_WeaponDetail_Content(3, 0, nType);
 		int		nPower = int.Parse(strDB);
@@ -44,7 +44,7 @@ public class Shoot_Mine : MonoBehaviour {
 	{
 		gobj_Mine = Resources.Load("PreFabWeap/Mine_"+_ModelID, typeof(GameObject)) as GameObject;
 		
-		g_DestoryPower = GetDestoryPower(_ModelID);
+		g_nDestroyPower = GetDestroyPower(_ModelID);
 	}
 
 	// Update is called once per frame
@@ -72,7 +72,7 @@ public class Shoot_Mine : MonoBehaviour {
 				GameObject mine = Instantiate(gobj_Mine, vPos, v3Orient) as GameObject;
 				Mine	s_min = mine.GetComponent<Mine>();
 				
-				s_min.g_nDestoryPower = g_DestoryPower;
+				s_min.g_nDestoryPower = g_nDestroyPower;
 				
 				if((int)XML_DB.g_lis_GV_I[13].nValue == 0)
 				{

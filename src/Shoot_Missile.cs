@@ -191,7 +191,7 @@ public class Shoot_Missile : MonoBehaviour {
 	/// Uses the same parse as GetMissilePPT but returns only field 2, or 0 when the record is too
 	/// short.
 	/// </summary>
-	int	GetDestoryPower(int nType1, int nType2)
+	int	GetDestroyPower(int nType1, int nType2)
 	{
 		string	strDB = XML_DB.Get_WeaponDetail_Content(1, nType1, nType2);
 		

@@ -1,6 +1,6 @@
 /*
  * Destroys its game object once the summed frame time passes g_fTimeSec2Del seconds (3 by
- * default), or at once through DestoryNow.
+ * default), or at once through DestroyNow.
  */
 using UnityEngine;
 
@@ -28,7 +28,7 @@ public class Time2Del : MonoBehaviour {
 		}
 	}
 	
-	public void DestoryNow()
+	public void DestroyNow()
 	{
 		Destroy(this.gameObject);
 	}
