@@ -170,7 +170,7 @@ public class CarAI : MonoBehaviour
 		g_f_Init_RotY = fInitAngle;
 	}
 	
-	void SndEffect_Init_T2()
+	void SndEffect_Init()
 	{
 		as_Snd = new AudioSource[5];
 		
@@ -216,7 +216,7 @@ public class CarAI : MonoBehaviour
 		rigidbody.isKinematic = true;
 		g_bReqUIUpdate = true;
 		
-		SndEffect_Init_T2();
+		SndEffect_Init();
 		
 		g_fTurnSensitive = UnityEngine.Random.Range(0f, 0.05f);
 		
@@ -832,15 +832,15 @@ public class CarAI : MonoBehaviour
 	void OnTriggerEnter(Collider other)
 	{
 		bool bNext = false;
-		int nColliderNameIDint = 0;
+		int nColliderNameID = 0;
 		
 		if(other.gameObject.name.Contains("SB_"))
 		{
 			
 			string	ID = other.gameObject.name;
 			string[] subs = ID.Split('_');
-			nColliderNameIDint = int.Parse(subs[1]);
-			nColliderNameIDint++;
+			nColliderNameID = int.Parse(subs[1]);
+			nColliderNameID++;
 		}
 		else if(other.gameObject.name.Contains("Sensor_Acc"))
 		{
@@ -851,7 +851,7 @@ public class CarAI : MonoBehaviour
 			Rand_GetItem();
 		}
 		
-		if(nColliderNameIDint<nColliderID+5)
+		if(nColliderNameID<nColliderID+5)
 			bNext = true;
 		
 		
@@ -881,15 +881,15 @@ public class CarAI : MonoBehaviour
 			g_Race_fAccDistance += (g_v3Pos_Next-g_v3Pos_Curr).magnitude;	
 			
 			g_v3Pos_Curr = g_v3Pos_Next;
-			g_Race_nLastSetBlock = nColliderNameIDint;
+			g_Race_nLastSetBlock = nColliderNameID;
 			
-			nColliderNameIDint++;
+			nColliderNameID++;
 
 			if(!g_bUseXMLWayPoint)
 			{
-				if(GameObject.FindWithTag("RoadSet_"+nColliderNameIDint.ToString()))
+				if(GameObject.FindWithTag("RoadSet_"+nColliderNameID.ToString()))
 				{
-					nColliderID = nColliderNameIDint;
+					nColliderID = nColliderNameID;
 				}
 				else
 				{
@@ -911,19 +911,19 @@ public class CarAI : MonoBehaviour
 			{
 				int nWayPointCount = gDat_Battle.lis_WayPoint.Count-1;
 				
-				if((nColliderNameIDint-1 < gDat_Battle.lis_WayPoint.Count)
-				  &&(nColliderNameIDint-1 >= 0))
+				if((nColliderNameID-1 < gDat_Battle.lis_WayPoint.Count)
+				  &&(nColliderNameID-1 >= 0))
 				{
-					nColliderID = nColliderNameIDint;
+					nColliderID = nColliderNameID;
 					
-					_v3Pos_Centre = gDat_Battle.lis_WayPoint[nColliderNameIDint-1].v3Centre;
+					_v3Pos_Centre = gDat_Battle.lis_WayPoint[nColliderNameID-1].v3Centre;
 					
-					_v3Left_Dir = gDat_Battle.lis_WayPoint[nColliderNameIDint-1].v3Left_Dir;
-					_v3Right_Dir = gDat_Battle.lis_WayPoint[nColliderNameIDint-1].v3Right_Dir;
+					_v3Left_Dir = gDat_Battle.lis_WayPoint[nColliderNameID-1].v3Left_Dir;
+					_v3Right_Dir = gDat_Battle.lis_WayPoint[nColliderNameID-1].v3Right_Dir;
 					
-					if(nColliderNameIDint>=2)
+					if(nColliderNameID>=2)
 					{
-						g_v3Pos_Next_Dir = gDat_Battle.lis_WayPoint[nColliderNameIDint-1].v3Centre - gDat_Battle.lis_WayPoint[nColliderNameIDint-2].v3Centre;
+						g_v3Pos_Next_Dir = gDat_Battle.lis_WayPoint[nColliderNameID-1].v3Centre - gDat_Battle.lis_WayPoint[nColliderNameID-2].v3Centre;
 					}
 					else
 					{

@@ -254,7 +254,7 @@ public class CarAI_CKIT : MonoBehaviour {
     }
     //
     // Sound 0 : turbo..
-	private void SndEffect_Init_T2() {
+	private void SndEffect_Init() {
 		as_Snd = new AudioSource[5];
 		//
 		TextAsset xmlTextAsset = (TextAsset)Resources.Load("xml/CAR_Snd", typeof(TextAsset));
@@ -328,7 +328,7 @@ public class CarAI_CKIT : MonoBehaviour {
 		//
 		g_bReqUIUpdate = true;
 		//
-		SndEffect_Init_T2 ();
+		SndEffect_Init ();
 		//
 		gobj_DatBattle = GameObject.FindWithTag ("gDatBattle");
 		scp_DatBattle = (gDat_Battle)(gameObject.GetComponent (typeof(gDat_Battle)));
@@ -977,16 +977,16 @@ public class CarAI_CKIT : MonoBehaviour {
         //
         //
         //
-        Vector3 vMetor = this.transform.localRotation.eulerAngles;
+        Vector3 vAngles = this.transform.localRotation.eulerAngles;
         //
-        if ((90.0f < vMetor.z && vMetor.z < 270.0f) ||
-            (60.0f < vMetor.x && vMetor.x < 120.0f))
+        if ((90.0f < vAngles.z && vAngles.z < 270.0f) ||
+            (60.0f < vAngles.x && vAngles.x < 120.0f))
         {
             g_nFlipCount++;
             if (g_nFlipCount > 30.0) {
                 //
-                vMetor.z = 0.0f;
-                this.transform.localRotation = Quaternion.Euler(vMetor);
+                vAngles.z = 0.0f;
+                this.transform.localRotation = Quaternion.Euler(vAngles);
             }
         } else {
             g_nFlipCount = 0;
@@ -1219,11 +1219,11 @@ public class CarAI_CKIT : MonoBehaviour {
         //
         int tn_Block = 0;
         if (other.gameObject.name.Contains("SB_")) {
-            string tstrArray;
+            string tstrName;
             string[] splitArray;
             //
-            tstrArray = other.gameObject.name;
-            splitArray = tstrArray.Split('_');
+            tstrName = other.gameObject.name;
+            splitArray = tstrName.Split('_');
             //
             tn_Block = int.Parse(splitArray[1]);
             tn_Block = tn_Block + 1;
@@ -1675,7 +1675,7 @@ public class CarAI_CKIT : MonoBehaviour {
             }
         }
         //
-        CarControllerV1_4 testScp = GetComponentInChildren<CarControllerV1_4>();
+        CarControllerV1_4 tCarCtrl = GetComponentInChildren<CarControllerV1_4>();
         string tstr = string.Empty;
         string[] st;
         for(int i = 0 ; i < XML_DB.g_lis_cardetail.Count ; i++ ){
@@ -1684,8 +1684,8 @@ public class CarAI_CKIT : MonoBehaviour {
                 tstr = (string)XML_DB.g_lis_cardetail [i].strContent;
                 st = tstr.Split('_');
                 g_f_MaxSpeed = float.Parse (st [0], CultureInfo.InvariantCulture);
-                testScp.maxSpeed = float.Parse (st [0], CultureInfo.InvariantCulture);
-                testScp.EngineTorque = float.Parse (st [1], CultureInfo.InvariantCulture);
+                tCarCtrl.maxSpeed = float.Parse (st [0], CultureInfo.InvariantCulture);
+                tCarCtrl.EngineTorque = float.Parse (st [1], CultureInfo.InvariantCulture);
                 
                 g_f_Max_RPM = float.Parse (st [2], CultureInfo.InvariantCulture);
                 print("max rpm " + g_f_Max_RPM.ToString() + "  Maxspeed  " + g_f_MaxSpeed.ToString() );
@@ -1710,11 +1710,11 @@ public class CarAI_CKIT : MonoBehaviour {
                 (int)XML_DB.g_lis_cardetail[i].nLv == g_n_CS3_Gear) {
                 tstr = (string)XML_DB.g_lis_cardetail[i].strContent;
                 st = tstr.Split('_');
-                testScp.GearRatio [0] = float.Parse (st [0], CultureInfo.InvariantCulture);
-                testScp.GearRatio [1] = float.Parse (st [1], CultureInfo.InvariantCulture);
-                testScp.GearRatio [2] = float.Parse (st [2], CultureInfo.InvariantCulture);
-                testScp.GearRatio [3] = float.Parse (st [3], CultureInfo.InvariantCulture);
-                testScp.GearRatio [4] = float.Parse (st [4], CultureInfo.InvariantCulture);
+                tCarCtrl.GearRatio [0] = float.Parse (st [0], CultureInfo.InvariantCulture);
+                tCarCtrl.GearRatio [1] = float.Parse (st [1], CultureInfo.InvariantCulture);
+                tCarCtrl.GearRatio [2] = float.Parse (st [2], CultureInfo.InvariantCulture);
+                tCarCtrl.GearRatio [3] = float.Parse (st [3], CultureInfo.InvariantCulture);
+                tCarCtrl.GearRatio [4] = float.Parse (st [4], CultureInfo.InvariantCulture);
 
             }
         }
@@ -1724,7 +1724,7 @@ public class CarAI_CKIT : MonoBehaviour {
                 (int)XML_DB.g_lis_cardetail[i].nLv == g_n_CS5_brake) {
                 tstr = (string)XML_DB.g_lis_cardetail[i].strContent;
                 st = tstr.Split('_');
-                testScp.Brake = float.Parse (st [0], CultureInfo.InvariantCulture);
+                tCarCtrl.Brake = float.Parse (st [0], CultureInfo.InvariantCulture);
             }
         }
         //Wheel
@@ -1754,10 +1754,10 @@ public class CarAI_CKIT : MonoBehaviour {
             }
         }
         //
-        Component[] _lis_Skins;
-        _lis_Skins = GetComponentsInChildren(typeof(WheelCollider)) ;
+        Component[] _lis_Wheels;
+        _lis_Wheels = GetComponentsInChildren(typeof(WheelCollider)) ;
         //
-        foreach (WheelCollider _tgb in _lis_Skins) {
+        foreach (WheelCollider _tgb in _lis_Wheels) {
             WheelFrictionCurve sideScp = _tgb.sidewaysFriction;
             sideScp.stiffness = _SC;
             _tgb.sidewaysFriction = sideScp;

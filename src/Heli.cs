@@ -15,7 +15,7 @@ public class Heli : MonoBehaviour {
 	private float	g_fLerpRate		;
 	
 	private int		g_nShotCount	;
-	private int		g_nShotSize		;
+	private int		g_nShotSide		;
 	private	Vector3	g_v3_Last_Pos	= Vector3.zero;
 	private	int		g_nCarID		;
 	
@@ -87,13 +87,13 @@ public class Heli : MonoBehaviour {
 			g_nShotCount	=	0;
 			
 			Component[] scriptArr	= GetComponentsInChildren<Heli_Shoot>();
-			if(g_nShotSize == 0){
-				g_nShotSize	=	1;
+			if(g_nShotSide == 0){
+				g_nShotSide	=	1;
 			}else{
-				g_nShotSize	=	0;
+				g_nShotSide	=	0;
 			}
 			foreach(Heli_Shoot heli_sh in scriptArr){
-				heli_sh.Fire_Start(g_nShotSize);
+				heli_sh.Fire_Start(g_nShotSide);
 			}
 		}
 	}

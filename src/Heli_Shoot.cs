@@ -65,7 +65,7 @@ public class Heli_Shoot : MonoBehaviour {
 	}
 	
 	//----hit delay------
-	void	ShotT2(){
+	void	Fire_Run(){
 		if(g_nStep == 2){
 			g_nStep		=	3;
 			g_bFire		=	false;
@@ -160,6 +160,6 @@ public class Heli_Shoot : MonoBehaviour {
 	
 	void Update () {
 		
-		ShotT2();
+		Fire_Run();
 	}
 }

@@ -102,9 +102,9 @@ public class JetAI : MonoBehaviour {
 		if(g_nRunStage!=1){		return;		}
 		if(!g_bRun){ return ; }
 		float fSpeed = rigidbody.velocity.magnitude * 14.0f;
-		float fBrakeDistance=1.0f;
+		float fRangeMul=1.0f;
 		fSpeed = Mathf.Clamp(fSpeed, 50.0f,190.0f);
-		fBrakeDistance = 1.25f - fSpeed / 200.0f;
+		fRangeMul = 1.25f - fSpeed / 200.0f;
 
 		bool bCanShot=false;
 		switch(nType){
@@ -245,15 +245,15 @@ public class JetAI : MonoBehaviour {
 			float fYRot = Random.Range(0,270);
 			Quaternion qRot=Quaternion.Euler(0.0f, fYRot, 0.0f);
 			print("fYRot "+fYRot);
-			GameObject o = Instantiate(gobj_Heli_0, v3Pos, qRot) as GameObject;
-			o.name = o.name +"ID"+(nLine).ToString()+"_";
-			Heli g = o.GetComponent<Heli>();
+			GameObject gobjHeli = Instantiate(gobj_Heli_0, v3Pos, qRot) as GameObject;
+			gobjHeli.name = gobjHeli.name +"ID"+(nLine).ToString()+"_";
+			Heli scpHeli = gobjHeli.GetComponent<Heli>();
 			if(g_bClockWise){
 				nPara0=11;
 			}else{
 				nPara0=1;
 			}
-			g.Create(nPara0, g_Race_nLastSetBlock, nLine);
+			scpHeli.Create(nPara0, g_Race_nLastSetBlock, nLine);
 			break;
 		}
 		g_bReqUIUpdate=true;
@@ -590,18 +590,18 @@ public class JetAI : MonoBehaviour {
 			return;
 		}
 		
-		GUIStyle _str=new GUIStyle();
-		_str.fontSize=20*Screen.height/720;
+		GUIStyle _style=new GUIStyle();
+		_style.fontSize=20*Screen.height/720;
 		
 		float fLerp=1.0f*g_nArmorDefend/g_nArmorDefendMax;
 		if(fLerp<0.5f){
-			_str.normal.textColor = Color.Lerp(Color.red, Color.yellow, fLerp*2f);
+			_style.normal.textColor = Color.Lerp(Color.red, Color.yellow, fLerp*2f);
 		}else{
-			_str.normal.textColor = Color.Lerp(Color.yellow, Color.green, (fLerp-0.5f)*2f);
+			_style.normal.textColor = Color.Lerp(Color.yellow, Color.green, (fLerp-0.5f)*2f);
 		}
 		
 		string sTmp=g_str_Armor+g_nArmorDefend;
-		GUI.Label(new Rect(v.x, Screen.height-v.y, 400, 100), sTmp, _str);
+		GUI.Label(new Rect(v.x, Screen.height-v.y, 400, 100), sTmp, _style);
 
 	}
 		//--------------------------------------------------------
@@ -756,13 +756,13 @@ public class JetAI : MonoBehaviour {
 	}
 	
 	private void Rand_GetItem(){
-		int num=0;
+		int nRand=0;
 		if(gDat_Battle.g_s_nSceneID<16){
-			num=Random.Range(0,5);
+			nRand=Random.Range(0,5);
 		}else{
-			num=Random.Range(0,9);
+			nRand=Random.Range(0,9);
 		}
-		switch(num){
+		switch(nRand){
 		case 0:
 			g_nItem_Speed++;
 			break;
@@ -962,9 +962,9 @@ public class JetAI : MonoBehaviour {
 			}
 		}else if(collision.gameObject.name.Contains("Missile")){
 			g_f_Time2ShowArmorText=2.0f;
-			Missile bul = collision.gameObject.GetComponent<Missile>();
-			if(bul){
-				g_nArmorDefend-=bul.g_nDestoryPower;
+			Missile mis = collision.gameObject.GetComponent<Missile>();
+			if(mis){
+				g_nArmorDefend-=mis.g_nDestoryPower;
 				v3Pos = transform.position;
 				v3Pos.y+=0.5f;
 				transform.position=v3Pos;
@@ -1035,9 +1035,9 @@ public class JetAI : MonoBehaviour {
 			flight.TurnControl(0.0f);
 		}else if(collision.gameObject.name.Contains("Mine")){
 			g_f_Time2ShowArmorText=2.0f;
-			Mine bul = collision.gameObject.GetComponent<Mine>();
-			if(bul){
-				g_nArmorDefend-=bul.g_nDestoryPower;
+			Mine mine = collision.gameObject.GetComponent<Mine>();
+			if(mine){
+				g_nArmorDefend-=mine.g_nDestoryPower;
 				v3Pos = transform.position;
 				v3Pos.y+=0.5f;
 				transform.position=v3Pos;

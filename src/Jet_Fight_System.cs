@@ -102,10 +102,10 @@ public class Jet_Fight_System : MonoBehaviour {
         TargetRot.eulerAngles = new Vector3(pitch,yaw,-roll);
         mainRot *= TargetRot;
         rigidbody.rotation = Quaternion.Lerp(rigidbody.rotation ,mainRot, Time.fixedDeltaTime * RotationSpeed );      
-        float fNum = Speed * g_f_SpeedAllowRate * g_f_BrakeAfterRate;
-        moveVec = rigidbody.rotation * Vector3.forward *((fNum + MoveSpeed)*0.3f);
+        float fSpeedTarget = Speed * g_f_SpeedAllowRate * g_f_BrakeAfterRate;
+        moveVec = rigidbody.rotation * Vector3.forward *((fSpeedTarget + MoveSpeed)*0.3f);
         rigidbody.velocity = moveVec;
-        MoveSpeed = Mathf.Lerp(MoveSpeed , fNum, Time.deltaTime);
+        MoveSpeed = Mathf.Lerp(MoveSpeed , fSpeedTarget, Time.deltaTime);
     }
     void  Fly_ChasingPoint(Vector3 v3PosOnSpline){
 
@@ -188,10 +188,10 @@ public class Jet_Fight_System : MonoBehaviour {
             rigidbody.rotation *= Quaternion.Euler(-targetDir.y*30,0,g_f_RollLerp);    
         }        
 
-        float fNum = Speed * g_f_SpeedAllowRate * g_f_BrakeAfterRate;
-        moveVec = rigidbody.rotation * Vector3.forward *(fNum + MoveSpeed);
+        float fSpeedTarget = Speed * g_f_SpeedAllowRate * g_f_BrakeAfterRate;
+        moveVec = rigidbody.rotation * Vector3.forward *(fSpeedTarget + MoveSpeed);
         if(g_nGameStage > 0){
-            moveVec = rigidbody.rotation * Vector3.forward *(fNum + MoveSpeed);
+            moveVec = rigidbody.rotation * Vector3.forward *(fSpeedTarget + MoveSpeed);
         }
         else{
             moveVec = rigidbody.rotation * Vector3.forward *(1000*0.05556f);    
@@ -199,7 +199,7 @@ public class Jet_Fight_System : MonoBehaviour {
       
         rigidbody.velocity = moveVec;
         yaw = 0;
-        MoveSpeed = Mathf.Lerp(MoveSpeed , fNum, Time.deltaTime);
+        MoveSpeed = Mathf.Lerp(MoveSpeed , fSpeedTarget, Time.deltaTime);
         fWingR_L = -fRollNum/2;
         fWingR_R = fRollNum/2;
 

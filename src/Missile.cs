@@ -297,10 +297,10 @@ public class Missile : MonoBehaviour {
             splitArray = strNum.Split(new char[]{'_'});
             
           
-            int x = int.Parse(splitArray[1]);
+            int nBlockID = int.Parse(splitArray[1]);
 
             if(g_nReachID_Init0 == -1){
-                g_nReachID_Init0 = x;
+                g_nReachID_Init0 = nBlockID;
                 float dist0 = Vector3.Magnitude(gDat_Battle.lis_WayPoint[g_nReachID_Init0].v3Left - transform.position);
                 float dist1 = Vector3.Magnitude(gDat_Battle.lis_WayPoint[g_nReachID_Init0].v3Right - transform.position);
                 g_f_RatioFromLeft = (dist0 / (dist0+dist1));
@@ -314,12 +314,12 @@ public class Missile : MonoBehaviour {
             }
             
             else if (g_nReachID_Init0 != -1 && g_nReachID_Init1 == -1){
-                g_nReachID_Init1 = x;
+                g_nReachID_Init1 = nBlockID;
             }
 
             if(g_nReachID_Init0 != -1 && g_nReachID_Init1 != -1){
                 
-                int nShiftDir = x;
+                int nShiftDir = nBlockID;
                 if(g_nReachID_Init1 >  g_nReachID_Init0){
                     nShiftDir ++;
                     if(nShiftDir >= gDat_Battle.lis_WayPoint.Count){

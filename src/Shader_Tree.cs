@@ -10,19 +10,19 @@ public class Shader_Tree : MonoBehaviour {
 	void Start () {
 		if(ES2.Exists("BattleCarHD_RT.DAT?tag=ShaderLevel"))
 		{
-			int nShader_Num1 = ES2.Load<int>("BattleCarHD_RT.DAT?tag=ShaderLevel");
+			int nShaderLevel = ES2.Load<int>("BattleCarHD_RT.DAT?tag=ShaderLevel");
 			
 			for(int i = 0 ; i < this.renderer.materials.Length; i ++)
 			{
 			// Levels 1 and 2 pick the same shader, and any other value leaves the material's
 			// shader as it was.
-			if(nShader_Num1 == 0)
+			if(nShaderLevel == 0)
 				this.renderer.materials[i].shader = Shader.Find("Transparent/Cutout/VertexLit");
 			
-			else if(nShader_Num1 == 1)
+			else if(nShaderLevel == 1)
 				this.renderer.materials[i].shader = Shader.Find("Transparent/VertexLit");
 			
-			else if(nShader_Num1 == 2)
+			else if(nShaderLevel == 2)
 				this.renderer.materials[i].shader = Shader.Find("Transparent/VertexLit");
 			}	
 		

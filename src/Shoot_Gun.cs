@@ -54,7 +54,7 @@ public class Shoot_Gun : MonoBehaviour {
 	/// With fewer than six fields all three stay 0, and a field that is not a number makes
 	/// int.Parse throw.
 	/// </summary>
-	clsReturnValue GetDestoryPower(int nType)
+	clsReturnValue GetGunPPT(int nType)
 	{
 		clsReturnValue	reVal = new clsReturnValue();
 		
@@ -91,7 +91,7 @@ public class Shoot_Gun : MonoBehaviour {
 			
 			// The fields are read in order as speed, distance and power, and the second direction
 			// reuses the first power.
-			clsReturnValue	reVal = GetDestoryPower(_ModelID);
+			clsReturnValue	reVal = GetGunPPT(_ModelID);
 			g_nSpeed_0 = reVal.nV0;
 			g_nDistance_0 = reVal.nV1;
 			g_nDestroyPower_0 = reVal.nV2;

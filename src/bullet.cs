@@ -59,12 +59,12 @@ public class bullet : MonoBehaviour {
 			
 			Vector3 v3GenPos = cp.point;
 
-			GameObject g_gobj_Hit0 = Instantiate(gobj_Hit000, v3GenPos, q) as GameObject;
+			GameObject gobj_Hit = Instantiate(gobj_Hit000, v3GenPos, q) as GameObject;
 			
 			
 			if(XML_DB.g_lis_GV_I[13].nValue == 0)
 			{
-				g_gobj_Hit0.audio.Stop();
+				gobj_Hit.audio.Stop();
 			}
 		}
 		

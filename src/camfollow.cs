@@ -130,13 +130,13 @@ public class camfollow : MonoBehaviour {
 		{
 			camera.nearClipPlane = 1.0f;
 			
-			float fg_CamDistance = distance - 1.5f;
+			float fCamDistance = distance - 1.5f;
 			
 			
 			y = Mathf.LerpAngle(transform.eulerAngles.y, -target.eulerAngles.y, 0.2f);
 
 			transform.rotation = Quaternion.Euler(0, y, 0);
-			transform.position = target.forward * 2.0f + target.position - (transform.rotation * Vector3.forward * fg_CamDistance  /1.0f + new Vector3(0, -targetHeight/4, 0));
+			transform.position = target.forward * 2.0f + target.position - (transform.rotation * Vector3.forward * fCamDistance  /1.0f + new Vector3(0, -targetHeight/4, 0));
 		}
 		
 		if((int)XML_DB.g_lis_GV_I[11].nValue == 10)
@@ -178,13 +178,13 @@ public class camfollow : MonoBehaviour {
 		{
 			camera.nearClipPlane = 1.0f;
 			
-			float fg_CamDistance = distance - 1.5f;
+			float fCamDistance = distance - 1.5f;
 			
 			
 			y = Mathf.LerpAngle(transform.eulerAngles.y, -target.eulerAngles.y, 0.2f);
 			
 			transform.rotation = Quaternion.Euler(0, y, 0);
-			transform.position = target.position - (transform.rotation * Vector3.forward * fg_CamDistance  /2.0f + new Vector3(0, -targetHeight/4, 0));
+			transform.position = target.position - (transform.rotation * Vector3.forward * fCamDistance  /2.0f + new Vector3(0, -targetHeight/4, 0));
 		}
 		
 	}

@@ -33,8 +33,8 @@ public class objtex : MonoBehaviour {
                         for (int i = 0; i < this.renderer.materials.Length; i++)
                         {
                             string l_str_mat = this.renderer.materials[i].mainTexture.name;
-                            Texture2D l_tex_tst = Resources.Load("ingame/Brakes") as Texture2D;
-                            this.renderer.materials[i].mainTexture = l_tex_tst;
+                            Texture2D l_tex = Resources.Load("ingame/Brakes") as Texture2D;
+                            this.renderer.materials[i].mainTexture = l_tex;
                             print(nQty + "  " + l_str_mat);
                         }
                         break;
@@ -42,8 +42,8 @@ public class objtex : MonoBehaviour {
                         for (int i = 0; i < this.renderer.materials.Length; i++)
                         {
                             string l_str_mat = this.renderer.materials[i].mainTexture.name;
-                            Texture l_tex_tst = Resources.Load("objtex/" + strResource + "/050/" + l_str_mat) as Texture;
-                            this.renderer.materials[i].SetTexture("node_2", l_tex_tst);
+                            Texture l_tex = Resources.Load("objtex/" + strResource + "/050/" + l_str_mat) as Texture;
+                            this.renderer.materials[i].SetTexture("node_2", l_tex);
                             print(nQty + "  " + l_str_mat);
                         }
                         break;
