@@ -346,9 +346,9 @@ public class CarAI : MonoBehaviour
 		case -1:
 			if((g_PlayerControlType == 0)&&(gcomp_JCtrl))
 			{
-				g_f_Dir_Log = (float)Mathf.Lerp(g_f_Dir_Log, 1, 0.5f);
+				g_f_Dir_Log = Mathf.Lerp(g_f_Dir_Log, 1, 0.5f);
 				
-				fAngle = (float)Mathf.Log10(g_f_Dir_Log)*g_n_DirFlag;				
+				fAngle = Mathf.Log10(g_f_Dir_Log)*g_n_DirFlag;				
 				
 				gcomp_JCtrl.g_fSteer = fAngle;
 				
@@ -369,11 +369,11 @@ public class CarAI : MonoBehaviour
 					}
 					else
 					{
-						g_f_Dir_Log += (float)0.08f*f_ratio;
+						g_f_Dir_Log += 0.08f*f_ratio;
 						if(g_f_Dir_Log > 10)	g_f_Dir_Log = 10;
 					}
 					
-					fAngle = (float)Mathf.Log10(g_f_Dir_Log)*g_n_DirFlag;				
+					fAngle = Mathf.Log10(g_f_Dir_Log)*g_n_DirFlag;				
 					
 					gcomp_JCtrl.g_fSteer = fAngle;
 					g_fRT_SteerAngle = fAngle;
@@ -399,11 +399,11 @@ public class CarAI : MonoBehaviour
 					}
 					else
 					{
-						g_f_Dir_Log += (float)0.08f*f_ratio;
+						g_f_Dir_Log += 0.08f*f_ratio;
 						if(g_f_Dir_Log > 10)	g_f_Dir_Log = 10;
 					}
 					
-					fAngle = (float)Mathf.Log10(g_f_Dir_Log)*g_n_DirFlag;
+					fAngle = Mathf.Log10(g_f_Dir_Log)*g_n_DirFlag;
 					
 					gcomp_JCtrl.g_fSteer = fAngle;
 					
@@ -537,7 +537,7 @@ public class CarAI : MonoBehaviour
 		
 		if(fAngleLog < 90)
 		{
-			fRatio = (float)fAngleLog/30f;
+			fRatio = fAngleLog/30f;
 			
 			if(fRatio>1)
 				fRatio = 1;
@@ -631,7 +631,7 @@ public class CarAI : MonoBehaviour
 			
 			if(fAngleLog < 90)
 			{
-				fRatio = (float)fAngleLog/30f;
+				fRatio = fAngleLog/30f;
 				if(fRatio>1)
 					fRatio = 1;
 				
@@ -754,7 +754,7 @@ public class CarAI : MonoBehaviour
 			
 		if(g_bPlayerControl)	
 		{
-			camfollow.CamFOV = (float)Mathf.Lerp(camfollow.CamFOV, g_fFovTarget, 0.2f);
+			camfollow.CamFOV = Mathf.Lerp(camfollow.CamFOV, g_fFovTarget, 0.2f);
 		}
 		
 		
@@ -806,7 +806,7 @@ public class CarAI : MonoBehaviour
 		Boost_Speed_FOV();
 		
 		
-		if(transform.position.y < -0)
+		if(transform.position.y < 0)
 		{
 			Vector3 v3Last = g_v3Pos_Curr + g_v3NextTargetPos;
 			v3Last = v3Last * 0.5f;

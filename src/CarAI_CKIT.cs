@@ -1648,7 +1648,7 @@ public class CarAI_CKIT : MonoBehaviour {
         //
         tscp = GetComponentsInChildren(typeof(Shoot_Gun));
         //
-        foreach (Shoot_Gun _t in (Component[])tscp)
+        foreach (Shoot_Gun _t in tscp)
         {            _t.BodyShow(g_nWD_L_Gun);
             if (_t.g_nModel_ID == g_nWD_L_Gun && _t.g_nGunPosSide == 0) {
                 g_Script_Now_Gun0 = _t;
@@ -1661,7 +1661,7 @@ public class CarAI_CKIT : MonoBehaviour {
         //
         tscp = GetComponentsInChildren(typeof(Shoot_Mine));
         //
-        foreach (Shoot_Mine _t in (Component[])tscp) {            _t.BodyShow(g_nWD_L_Mine);
+        foreach (Shoot_Mine _t in tscp) {            _t.BodyShow(g_nWD_L_Mine);
             g_Script_Now_Mine = _t;
             //
         }
@@ -1669,7 +1669,7 @@ public class CarAI_CKIT : MonoBehaviour {
         tscp = GetComponentsInChildren(typeof(carSkin));
         //
         if( g_n_CS0_Color >= 0 && g_n_CS0_Color < 4){
-            foreach (carSkin _t in (Component[])tscp)
+            foreach (carSkin _t in tscp)
             {            _t.Skin_Change(g_n_Car_Sel, g_n_CS0_Color);
                 //
             }
@@ -1812,9 +1812,7 @@ public class CarAI_CKIT : MonoBehaviour {
             .Content("c",_c)
             .Content("d",_d).End();
         //
-        string contentString = outStream.Serialize();
-        //
-        return contentString;
+        return outStream.Serialize();
     }
     //
     public void WeaponRot2View(int _View) {

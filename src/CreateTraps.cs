@@ -65,7 +65,6 @@ public class CreateTraps : MonoBehaviour {
 				.Content("c",_c)
 				.Content("d",_d)
 				.End();
-		string	strRet	= JSONNow.Serialize();
-		return strRet;
+		return JSONNow.Serialize();
 	}
 }

@@ -35,9 +35,7 @@ public class Shoot_Mine : MonoBehaviour {
 	int		GetDestroyPower(int nType)
 	{
 		string	strDB = XML_DB.Get_WeaponDetail_Content(3, 0, nType);
-		int		nPower = int.Parse(strDB);
-		
-		return nPower;
+		return int.Parse(strDB);
 	}
 
 	public void BodyShow(int _ModelID)

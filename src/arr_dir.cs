@@ -7,11 +7,11 @@ public class arr_dir : MonoBehaviour {
 		
 		if(!g_b_Reverse)
 		{
-			renderer.material.mainTexture = (Texture)Resources.Load("game/arr") as Texture;
+			renderer.material.mainTexture = (Texture)Resources.Load("game/arr");
 		}
 		else
 		{
-			renderer.material.mainTexture = (Texture)Resources.Load("game/arr_r") as Texture;
+			renderer.material.mainTexture = (Texture)Resources.Load("game/arr_r");
 		}
 	}
 	

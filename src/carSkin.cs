@@ -16,6 +16,6 @@ public class carSkin : MonoBehaviour {
 	{
 		string s_filename = "car_" + _nCarID + "_" + g_n_Type + "_" + _nColor;
 		
-		renderer.material.mainTexture = (Texture)Resources.Load("carskin/" + s_filename) as Texture;
+		renderer.material.mainTexture = (Texture)Resources.Load("carskin/" + s_filename);
 	}
 }
