@@ -56,7 +56,7 @@ public class gDat_Battle : MonoBehaviour {
 		
 		g_lis_gameobj.Clear();
 		
-		TextAsset textAsset = (TextAsset)Resources.Load("xml/" + g_stWPFileName, typeof(TextAsset));;
+		TextAsset textAsset = (TextAsset)Resources.Load("xml/" + g_stWPFileName, typeof(TextAsset));
 		
 		string xmlString = textAsset.ToString();
 		
