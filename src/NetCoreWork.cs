@@ -84,17 +84,17 @@ public class NetCoreWork : MonoBehaviour
 		g_n_Stage=0;
 		g_b_ReqDownloadNewGameVersion=false;
 		//walk around static issue
-		for(int i=0;i<g_lis_RoomMemeber.Count;i++)
+		for(int i=0;i<g_lis_RoomMember.Count;i++)
 		{
-			g_lis_RoomMemeber[i].bUse = false;
-			g_lis_RoomMemeber[i].strUID = string.Empty;
-			g_lis_RoomMemeber[i].strName = string.Empty;
-			g_lis_RoomMemeber[i].nHost = 0;
-			g_lis_RoomMemeber[i].strEquip = string.Empty;
-			g_lis_RoomMemeber[i].strStatistics = string.Empty;
-			g_lis_RoomMemeber[i].nGameVersion = 100;
-			g_lis_RoomMemeber[i].nStatus = 0;
-			g_lis_RoomMemeber[i].bInGameReady = false;
+			g_lis_RoomMember[i].bUse = false;
+			g_lis_RoomMember[i].strUID = string.Empty;
+			g_lis_RoomMember[i].strName = string.Empty;
+			g_lis_RoomMember[i].nHost = 0;
+			g_lis_RoomMember[i].strEquip = string.Empty;
+			g_lis_RoomMember[i].strStatistics = string.Empty;
+			g_lis_RoomMember[i].nGameVersion = 100;
+			g_lis_RoomMember[i].nStatus = 0;
+			g_lis_RoomMember[i].bInGameReady = false;
 		}
 	}
 	void Awake(){
@@ -110,7 +110,7 @@ public class NetCoreWork : MonoBehaviour
 			g_n_InitCreate=true;
 			g_networkView = GetComponent<NetworkView>();	
 			
-			g_lis_RoomMemeber = new List<clsRoomMember>();
+			g_lis_RoomMember = new List<clsRoomMember>();
 			
 			for(int i=0;i<6;i++)
 			{
@@ -132,7 +132,7 @@ public class NetCoreWork : MonoBehaviour
 				clsA.strStatistics = string.Empty;
 				clsA.nGameVersion=100;
 				clsA.bInGameReady = false;
-				g_lis_RoomMemeber.Add(clsA);
+				g_lis_RoomMember.Add(clsA);
 			}
 			
 			g_lis_ChatMsg = new List<clsChatMsg>();
@@ -162,7 +162,7 @@ public class NetCoreWork : MonoBehaviour
 	#endregion
 	
 	#region BlueTooth
-	public static List<clsRoomMember> g_lis_RoomMemeber;
+	public static List<clsRoomMember> g_lis_RoomMember;
 	public static List<clsChatMsg> g_lis_ChatMsg;
 	public static bool g_b_BToothLock=false;
 	
@@ -335,11 +335,11 @@ public class NetCoreWork : MonoBehaviour
 	#region -------------------------------------------------Send/Receive
 	public static void BT_SetThisBeHost()
 	{
-		g_lis_RoomMemeber[0].nHost=1;
-		g_lis_RoomMemeber[0].strUID=g_str_PlayerID;
-		g_lis_RoomMemeber[0].strName = g_str_Name;
+		g_lis_RoomMember[0].nHost=1;
+		g_lis_RoomMember[0].strUID=g_str_PlayerID;
+		g_lis_RoomMember[0].strName = g_str_Name;
 		g_n_ChatRoomSeqID=0;
-		g_lis_RoomMemeber[0].bUse=true;
+		g_lis_RoomMember[0].bUse=true;
 		Send2All_MyStatistics();
 	}
 	public static void Send2O_CarInfo(int nSID,Vector3 v3ChasePoint,Vector3 v3Velocity, Vector3 v3P,Vector3 v3F,Quaternion qRot, int nArmor
@@ -385,27 +385,27 @@ public class NetCoreWork : MonoBehaviour
 	[RPC] 
 	public void NetMsg_Shoot (string strPlayer, int nRoomPos
 								,int nType, int nP0, int nP1, int nP2, int nP3, int nP4) {
-		if(nRoomPos>=0 && nRoomPos<g_lis_RoomMemeber.Count 
-				&& g_lis_RoomMemeber[nRoomPos].g_obj!=null && g_lis_RoomMemeber[nRoomPos].g_scp_RCar2!=null){
+		if(nRoomPos>=0 && nRoomPos<g_lis_RoomMember.Count 
+				&& g_lis_RoomMember[nRoomPos].g_obj!=null && g_lis_RoomMember[nRoomPos].g_scp_RCar2!=null){
 			
 			switch(nType){
 			case 2:
-				if(g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Gun0!=null && nP0==0){
-					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Gun0.Fire_Start (nP0, nP1, nP2);
+				if(g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Gun0!=null && nP0==0){
+					g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Gun0.Fire_Start (nP0, nP1, nP2);
 				}
-				if(g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Gun1!=null && nP0==1){
-					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Gun1.Fire_Start (nP0, nP1, nP2);
+				if(g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Gun1!=null && nP0==1){
+					g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Gun1.Fire_Start (nP0, nP1, nP2);
 				}
 				break;		
 			case 3:
-				if(g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Missile!=null){
-					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Missile.Fire_Start (nP0, nP1, nP2, nP3, nP4);
+				if(g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Missile!=null){
+					g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Missile.Fire_Start (nP0, nP1, nP2, nP3, nP4);
 				}
 				break;		
 			case 4:
 				
-				if(g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Mine!=null){
-					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Mine.Fire_Start ();
+				if(g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Mine!=null){
+					g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Mine.Fire_Start ();
 				}
 				break;
 			//number multi launch and with difference direction should not spectator
@@ -419,41 +419,41 @@ public class NetCoreWork : MonoBehaviour
 							,  Quaternion quaRot, int nArmor
 							, float fRollCur, float fRollLerp, float fSpeedAllow, float fBrakeRate, float fRollAngle
 							, float fWingL, float fWingR, Vector3 v3VelocityAngular) {
-		if(nRoomPos>=0 && nRoomPos<g_lis_RoomMemeber.Count 
-			&& g_lis_RoomMemeber[nRoomPos].g_obj!=null && g_lis_RoomMemeber[nRoomPos].g_scp_RCar2!=null){ 
-			if(nSID>g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_nSID){
-				g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_nSID = nSID;
-				g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_v3_ChasePointNet = v3ChasePoint;
+		if(nRoomPos>=0 && nRoomPos<g_lis_RoomMember.Count 
+			&& g_lis_RoomMember[nRoomPos].g_obj!=null && g_lis_RoomMember[nRoomPos].g_scp_RCar2!=null){ 
+			if(nSID>g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_nSID){
+				g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_nSID = nSID;
+				g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_v3_ChasePointNet = v3ChasePoint;
 				
-				g_lis_RoomMemeber[nRoomPos].g_obj.transform.rotation = quaRot;
-				g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.rigidbody.velocity = v3Velocity;
-				g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.rigidbody.angularVelocity = v3VelocityAngular;
-				g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_f_RollCur = fRollCur;
-				g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_f_RollLerp = fRollLerp;
-				g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_f_SpeedAllowRate = fSpeedAllow;
-				g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_f_BrakeAfterRate = fBrakeRate;
-				g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_f_RollAngle = fRollAngle;
-				g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_fWingRot_L_Angle = fWingL;
-				g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_fWingRot_R_Angle = fWingR;
+				g_lis_RoomMember[nRoomPos].g_obj.transform.rotation = quaRot;
+				g_lis_RoomMember[nRoomPos].g_scp_RCar2.rigidbody.velocity = v3Velocity;
+				g_lis_RoomMember[nRoomPos].g_scp_RCar2.rigidbody.angularVelocity = v3VelocityAngular;
+				g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_f_RollCur = fRollCur;
+				g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_f_RollLerp = fRollLerp;
+				g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_f_SpeedAllowRate = fSpeedAllow;
+				g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_f_BrakeAfterRate = fBrakeRate;
+				g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_f_RollAngle = fRollAngle;
+				g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_fWingRot_L_Angle = fWingL;
+				g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_fWingRot_R_Angle = fWingR;
 				
-				float fDis = Vector3.Magnitude(g_lis_RoomMemeber[nRoomPos].g_obj.transform.position-v3Pos);
-				g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_nArmorDefend = nArmor;
-				if(g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_nArmorDefend<=0 
-						&& g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_b_Allow_Flying){
-					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.Effect_Final_Explo_crash();
+				float fDis = Vector3.Magnitude(g_lis_RoomMember[nRoomPos].g_obj.transform.position-v3Pos);
+				g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_nArmorDefend = nArmor;
+				if(g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_nArmorDefend<=0 
+						&& g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_b_Allow_Flying){
+					g_lis_RoomMember[nRoomPos].g_scp_RCar2.Effect_Final_Explo_crash();
 				}
-				if(fDis>1.5f && g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_f_LerpRate>=1.0f){
-					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_f_LerpRate=0.05f;
+				if(fDis>1.5f && g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_f_LerpRate>=1.0f){
+					g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_f_LerpRate=0.05f;
 				}
-				else if(g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_f_LerpRate<1.0f){
-					if(g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_f_LerpRate<0.9f){
-						g_lis_RoomMemeber[nRoomPos].g_obj.transform.position = Vector3.Lerp(g_lis_RoomMemeber[nRoomPos].g_obj.transform.position
-													,v3Pos,g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_f_LerpRate);
+				else if(g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_f_LerpRate<1.0f){
+					if(g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_f_LerpRate<0.9f){
+						g_lis_RoomMember[nRoomPos].g_obj.transform.position = Vector3.Lerp(g_lis_RoomMember[nRoomPos].g_obj.transform.position
+													,v3Pos,g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_f_LerpRate);
 					}
 					else{
-						g_lis_RoomMemeber[nRoomPos].g_obj.transform.position = v3Pos;
+						g_lis_RoomMember[nRoomPos].g_obj.transform.position = v3Pos;
 					}
-					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_f_LerpRate+=0.1f;
+					g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_f_LerpRate+=0.1f;
 				}
 				
 			}
@@ -488,9 +488,9 @@ public class NetCoreWork : MonoBehaviour
 		
 		int i=0;
 		bool bHaveRoom=false;
-		for(i=0;i<g_lis_RoomMemeber.Count;i++)
+		for(i=0;i<g_lis_RoomMember.Count;i++)
 		{
-			if(g_lis_RoomMemeber[i].bUse==true && g_lis_RoomMemeber[i].strUID == _DeviceID)
+			if(g_lis_RoomMember[i].bUse==true && g_lis_RoomMember[i].strUID == _DeviceID)
 			{
 				bHaveRoom=true;
 				break;			
@@ -498,13 +498,13 @@ public class NetCoreWork : MonoBehaviour
 		}
 		if(bHaveRoom==false)
 		{
-			for(i=0;i<g_lis_RoomMemeber.Count;i++)
+			for(i=0;i<g_lis_RoomMember.Count;i++)
 			{
-				if(g_lis_RoomMemeber[i].bUse==false)
+				if(g_lis_RoomMember[i].bUse==false)
 				{
-					g_lis_RoomMemeber[i].bUse=true;
-					g_lis_RoomMemeber[i].strUID=_DeviceID;
-					g_lis_RoomMemeber[i].nStatus=0;
+					g_lis_RoomMember[i].bUse=true;
+					g_lis_RoomMember[i].strUID=_DeviceID;
+					g_lis_RoomMember[i].nStatus=0;
 					Send(0,"011",_DeviceID,string.Empty,i.ToString());
 					
 					break;
@@ -563,25 +563,25 @@ public class NetCoreWork : MonoBehaviour
 		int i;
 		int nRemoveID=-1;
 		bool nRemoveHost=false;
-		for(i=0;i<g_lis_RoomMemeber.Count;i++)
+		for(i=0;i<g_lis_RoomMember.Count;i++)
 		{
-			if(g_lis_RoomMemeber[i].bUse==true && g_lis_RoomMemeber[i].strUID == _DeviceID)
+			if(g_lis_RoomMember[i].bUse==true && g_lis_RoomMember[i].strUID == _DeviceID)
 			{	
-				if(g_lis_RoomMemeber[i].nHost==1){
+				if(g_lis_RoomMember[i].nHost==1){
 					nRemoveID=i;
 					nRemoveHost=true;
 					print ("removeid "+nRemoveID+" bhost "+nRemoveHost);
 				}
-				if(g_lis_RoomMemeber[i].nStatus==2){
+				if(g_lis_RoomMember[i].nStatus==2){
 					//play game, they quit, send notification to clients
 					g_n_OtherGameQuit=1;
 				}
 				
-				g_lis_RoomMemeber[i].bUse=false;
-				g_lis_RoomMemeber[i].nCarPos=-1;
-				g_lis_RoomMemeber[i].strUID=string.Empty;
-				g_lis_RoomMemeber[i].strName = string.Empty;
-				g_lis_RoomMemeber[i].nHost=0;
+				g_lis_RoomMember[i].bUse=false;
+				g_lis_RoomMember[i].nCarPos=-1;
+				g_lis_RoomMember[i].strUID=string.Empty;
+				g_lis_RoomMember[i].strName = string.Empty;
+				g_lis_RoomMember[i].nHost=0;
 				break;			
 			}
 		}
@@ -589,11 +589,11 @@ public class NetCoreWork : MonoBehaviour
 		if(XML_DB.g_lis_GV_I[50].nValue==25 && nRemoveID!=-1 && nRemoveHost==true){
 			print ("finding host");
 			bool bHavHost=false;
-			for(i=nRemoveID+1;i<g_lis_RoomMemeber.Count;i++)
+			for(i=nRemoveID+1;i<g_lis_RoomMember.Count;i++)
 			{
-				if(g_lis_RoomMemeber[i].bUse==true){
-					g_lis_RoomMemeber[i].nHost=1;
-					if(g_lis_RoomMemeber[i].strUID == g_str_PlayerID){
+				if(g_lis_RoomMember[i].bUse==true){
+					g_lis_RoomMember[i].nHost=1;
+					if(g_lis_RoomMember[i].strUID == g_str_PlayerID){
 						g_n_Server=1;
 						g_n_ServerInitialized=1;
 						print ("you are host a");
@@ -603,12 +603,12 @@ public class NetCoreWork : MonoBehaviour
 				}
 			}
 			if(bHavHost==false){
-				for(i=0;i<g_lis_RoomMemeber.Count;i++)
+				for(i=0;i<g_lis_RoomMember.Count;i++)
 				{
-					if(g_lis_RoomMemeber[i].bUse==true){
-						g_lis_RoomMemeber[i].nHost=1;
+					if(g_lis_RoomMember[i].bUse==true){
+						g_lis_RoomMember[i].nHost=1;
 						bHavHost=true;
-						if(g_lis_RoomMemeber[i].strUID == g_str_PlayerID){
+						if(g_lis_RoomMember[i].strUID == g_str_PlayerID){
 							g_n_Server=1;
 							g_n_ServerInitialized=1;
 							print ("you are host b");
@@ -679,12 +679,12 @@ public class NetCoreWork : MonoBehaviour
 			if(strB==g_str_PlayerID && g_n_ChatRoomSeqID==-1)
 			{
 				g_n_ChatRoomSeqID = int.Parse (strD);
-				if(g_n_ChatRoomSeqID>=0 && g_n_ChatRoomSeqID<g_lis_RoomMemeber.Count)
+				if(g_n_ChatRoomSeqID>=0 && g_n_ChatRoomSeqID<g_lis_RoomMember.Count)
 				{
 					g_str_Msg1+="g_n_ChatRoomSeqID "+g_n_ChatRoomSeqID+g_str_Name;
-					g_lis_RoomMemeber[g_n_ChatRoomSeqID].strUID=g_str_PlayerID;
-					g_lis_RoomMemeber[g_n_ChatRoomSeqID].strName = g_str_Name;
-					g_lis_RoomMemeber[g_n_ChatRoomSeqID].bUse=true;
+					g_lis_RoomMember[g_n_ChatRoomSeqID].strUID=g_str_PlayerID;
+					g_lis_RoomMember[g_n_ChatRoomSeqID].strName = g_str_Name;
+					g_lis_RoomMember[g_n_ChatRoomSeqID].bUse=true;
 				}
 			}
 			Send(0,"020",g_str_PlayerID,g_str_Name,g_n_ChatRoomSeqID.ToString());
@@ -700,15 +700,15 @@ public class NetCoreWork : MonoBehaviour
 			break;
 		case "020":
 			i = int.Parse (strD);
-			if(i>=0 && i<g_lis_RoomMemeber.Count)
+			if(i>=0 && i<g_lis_RoomMember.Count)
 			{
 				g_str_Msg1+=strB+strC;
-				g_lis_RoomMemeber[i].strUID=strB;
-				g_lis_RoomMemeber[i].strName = strC;
-				g_lis_RoomMemeber[i].bUse=true;
+				g_lis_RoomMember[i].strUID=strB;
+				g_lis_RoomMember[i].strName = strC;
+				g_lis_RoomMember[i].bUse=true;
 				
 				if(i==0 && XML_DB.g_lis_GV_I[50].nValue!=25){
-					g_lis_RoomMemeber[i].nHost=1;
+					g_lis_RoomMember[i].nHost=1;
 				}
 				
 			}
@@ -723,9 +723,9 @@ public class NetCoreWork : MonoBehaviour
 			g_b_ReqUpdate=true;
 			break;
 		case "025":
-			for(i=0;i<g_lis_RoomMemeber.Count;i++){
-				if(g_lis_RoomMemeber[i].bUse && g_lis_RoomMemeber[i].strUID==strPlayer){
-					g_lis_RoomMemeber[i].strStatistics = strB;
+			for(i=0;i<g_lis_RoomMember.Count;i++){
+				if(g_lis_RoomMember[i].bUse && g_lis_RoomMember[i].strUID==strPlayer){
+					g_lis_RoomMember[i].strStatistics = strB;
 				}
 			}
 			g_b_ReqUpdate=true;
@@ -747,12 +747,12 @@ public class NetCoreWork : MonoBehaviour
 		#region -------------------Ready Matched & Fight
 		case "035":
 			
-			for(i=0;i<g_lis_RoomMemeber.Count;i++)
+			for(i=0;i<g_lis_RoomMember.Count;i++)
 			{
-				if(g_lis_RoomMemeber[i].bUse==true && g_lis_RoomMemeber[i].strUID == strB && g_lis_RoomMemeber[i].nStatus==0){
-					g_lis_RoomMemeber[i].nSelCar=int.Parse(strC);
-					g_lis_RoomMemeber[i].strEquip = strD;
-					g_lis_RoomMemeber[i].nStatus=1;
+				if(g_lis_RoomMember[i].bUse==true && g_lis_RoomMember[i].strUID == strB && g_lis_RoomMember[i].nStatus==0){
+					g_lis_RoomMember[i].nSelCar=int.Parse(strC);
+					g_lis_RoomMember[i].strEquip = strD;
+					g_lis_RoomMember[i].nStatus=1;
 					break;			
 				}
 			}
@@ -762,9 +762,9 @@ public class NetCoreWork : MonoBehaviour
 		case "036":
 			//not ready status
 			g_str_Msg1+=strD+"\n";
-			for(i=0;i<g_lis_RoomMemeber.Count;i++){
-				if(g_lis_RoomMemeber[i].bUse && g_lis_RoomMemeber[i].strUID==strPlayer && g_lis_RoomMemeber[i].nStatus==1){
-					g_lis_RoomMemeber[i].nStatus=0;
+			for(i=0;i<g_lis_RoomMember.Count;i++){
+				if(g_lis_RoomMember[i].bUse && g_lis_RoomMember[i].strUID==strPlayer && g_lis_RoomMember[i].nStatus==1){
+					g_lis_RoomMember[i].nStatus=0;
 					break;
 				}
 			}
@@ -773,14 +773,14 @@ public class NetCoreWork : MonoBehaviour
 		case "038":
 			
 			//if started reset all member score first
-			for(i=0;i<g_lis_RoomMemeber.Count;i++){
-				g_lis_RoomMemeber[i].nRank=-1;
-				g_lis_RoomMemeber[i].nScore=0;
+			for(i=0;i<g_lis_RoomMember.Count;i++){
+				g_lis_RoomMember[i].nRank=-1;
+				g_lis_RoomMember[i].nScore=0;
 			}
 			
-			for(i=0;i<g_lis_RoomMemeber.Count;i++){
-				if(g_lis_RoomMemeber[i].bUse && g_lis_RoomMemeber[i].nStatus==1){
-					g_lis_RoomMemeber[i].nStatus=2;
+			for(i=0;i<g_lis_RoomMember.Count;i++){
+				if(g_lis_RoomMember[i].bUse && g_lis_RoomMember[i].nStatus==1){
+					g_lis_RoomMember[i].nStatus=2;
 					
 				}
 			}
@@ -797,11 +797,11 @@ public class NetCoreWork : MonoBehaviour
 			}
 			break;
 		case "40":
-			for(i=0;i<g_lis_RoomMemeber.Count;i++)
+			for(i=0;i<g_lis_RoomMember.Count;i++)
 			{
-				if(g_lis_RoomMemeber[i].bUse==true && g_lis_RoomMemeber[i].strUID == strPlayer)
+				if(g_lis_RoomMember[i].bUse==true && g_lis_RoomMember[i].strUID == strPlayer)
 				{
-					g_lis_RoomMemeber[i].nSelCar=int.Parse(strB);
+					g_lis_RoomMember[i].nSelCar=int.Parse(strB);
 					break;			
 				}
 			}
@@ -810,10 +810,10 @@ public class NetCoreWork : MonoBehaviour
 		
 		case "045":
 			//Player uid
-			for(i=0;i<g_lis_RoomMemeber.Count;i++)
+			for(i=0;i<g_lis_RoomMember.Count;i++)
 			{
-				if(g_lis_RoomMemeber[i].bUse==true && g_lis_RoomMemeber[i].strUID == strPlayer){
-					g_lis_RoomMemeber[i].bInGameReady=true;
+				if(g_lis_RoomMember[i].bUse==true && g_lis_RoomMember[i].strUID == strPlayer){
+					g_lis_RoomMember[i].bInGameReady=true;
 					break;			
 				}
 			}
@@ -822,13 +822,13 @@ public class NetCoreWork : MonoBehaviour
 		#endregion
 		#region -------------------Reconnect
 		case "50":
-			for(i=0;i<g_lis_RoomMemeber.Count;i++)
+			for(i=0;i<g_lis_RoomMember.Count;i++)
 			{
-				if(g_lis_RoomMemeber[i].bUse && g_lis_RoomMemeber[i].strUID == strPlayer)
+				if(g_lis_RoomMember[i].bUse && g_lis_RoomMember[i].strUID == strPlayer)
 				{
 					int nStatus = int.Parse(strB);
-					g_lis_RoomMemeber[i].nStatus=nStatus-1;
-					g_lis_RoomMemeber[i].nSelCar=int.Parse(strC);
+					g_lis_RoomMember[i].nStatus=nStatus-1;
+					g_lis_RoomMember[i].nSelCar=int.Parse(strC);
 				}
 			}
 			g_b_ReqUpdate=true;
@@ -846,9 +846,9 @@ public class NetCoreWork : MonoBehaviour
 			if(g_n_Stage<10){
 				g_n_OtherGameQuit=2;
 			}
-			for(i=0;i<g_lis_RoomMemeber.Count;i++){
-				if(g_lis_RoomMemeber[i].bUse && g_lis_RoomMemeber[i].strUID==strPlayer){
-					g_lis_RoomMemeber[i].nStatus=0;
+			for(i=0;i<g_lis_RoomMember.Count;i++){
+				if(g_lis_RoomMember[i].bUse && g_lis_RoomMember[i].strUID==strPlayer){
+					g_lis_RoomMember[i].nStatus=0;
 					
 				}
 			}
@@ -859,10 +859,10 @@ public class NetCoreWork : MonoBehaviour
 		case "110":
 			//s->c
 			//ranking and score 
-			for(i=0;i<g_lis_RoomMemeber.Count;i++){
-				if(g_lis_RoomMemeber[i].bUse && g_lis_RoomMemeber[i].strUID==strPlayer){
-					g_lis_RoomMemeber[i].nRank = int.Parse(strB);
-					g_lis_RoomMemeber[i].nScore = int.Parse(strC);
+			for(i=0;i<g_lis_RoomMember.Count;i++){
+				if(g_lis_RoomMember[i].bUse && g_lis_RoomMember[i].strUID==strPlayer){
+					g_lis_RoomMember[i].nRank = int.Parse(strB);
+					g_lis_RoomMember[i].nScore = int.Parse(strC);
 				}
 			}
 			break;

@@ -32,20 +32,20 @@ public class PhotonCore : Photon.MonoBehaviour
 		g_fTime2Refresh=	0;
 		if(!PhotonNetwork.connected)	return;
 		bool	bA	;
-		for(int i=0; i< NetCoreWork.g_lis_RoomMemeber.Count; i++)
+		for(int i=0; i< NetCoreWork.g_lis_RoomMember.Count; i++)
 		{
-			if(NetCoreWork.g_lis_RoomMemeber[i].bUse){
+			if(NetCoreWork.g_lis_RoomMember[i].bUse){
 				bA=	false;
 				for(int j=0; j<PhotonNetwork.playerList.Length; j++)
 				{
-					if(NetCoreWork.g_lis_RoomMemeber[i].strUID == ("_" + PhotonNetwork.playerList[j].ID.ToString() + "_"))
+					if(NetCoreWork.g_lis_RoomMember[i].strUID == ("_" + PhotonNetwork.playerList[j].ID.ToString() + "_"))
 					{
 						bA=	true;
 					}
 				}
 				if(!bA)
 				{
-					NetCoreWork.Member_Remove(NetCoreWork.g_lis_RoomMemeber[i].strUID);
+					NetCoreWork.Member_Remove(NetCoreWork.g_lis_RoomMember[i].strUID);
 					break;
 				}
 			}

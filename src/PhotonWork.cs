@@ -111,25 +111,25 @@ public class PhotonWork : MonoBehaviour
 	[PunRPC]
 	public	void	NetMsg_Shoot(string strPlayer, int nRoomPos, int nType, int nP0,int nP1,int nP2,int nP3,int nP4) 
 	{
-		if( nRoomPos>=0 && nRoomPos<NetCoreWork.g_lis_RoomMemeber.Count  
-			&& NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_obj!=null 
-			 && NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2!=null)
+		if( nRoomPos>=0 && nRoomPos<NetCoreWork.g_lis_RoomMember.Count  
+			&& NetCoreWork.g_lis_RoomMember[nRoomPos].g_obj!=null 
+			 && NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2!=null)
 			{	
 					switch(nType)
 					{
 						case 2:
-	if(NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Gun0 != null && nP0==0)	
-	NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Gun0.Fire_Start(nP0,nP1,nP2);
-	if(NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Gun1 != null  && nP0==1)	
-	NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Gun1.Fire_Start(nP0,nP1,nP2);
+	if(NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Gun0 != null && nP0==0)	
+	NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Gun0.Fire_Start(nP0,nP1,nP2);
+	if(NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Gun1 != null  && nP0==1)	
+	NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Gun1.Fire_Start(nP0,nP1,nP2);
 						break;
 						case 3:
-							if(NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Missile != null)	
-								NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Missile.Fire_Start(nP0,nP1,nP2,nP3,nP4);
+							if(NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Missile != null)	
+								NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Missile.Fire_Start(nP0,nP1,nP2,nP3,nP4);
 						break;
 						case 4:
-							if(NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Mine != null)	
-								NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Mine.Fire_Start();
+							if(NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Mine != null)	
+								NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_Script_Now_Mine.Fire_Start();
 						break;
 						case 12:
 						break;
@@ -152,46 +152,46 @@ public class PhotonWork : MonoBehaviour
 							Vector3 v3VelocityAngular
 							) 
 	{
-		if( nRoomPos>=0 && nRoomPos<NetCoreWork.g_lis_RoomMemeber.Count  
-			&& NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_obj!=null 
-			 && NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2!=null 
-			 && nSID>NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_nSID)
+		if( nRoomPos>=0 && nRoomPos<NetCoreWork.g_lis_RoomMember.Count  
+			&& NetCoreWork.g_lis_RoomMember[nRoomPos].g_obj!=null 
+			 && NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2!=null 
+			 && nSID>NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_nSID)
 			{				
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_nSID	= nSID;
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_v3_ChasePointNet	= v3ChasePoint;
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_nSID	= nSID;
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_v3_ChasePointNet	= v3ChasePoint;
 					
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_obj.transform.rotation = quaRot;					
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_obj.transform.rotation = quaRot;					
 					//////////		
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.rigidbody.velocity			= v3Velocity;
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.rigidbody.angularVelocity	= v3VelocityAngular;
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_f_RollCur		=	fRollCur;
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_f_RollLerp		=	fRollLerp;
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_f_SpeedAllowRate	=	fSpeedAllow;
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_f_BrakeAfterRate =	fBrakeRate;
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_f_RollAngle	=	fRollAngle;
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.rigidbody.velocity			= v3Velocity;
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.rigidbody.angularVelocity	= v3VelocityAngular;
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_f_RollCur		=	fRollCur;
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_f_RollLerp		=	fRollLerp;
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_f_SpeedAllowRate	=	fSpeedAllow;
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_f_BrakeAfterRate =	fBrakeRate;
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_f_RollAngle	=	fRollAngle;
 					
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_fWingRot_L_Angle	=	fWingL;
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_fWingRot_R_Angle	=	fWingR;
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_fWingRot_L_Angle	=	fWingL;
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_fWingRot_R_Angle	=	fWingR;
 					///////////
-			float	fDist	= 	Vector3.Magnitude(NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_obj.transform.position - v3Pos);					
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_nArmorDefend	=	nArmor;
-					if(NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_nArmorDefend	<=0 &&
-					NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.flight.g_b_Allow_Flying)
+			float	fDist	= 	Vector3.Magnitude(NetCoreWork.g_lis_RoomMember[nRoomPos].g_obj.transform.position - v3Pos);					
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_nArmorDefend	=	nArmor;
+					if(NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_nArmorDefend	<=0 &&
+					NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.flight.g_b_Allow_Flying)
 					{
-						NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.Effect_Final_Explo_crash();
+						NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.Effect_Final_Explo_crash();
 					}
-					if(fDist>1.5f && NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_f_LerpRate >= 1)
-							NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_f_LerpRate = 0.05f;
+					if(fDist>1.5f && NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_f_LerpRate >= 1)
+							NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_f_LerpRate = 0.05f;
 					else
-					if(NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_f_LerpRate < 1)
+					if(NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_f_LerpRate < 1)
 					{
-						if(NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_f_LerpRate < 0.9f)					
-							NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_obj.transform.position = 
-								Vector3.Lerp(NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_obj.transform.position,
-							v3Pos,	NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_f_LerpRate);					
-						else NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_obj.transform.position	=	v3Pos;
+						if(NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_f_LerpRate < 0.9f)					
+							NetCoreWork.g_lis_RoomMember[nRoomPos].g_obj.transform.position = 
+								Vector3.Lerp(NetCoreWork.g_lis_RoomMember[nRoomPos].g_obj.transform.position,
+							v3Pos,	NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_f_LerpRate);					
+						else NetCoreWork.g_lis_RoomMember[nRoomPos].g_obj.transform.position	=	v3Pos;
 					
-						NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_f_LerpRate	+=	0.1f;
+						NetCoreWork.g_lis_RoomMember[nRoomPos].g_scp_RCar2.g_f_LerpRate	+=	0.1f;
 					}
 			
 			}
@@ -225,12 +225,12 @@ public class PhotonWork : MonoBehaviour
 				if(strB == NetCoreWork.g_str_PlayerID && NetCoreWork.g_n_ChatRoomSeqID == -1)
 				{
 					NetCoreWork.g_n_ChatRoomSeqID = int.Parse(strD);
-					if(NetCoreWork.g_n_ChatRoomSeqID>=0 && NetCoreWork.g_n_ChatRoomSeqID<NetCoreWork.g_lis_RoomMemeber.Count)
+					if(NetCoreWork.g_n_ChatRoomSeqID>=0 && NetCoreWork.g_n_ChatRoomSeqID<NetCoreWork.g_lis_RoomMember.Count)
 					{
 						g_str_Msg1	+= "g_n_ChatRoomSeqID " + NetCoreWork.g_n_ChatRoomSeqID + NetCoreWork.g_str_Name;
-						NetCoreWork.g_lis_RoomMemeber[NetCoreWork.g_n_ChatRoomSeqID].strUID	=	NetCoreWork.g_str_PlayerID;
-						NetCoreWork.g_lis_RoomMemeber[NetCoreWork.g_n_ChatRoomSeqID].strName	=	NetCoreWork.g_str_Name;
-						NetCoreWork.g_lis_RoomMemeber[NetCoreWork.g_n_ChatRoomSeqID].bUse	=	true;
+						NetCoreWork.g_lis_RoomMember[NetCoreWork.g_n_ChatRoomSeqID].strUID	=	NetCoreWork.g_str_PlayerID;
+						NetCoreWork.g_lis_RoomMember[NetCoreWork.g_n_ChatRoomSeqID].strName	=	NetCoreWork.g_str_Name;
+						NetCoreWork.g_lis_RoomMember[NetCoreWork.g_n_ChatRoomSeqID].bUse	=	true;
 					}
 				}
 				Send(0,"021",NetCoreWork.g_str_PlayerID,NetCoreWork.g_str_Name,
@@ -246,14 +246,14 @@ public class PhotonWork : MonoBehaviour
 			break;
 			case "020":
 				int	nB	=	int.Parse(strD);
-				if(nB>=0 && nB <NetCoreWork.g_lis_RoomMemeber.Count)
+				if(nB>=0 && nB <NetCoreWork.g_lis_RoomMember.Count)
 				{
 					g_str_Msg1	+= strB + strC;
-					NetCoreWork.g_lis_RoomMemeber[nB].strUID	=	strB;
-					NetCoreWork.g_lis_RoomMemeber[nB].strName	=	strC;
-					NetCoreWork.g_lis_RoomMemeber[nB].bUse	=	true;
+					NetCoreWork.g_lis_RoomMember[nB].strUID	=	strB;
+					NetCoreWork.g_lis_RoomMember[nB].strName	=	strC;
+					NetCoreWork.g_lis_RoomMember[nB].bUse	=	true;
 					if(nB == 0 &&  XML_DB.g_lis_GV_I[50].nValue != (int)25)
-					NetCoreWork.g_lis_RoomMemeber[nB].nHost	=	1;
+					NetCoreWork.g_lis_RoomMember[nB].nHost	=	1;
 				}
 				if(NetCoreWork.g_n_Stage == 2 )	NetCoreWork.Send2All_Car_Set();
 				else	NetCoreWork.Send2All_MyCar();
@@ -262,26 +262,26 @@ public class PhotonWork : MonoBehaviour
 			case "021":				
 				string[]	strrr	= strD.Split('_');
 				nB	=	int.Parse(strrr[0]);
-				if(nB>=0 && nB <NetCoreWork.g_lis_RoomMemeber.Count)
+				if(nB>=0 && nB <NetCoreWork.g_lis_RoomMember.Count)
 				{
 					g_str_Msg1	+= strB + strC;
-					NetCoreWork.g_lis_RoomMemeber[nB].strUID	=	strB;
-					NetCoreWork.g_lis_RoomMemeber[nB].strName	=	strC;
-					NetCoreWork.g_lis_RoomMemeber[nB].bUse		=	true;
-					NetCoreWork.g_lis_RoomMemeber[nB].nHost		=	int.Parse(strrr[1]);
+					NetCoreWork.g_lis_RoomMember[nB].strUID	=	strB;
+					NetCoreWork.g_lis_RoomMember[nB].strName	=	strC;
+					NetCoreWork.g_lis_RoomMember[nB].bUse		=	true;
+					NetCoreWork.g_lis_RoomMember[nB].nHost		=	int.Parse(strrr[1]);
 				if(nB == 0 &&  XML_DB.g_lis_GV_I[50].nValue != (int)25)
-					NetCoreWork.g_lis_RoomMemeber[nB].nHost	=	1;
+					NetCoreWork.g_lis_RoomMember[nB].nHost	=	1;
 				}
 				if(NetCoreWork.g_n_Stage == 2 )	NetCoreWork.Send2All_Car_Set();
 				else	NetCoreWork.Send2All_MyCar();
 				NetCoreWork.g_b_ReqUpdate = true;
 			break;
 			case "025":
-				for(int i=0; i<NetCoreWork.g_lis_RoomMemeber.Count; i++)
+				for(int i=0; i<NetCoreWork.g_lis_RoomMember.Count; i++)
 				{
-					if(NetCoreWork.g_lis_RoomMemeber[i].bUse && NetCoreWork.g_lis_RoomMemeber[i].strUID==strPlayer)
+					if(NetCoreWork.g_lis_RoomMember[i].bUse && NetCoreWork.g_lis_RoomMember[i].strUID==strPlayer)
 					{
-						NetCoreWork.g_lis_RoomMemeber[i].strStatistics	=	strB;
+						NetCoreWork.g_lis_RoomMember[i].strStatistics	=	strB;
 					}
 				}
 				NetCoreWork.g_b_ReqUpdate = true;
@@ -295,26 +295,26 @@ public class PhotonWork : MonoBehaviour
 				NetCoreWork.g_b_ReqUpdate = true;
 			break;
 			case "035":
-				for(int i=0; i<NetCoreWork.g_lis_RoomMemeber.Count; i++)
+				for(int i=0; i<NetCoreWork.g_lis_RoomMember.Count; i++)
 				{
-					if(NetCoreWork.g_lis_RoomMemeber[i].bUse && NetCoreWork.g_lis_RoomMemeber[i].strUID==strB
-						&& NetCoreWork.g_lis_RoomMemeber[i].nStatus==0)
+					if(NetCoreWork.g_lis_RoomMember[i].bUse && NetCoreWork.g_lis_RoomMember[i].strUID==strB
+						&& NetCoreWork.g_lis_RoomMember[i].nStatus==0)
 					{
-						NetCoreWork.g_lis_RoomMemeber[i].nSelCar	=	int.Parse(strC);
-						NetCoreWork.g_lis_RoomMemeber[i].strEquip	=	strD;
-						NetCoreWork.g_lis_RoomMemeber[i].nStatus	=	1;
+						NetCoreWork.g_lis_RoomMember[i].nSelCar	=	int.Parse(strC);
+						NetCoreWork.g_lis_RoomMember[i].strEquip	=	strD;
+						NetCoreWork.g_lis_RoomMember[i].nStatus	=	1;
 						break;
 					}
 				}				
 				NetCoreWork.g_b_ReqUpdate = true;
 			break;
 			case "036":
-				for(int i=0; i<NetCoreWork.g_lis_RoomMemeber.Count; i++)
+				for(int i=0; i<NetCoreWork.g_lis_RoomMember.Count; i++)
 				{
-					if(NetCoreWork.g_lis_RoomMemeber[i].bUse && NetCoreWork.g_lis_RoomMemeber[i].strUID==strPlayer
-						&& NetCoreWork.g_lis_RoomMemeber[i].nStatus==1)
+					if(NetCoreWork.g_lis_RoomMember[i].bUse && NetCoreWork.g_lis_RoomMember[i].strUID==strPlayer
+						&& NetCoreWork.g_lis_RoomMember[i].nStatus==1)
 					{
-						NetCoreWork.g_lis_RoomMemeber[i].nStatus	=	0;
+						NetCoreWork.g_lis_RoomMember[i].nStatus	=	0;
 						g_str_Msg1 += "*** find ***";
 						break;
 				}
@@ -322,16 +322,16 @@ public class PhotonWork : MonoBehaviour
 				NetCoreWork.g_b_ReqUpdate = true;
 			break;
 			case "038":
-				for(int i=0; i<NetCoreWork.g_lis_RoomMemeber.Count; i++)
+				for(int i=0; i<NetCoreWork.g_lis_RoomMember.Count; i++)
 				{
-					NetCoreWork.g_lis_RoomMemeber[i].nRank	= -1;
-					NetCoreWork.g_lis_RoomMemeber[i].nScore	= 0;
+					NetCoreWork.g_lis_RoomMember[i].nRank	= -1;
+					NetCoreWork.g_lis_RoomMember[i].nScore	= 0;
 				}
-				for(int i=0; i<NetCoreWork.g_lis_RoomMemeber.Count; i++)
+				for(int i=0; i<NetCoreWork.g_lis_RoomMember.Count; i++)
 				{
-					if(NetCoreWork.g_lis_RoomMemeber[i].bUse && NetCoreWork.g_lis_RoomMemeber[i].nStatus==1)
+					if(NetCoreWork.g_lis_RoomMember[i].bUse && NetCoreWork.g_lis_RoomMember[i].nStatus==1)
 					{
-						NetCoreWork.g_lis_RoomMemeber[i].nStatus	=	2;
+						NetCoreWork.g_lis_RoomMember[i].nStatus	=	2;
 					}
 				}	
 				if(NetCoreWork.g_n_Stage == 2)				
@@ -347,34 +347,34 @@ public class PhotonWork : MonoBehaviour
 				}
 			break;
 			case "40":
-				for(int i=0; i<NetCoreWork.g_lis_RoomMemeber.Count; i++)
+				for(int i=0; i<NetCoreWork.g_lis_RoomMember.Count; i++)
 				{
-					if(NetCoreWork.g_lis_RoomMemeber[i].bUse && NetCoreWork.g_lis_RoomMemeber[i].strUID==strPlayer)
+					if(NetCoreWork.g_lis_RoomMember[i].bUse && NetCoreWork.g_lis_RoomMember[i].strUID==strPlayer)
 					{
-						NetCoreWork.g_lis_RoomMemeber[i].nSelCar	=	int.Parse(strB);
+						NetCoreWork.g_lis_RoomMember[i].nSelCar	=	int.Parse(strB);
 						break;
 					}
 				}
 				NetCoreWork.g_b_ReqUpdate = true;
 			break;
 			case "045":
-				for(int i=0; i<NetCoreWork.g_lis_RoomMemeber.Count; i++)
+				for(int i=0; i<NetCoreWork.g_lis_RoomMember.Count; i++)
 				{
-					if(NetCoreWork.g_lis_RoomMemeber[i].bUse && NetCoreWork.g_lis_RoomMemeber[i].strUID==strPlayer)
+					if(NetCoreWork.g_lis_RoomMember[i].bUse && NetCoreWork.g_lis_RoomMember[i].strUID==strPlayer)
 					{
-						NetCoreWork.g_lis_RoomMemeber[i].bInGameReady	=	true;
+						NetCoreWork.g_lis_RoomMember[i].bInGameReady	=	true;
 						break;
 					}
 				}
 			break;
 			case "50":
-				for(int i=0; i<NetCoreWork.g_lis_RoomMemeber.Count; i++)
+				for(int i=0; i<NetCoreWork.g_lis_RoomMember.Count; i++)
 				{
-					if(NetCoreWork.g_lis_RoomMemeber[i].bUse && NetCoreWork.g_lis_RoomMemeber[i].strUID==strPlayer)
+					if(NetCoreWork.g_lis_RoomMember[i].bUse && NetCoreWork.g_lis_RoomMember[i].strUID==strPlayer)
 					{
 						nB=	int.Parse(strB);
-						NetCoreWork.g_lis_RoomMemeber[i].nStatus	=	nB-1;
-						NetCoreWork.g_lis_RoomMemeber[i].nSelCar	=	int.Parse(strC);
+						NetCoreWork.g_lis_RoomMember[i].nStatus	=	nB-1;
+						NetCoreWork.g_lis_RoomMember[i].nSelCar	=	int.Parse(strC);
 					}
 				}				
 				NetCoreWork.g_b_ReqUpdate = true;
@@ -386,22 +386,22 @@ public class PhotonWork : MonoBehaviour
 			case "100":
 				if(NetCoreWork.g_n_Stage< 10)
 				NetCoreWork.g_n_OtherGameQuit =2;
-				for(int i=0; i<NetCoreWork.g_lis_RoomMemeber.Count; i++)
+				for(int i=0; i<NetCoreWork.g_lis_RoomMember.Count; i++)
 				{
-					if(NetCoreWork.g_lis_RoomMemeber[i].bUse && NetCoreWork.g_lis_RoomMemeber[i].strUID==strPlayer)
+					if(NetCoreWork.g_lis_RoomMember[i].bUse && NetCoreWork.g_lis_RoomMember[i].strUID==strPlayer)
 					{
-						NetCoreWork.g_lis_RoomMemeber[i].nStatus	=	0;
+						NetCoreWork.g_lis_RoomMember[i].nStatus	=	0;
 					}
 				}	
 				NetCoreWork.g_b_ReqUpdate = true;
 			break;
 			case "110":
-				for(int i=0; i<NetCoreWork.g_lis_RoomMemeber.Count; i++)
+				for(int i=0; i<NetCoreWork.g_lis_RoomMember.Count; i++)
 				{
-					if(NetCoreWork.g_lis_RoomMemeber[i].bUse && NetCoreWork.g_lis_RoomMemeber[i].strUID==strPlayer)
+					if(NetCoreWork.g_lis_RoomMember[i].bUse && NetCoreWork.g_lis_RoomMember[i].strUID==strPlayer)
 					{
-						NetCoreWork.g_lis_RoomMemeber[i].nRank	=	int.Parse(strB);
-						NetCoreWork.g_lis_RoomMemeber[i].nScore	=	int.Parse(strC);
+						NetCoreWork.g_lis_RoomMember[i].nRank	=	int.Parse(strB);
+						NetCoreWork.g_lis_RoomMember[i].nScore	=	int.Parse(strC);
 					}
 				}	
 			break;

@@ -174,8 +174,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 			float fX,fY;
 			Vector2 v_Pos = new Vector2();
 			rPos = image15.getAbsoluteRect();
-			for(int i=0;i<NetCoreWork.g_lis_RoomMemeber.Count;i++) {
-				if (NetCoreWork.g_lis_RoomMemeber[i].bUse == true && NetCoreWork.g_lis_RoomMemeber[i].nStatus == 2 && NetCoreWork.g_lis_RoomMemeber[i].bUse == true) {
+			for(int i=0;i<NetCoreWork.g_lis_RoomMember.Count;i++) {
+				if (NetCoreWork.g_lis_RoomMember[i].bUse == true && NetCoreWork.g_lis_RoomMember[i].nStatus == 2 && NetCoreWork.g_lis_RoomMember[i].bUse == true) {
 					switch(i) {
 					case 0: 
 						rPos = image15.getAbsoluteRect();
@@ -199,8 +199,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 						rPos = image21.getAbsoluteRect();
 						break;
 					}
-					fX = NetCoreWork.g_lis_RoomMemeber[i].g_obj.transform.position.x * g_fMap_Mid_X_Ratio;
-					fY = NetCoreWork.g_lis_RoomMemeber[i].g_obj.transform.position.z * g_fMap_Mid_Y_Ratio;
+					fX = NetCoreWork.g_lis_RoomMember[i].g_obj.transform.position.x * g_fMap_Mid_X_Ratio;
+					fY = NetCoreWork.g_lis_RoomMember[i].g_obj.transform.position.z * g_fMap_Mid_Y_Ratio;
 					rPos.x = fX;
 					rPos.y = fY;
 					v_Pos.x = -rPos.x + g_fMap_Mid_X - rPos.width/2;

@@ -313,12 +313,12 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 
     void Result_Menu_Multiplayer() {
         if (container5.enabled == false) return;
-        for (int i = 0; i < NetCoreWork.g_lis_RoomMemeber.Count; i++) {
-            if (NetCoreWork.g_lis_RoomMemeber[i].nRank != -1) {
-                int _rank = NetCoreWork.g_lis_RoomMemeber[i].nRank;
+        for (int i = 0; i < NetCoreWork.g_lis_RoomMember.Count; i++) {
+            if (NetCoreWork.g_lis_RoomMember[i].nRank != -1) {
+                int _rank = NetCoreWork.g_lis_RoomMember[i].nRank;
                 if (_rank >= 0 && _rank < 6) {
-                    g_lis_ResultGUIItems[_rank].lblName.label.text = NetCoreWork.g_lis_RoomMemeber[i].strName;
-                    g_lis_ResultGUIItems[_rank].lblScore.label.text = NetCoreWork.g_lis_RoomMemeber[i].nScore.ToString();
+                    g_lis_ResultGUIItems[_rank].lblName.label.text = NetCoreWork.g_lis_RoomMember[i].strName;
+                    g_lis_ResultGUIItems[_rank].lblScore.label.text = NetCoreWork.g_lis_RoomMember[i].nScore.ToString();
                     if (i == NetCoreWork.g_n_ChatRoomSeqID) {
                         g_lis_ResultGUIItems[_rank].lblName.color = Color.magenta;
                         g_lis_ResultGUIItems[_rank].lblName.labelColor = Color.magenta;
@@ -381,11 +381,11 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
                 float _facTimeMe = g_scpt_PlayerAI.g_faccRaceTime;
 
                 _Ranking = 1;
-                for (_k = 0; _k < NetCoreWork.g_lis_RoomMemeber.Count; _k++) {
+                for (_k = 0; _k < NetCoreWork.g_lis_RoomMember.Count; _k++) {
                     if (_k != NetCoreWork.g_n_ChatRoomSeqID) {
-                        if (NetCoreWork.g_lis_RoomMemeber[_k].nStatus != 2 &&
-						    NetCoreWork.g_lis_RoomMemeber[_k].nRank == -1 ||
-						    !NetCoreWork.g_lis_RoomMemeber[_k].bUse) {
+                        if (NetCoreWork.g_lis_RoomMember[_k].nStatus != 2 &&
+						    NetCoreWork.g_lis_RoomMember[_k].nRank == -1 ||
+						    !NetCoreWork.g_lis_RoomMember[_k].bUse) {
 
                             continue;
                         }
@@ -543,8 +543,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 
         if (g_bReq_Init == true) {
             if ((int)XML_DB.g_lis_GV_I[50].nValue >= 10) {
-                for (int k = 0; k < NetCoreWork.g_lis_RoomMemeber.Count; k++) {
-                    NetCoreWork.g_lis_RoomMemeber[k].bInGameReady = false;
+                for (int k = 0; k < NetCoreWork.g_lis_RoomMember.Count; k++) {
+                    NetCoreWork.g_lis_RoomMember[k].bInGameReady = false;
                 }
             }
 
@@ -616,15 +616,15 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		    g_b_All_Net_InGameReady == false) {
 
             g_b_All_Net_InGameReady = true;
-            for (int i = 0; i < NetCoreWork.g_lis_RoomMemeber.Count; i++) {
-                if (NetCoreWork.g_lis_RoomMemeber[i].bUse &&
-				    NetCoreWork.g_lis_RoomMemeber[i].nStatus == 2 &&
-				    NetCoreWork.g_lis_RoomMemeber[i].bInGameReady == false) {
+            for (int i = 0; i < NetCoreWork.g_lis_RoomMember.Count; i++) {
+                if (NetCoreWork.g_lis_RoomMember[i].bUse &&
+				    NetCoreWork.g_lis_RoomMember[i].nStatus == 2 &&
+				    NetCoreWork.g_lis_RoomMember[i].bInGameReady == false) {
 
                     g_b_All_Net_InGameReady = false;
                 }
             }
-            print("in game ready " + NetCoreWork.g_lis_RoomMemeber[0].bInGameReady + "  " + NetCoreWork.g_lis_RoomMemeber[1].bInGameReady);
+            print("in game ready " + NetCoreWork.g_lis_RoomMember[0].bInGameReady + "  " + NetCoreWork.g_lis_RoomMember[1].bInGameReady);
             NetCoreWork.Send2All_InGameReady();
             if (g_b_All_Net_InGameReady == true) {
                 Time.timeScale = 1.0f;

@@ -592,15 +592,15 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 		int nSelfID = -1;  //======   selfMachine
 		int nCarTotal = 0;  //======= total number for dynamic carGameObj
 
-		for( i=0; i<NetCoreWork.g_lis_RoomMemeber.Count; i++ ) {
-			if( NetCoreWork.g_lis_RoomMemeber[i].bUse && NetCoreWork.g_lis_RoomMemeber[i].nStatus == 1 )
-				NetCoreWork.g_lis_RoomMemeber[i].nStatus = 2;    //==== initial at stage==2
+		for( i=0; i<NetCoreWork.g_lis_RoomMember.Count; i++ ) {
+			if( NetCoreWork.g_lis_RoomMember[i].bUse && NetCoreWork.g_lis_RoomMember[i].nStatus == 1 )
+				NetCoreWork.g_lis_RoomMember[i].nStatus = 2;    //==== initial at stage==2
 		}
 
 		g_nTotalCar = 0;
 		g_n_InitTotal = 0;
-		for( i=0; i<NetCoreWork.g_lis_RoomMemeber.Count; i++ ) {       //==== total prefab
-			if( NetCoreWork.g_lis_RoomMemeber[i].bUse && NetCoreWork.g_lis_RoomMemeber[i].nStatus == 2 )     //==== user1
+		for( i=0; i<NetCoreWork.g_lis_RoomMember.Count; i++ ) {       //==== total prefab
+			if( NetCoreWork.g_lis_RoomMember[i].bUse && NetCoreWork.g_lis_RoomMember[i].nStatus == 2 )     //==== user1
 			{
 				g_nTotalCar ++;
 				g_n_InitTotal ++;
@@ -609,8 +609,8 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 
 
 		if( nSceneID >= 0 && nSceneID < XML_DB.g_lis_Scene.Count )	{
-		for( i=0; i<NetCoreWork.g_lis_RoomMemeber.Count; i++ ) {
-			if( NetCoreWork.g_lis_RoomMemeber[i].bUse && NetCoreWork.g_lis_RoomMemeber[i].nStatus == 2 ) {     //==== user1 
+		for( i=0; i<NetCoreWork.g_lis_RoomMember.Count; i++ ) {
+			if( NetCoreWork.g_lis_RoomMember[i].bUse && NetCoreWork.g_lis_RoomMember[i].nStatus == 2 ) {     //==== user1 
 				obj = GameObject.FindWithTag("Pos"+i.ToString());
 					Vector3 pos = obj.transform.position;
 
@@ -622,7 +622,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 
 					pos.y += 1.0f;
 
-					split = NetCoreWork.g_lis_RoomMemeber[i].strEquip.Split(new Char[] { '_' });
+					split = NetCoreWork.g_lis_RoomMember[i].strEquip.Split(new Char[] { '_' });
 					nIDEquipCar = Parse_Equip_Field(split, 0);
 					if( nIDEquipCar < 0 || nIDEquipCar >= XML_DB.g_lis_Car.Count )
 						nIDEquipCar = 0;
@@ -633,13 +633,13 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 
 					gobjs_Car[nCarReady] = Instantiate(objCar2, pos, rotation) as GameObject;
 					gobjs_Car[nCarReady].name = gobjs_Car[nCarReady].name+"ID"+i.ToString()+"_";  //====is multiplayer mode, B1,B2 for NetManager
-					NetCoreWork.g_lis_RoomMemeber[i].g_obj = gobjs_Car[nCarReady];
+					NetCoreWork.g_lis_RoomMember[i].g_obj = gobjs_Car[nCarReady];
 					gDat_Battle.g_lis_gameobj.Add(gobjs_Car[nCarReady]);
 
 					int j = 0;
 
 					JetAI scpZeroAI = gobjs_Car[nCarReady].GetComponent<JetAI>();
-					NetCoreWork.g_lis_RoomMemeber[i].g_scp_RCar2 = scpZeroAI;
+					NetCoreWork.g_lis_RoomMember[i].g_scp_RCar2 = scpZeroAI;
 					g_list_scp_Player[i] = scpZeroAI;
 
 					scpZeroAI.g_bClockWise = gDat_Battle.g_st_bClockWise;
@@ -650,9 +650,9 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 					scpZeroAI.g_n_Car_Sel = nIDEquipCar;
 					scpZeroAI.nLine = i;
 					scpZeroAI.g_Race_fAccDistance = (float)i*2.0f;
-					scpZeroAI.g_str_DriverName = NetCoreWork.g_lis_RoomMemeber[i].strName;
+					scpZeroAI.g_str_DriverName = NetCoreWork.g_lis_RoomMember[i].strName;
 					scpZeroAI.Init_Set_TargetPos();
-					if( NetCoreWork.g_lis_RoomMemeber[i].strUID.Contains(NetCoreWork.g_str_PlayerID) ) {
+					if( NetCoreWork.g_lis_RoomMember[i].strUID.Contains(NetCoreWork.g_str_PlayerID) ) {
 						scpZeroAI.g_bPlayerControl = true;
 						scpZeroAI.flight.g_nFlyingMode = 0; //======= flyable
 					} else {
@@ -670,7 +670,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 					scpZeroAI.g_nArmorDefend = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
 					scpZeroAI.g_nArmorDefendMax = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
 
-					if( NetCoreWork.g_lis_RoomMemeber[i].strUID.Contains(NetCoreWork.g_str_PlayerID) ) {
+					if( NetCoreWork.g_lis_RoomMember[i].strUID.Contains(NetCoreWork.g_str_PlayerID) ) {
 						scpZeroAI.g_PlayerControlType = (int)XML_DB.g_lis_GV_I[12].nValue;
 					}
 
@@ -690,7 +690,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 					scpZeroAI.g_nArmorDefendMax = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
 					scpZeroAI.g_nControl = XML_DB.g_lis_Car[nIDEquipCar].Control;
 
-					if( NetCoreWork.g_lis_RoomMemeber[i].strUID.Contains(NetCoreWork.g_str_PlayerID) ) {
+					if( NetCoreWork.g_lis_RoomMember[i].strUID.Contains(NetCoreWork.g_str_PlayerID) ) {
 						g_scpt_PlayerAI = scpZeroAI;
 						scpZeroAI.g_nItem_Gun = (int)XML_DB.g_lis_GV_I[1].nValue;
 						scpZeroAI.g_nItem_Speed = (int)XML_DB.g_lis_GV_I[2].nValue;

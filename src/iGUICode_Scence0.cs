@@ -636,9 +636,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 		}
 		if ((int)XML_DB.g_lis_GV_I[50].nValue == 15 || (int)XML_DB.g_lis_GV_I[50].nValue == 20 || (int)XML_DB.g_lis_GV_I[50].nValue == 25)
 		{
-			for (int i = 0; i < NetCoreWork.g_lis_RoomMemeber.Count; i++)
+			for (int i = 0; i < NetCoreWork.g_lis_RoomMember.Count; i++)
 			{
-				if (NetCoreWork.g_lis_RoomMemeber[i].nStatus == 2 && NetCoreWork.g_lis_RoomMemeber[i].bUse)
+				if (NetCoreWork.g_lis_RoomMember[i].nStatus == 2 && NetCoreWork.g_lis_RoomMember[i].bUse)
 				{
 					switch (i)
 					{

@@ -477,11 +477,11 @@ public class iGUICode_pelsalia : MonoBehaviour {
 		if (!container3.enabled) return;
 		
 		int n_nHigh_Version=0;
-		for (int i=0;i<NetCoreWork.g_lis_RoomMemeber.Count;i++){
-			if (NetCoreWork.g_lis_RoomMemeber[i].bUse){
+		for (int i=0;i<NetCoreWork.g_lis_RoomMember.Count;i++){
+			if (NetCoreWork.g_lis_RoomMember[i].bUse){
 				if (i!=NetCoreWork.g_n_ChatRoomSeqID){
-					if (NetCoreWork.g_lis_RoomMemeber[i].nGameVersion>n_nHigh_Version)
-					n_nHigh_Version = NetCoreWork.g_lis_RoomMemeber[i].nGameVersion;
+					if (NetCoreWork.g_lis_RoomMember[i].nGameVersion>n_nHigh_Version)
+					n_nHigh_Version = NetCoreWork.g_lis_RoomMember[i].nGameVersion;
 				}
 			}
 		}
@@ -507,10 +507,10 @@ public class iGUICode_pelsalia : MonoBehaviour {
 		
 		int n_nReady=0;
 		bool b_bFight=false;
-		for (int i=0;i<NetCoreWork.g_lis_RoomMemeber.Count;i++){
-			if (NetCoreWork.g_lis_RoomMemeber[i].bUse){
-				if (NetCoreWork.g_lis_RoomMemeber[i].nStatus == 1) n_nReady++;
-				if (NetCoreWork.g_lis_RoomMemeber[i].nStatus == 2) b_bFight=true;
+		for (int i=0;i<NetCoreWork.g_lis_RoomMember.Count;i++){
+			if (NetCoreWork.g_lis_RoomMember[i].bUse){
+				if (NetCoreWork.g_lis_RoomMember[i].nStatus == 1) n_nReady++;
+				if (NetCoreWork.g_lis_RoomMember[i].nStatus == 2) b_bFight=true;
 			}
 		}
 		if (n_nReady>=2 && NetCoreWork.g_n_Stage == 2 && !b_bFight
@@ -777,28 +777,28 @@ public class iGUICode_pelsalia : MonoBehaviour {
 	
 	private void Test_Run(){
 		label1.label.text = string.Empty;
-		for (int i=0;i<NetCoreWork.g_lis_RoomMemeber.Count;i++){
-			label1.label.text += NetCoreWork.g_lis_RoomMemeber[i].bUse + " " + NetCoreWork.g_lis_RoomMemeber[i].nHost + "  " + 
-						NetCoreWork.g_lis_RoomMemeber[i].nStatus + "  " +
-			NetCoreWork.g_lis_RoomMemeber[i].strUID + "  "+NetCoreWork.g_lis_RoomMemeber[i].strName +
-			"   "+NetCoreWork.g_lis_RoomMemeber[i].strEquip + "\n";
+		for (int i=0;i<NetCoreWork.g_lis_RoomMember.Count;i++){
+			label1.label.text += NetCoreWork.g_lis_RoomMember[i].bUse + " " + NetCoreWork.g_lis_RoomMember[i].nHost + "  " + 
+						NetCoreWork.g_lis_RoomMember[i].nStatus + "  " +
+			NetCoreWork.g_lis_RoomMember[i].strUID + "  "+NetCoreWork.g_lis_RoomMember[i].strName +
+			"   "+NetCoreWork.g_lis_RoomMember[i].strEquip + "\n";
 		}
 		if (Input.GetKeyDown(KeyCode.M)){
 			for (int i=0;i<2;i++){
-				NetCoreWork.g_lis_RoomMemeber[i].bUse     = true;
-				NetCoreWork.g_lis_RoomMemeber[i].nHost    = 0;
+				NetCoreWork.g_lis_RoomMember[i].bUse     = true;
+				NetCoreWork.g_lis_RoomMember[i].nHost    = 0;
 				if (i==0){
-					NetCoreWork.g_lis_RoomMemeber[i].nHost    = 1;
+					NetCoreWork.g_lis_RoomMember[i].nHost    = 1;
 				}
-				NetCoreWork.g_lis_RoomMemeber[i].nStatus  = 2;
-				NetCoreWork.g_lis_RoomMemeber[i].strUID   = "QPAIR";
-			    NetCoreWork.g_lis_RoomMemeber[i].strName  = "OtherP";
+				NetCoreWork.g_lis_RoomMember[i].nStatus  = 2;
+				NetCoreWork.g_lis_RoomMember[i].strUID   = "QPAIR";
+			    NetCoreWork.g_lis_RoomMember[i].strName  = "OtherP";
 				if (i==0){
-					NetCoreWork.g_lis_RoomMemeber[i].strUID   = "NEXUS";
+					NetCoreWork.g_lis_RoomMember[i].strUID   = "NEXUS";
 				    NetCoreWork.g_str_PlayerID = "NEXUS";						
-					NetCoreWork.g_lis_RoomMemeber[i].strName  = "ThisP";
+					NetCoreWork.g_lis_RoomMember[i].strName  = "ThisP";
 				}
-				NetCoreWork.g_lis_RoomMemeber[i].strEquip = "0_0_0_0_0_0_0_0_0_0_0_0_0_0_";				
+				NetCoreWork.g_lis_RoomMember[i].strEquip = "0_0_0_0_0_0_0_0_0_0_0_0_0_0_";				
 			}
 			NetCoreWork.g_n_Stage = 3;
 			NetCoreWork.g_n_Sel_Track = 0;
@@ -809,19 +809,19 @@ public class iGUICode_pelsalia : MonoBehaviour {
 	}
 	
 	private void RoomMember_Change(){
-		for (int i=0;i<NetCoreWork.g_lis_RoomMemeber.Count;i++){
-			if (NetCoreWork.g_lis_RoomMemeber[i].nHost == 1){
+		for (int i=0;i<NetCoreWork.g_lis_RoomMember.Count;i++){
+			if (NetCoreWork.g_lis_RoomMember[i].nHost == 1){
 				g_lis_RoomGUIItems[i].img_Host.setEnabled(true);
 			}else{
 				g_lis_RoomGUIItems[i].img_Host.setEnabled(false);
 			}
-			if (NetCoreWork.g_lis_RoomMemeber[i].bUse){
-				g_lis_RoomGUIItems[i].lblName.label.text = NetCoreWork.g_lis_RoomMemeber[i].strName;
-				g_lis_RoomGUIItems[i].img_Car.image      = Resources.Load("car/rank_car" + NetCoreWork.g_lis_RoomMemeber[i].nSelCar) as Texture;
+			if (NetCoreWork.g_lis_RoomMember[i].bUse){
+				g_lis_RoomGUIItems[i].lblName.label.text = NetCoreWork.g_lis_RoomMember[i].strName;
+				g_lis_RoomGUIItems[i].img_Car.image      = Resources.Load("car/rank_car" + NetCoreWork.g_lis_RoomMember[i].nSelCar) as Texture;
 				g_lis_RoomGUIItems[i].img_Car.setEnabled(true);
 				g_lis_RoomGUIItems[i].lblInfo.label.text = string.Empty;
 				string[] arr; string str;
-				str = NetCoreWork.g_lis_RoomMemeber[i].strStatistics;
+				str = NetCoreWork.g_lis_RoomMember[i].strStatistics;
 				arr= str.Split(new char[] {'_'}); 
 				int n_Total    = 0;
 				int n_Win      = 0;
@@ -829,7 +829,7 @@ public class iGUICode_pelsalia : MonoBehaviour {
 				float n_Win_Rate   = 100.0f;
 				float n_Rep_Rate   = 100.0f;
 				if (XML_DB.g_lis_GV_I[ 50].nValue == 25){
-					g_lis_RoomGUIItems[i].lblInfo.label.text = NetCoreWork.g_lis_RoomMemeber[i].strStatistics;
+					g_lis_RoomGUIItems[i].lblInfo.label.text = NetCoreWork.g_lis_RoomMember[i].strStatistics;
 					if (arr.Length>=6){
 						if (!int.TryParse(arr[3], out n_Total)) n_Total = 0;
 						if (!int.TryParse(arr[4], out n_Win))   n_Win   = 0;
@@ -845,7 +845,7 @@ public class iGUICode_pelsalia : MonoBehaviour {
 				if (arr.Length >=7){
 					int n_GameVersion;
 					if (int.TryParse(arr[6], out n_GameVersion)){
-						NetCoreWork.g_lis_RoomMemeber[i].nGameVersion = n_GameVersion;
+						NetCoreWork.g_lis_RoomMember[i].nGameVersion = n_GameVersion;
 					}
 				}
 				if (n_Total>0) {n_Win_Rate = 100.0f*(float)n_Win/(float)n_Total;}
@@ -854,7 +854,7 @@ public class iGUICode_pelsalia : MonoBehaviour {
 				g_lis_RoomGUIItems[i].lblInfo.label.text+= "W: " + n_Win_Rate.ToString("F0") +"%\n";
 				g_lis_RoomGUIItems[i].lblInfo.label.text+= "R: " + n_Rep_Rate.ToString("F0") +"%\n";
 				g_lis_RoomGUIItems[i].lblStatus.setEnabled(true);
-				switch(NetCoreWork.g_lis_RoomMemeber[i].nStatus){
+				switch(NetCoreWork.g_lis_RoomMember[i].nStatus){
 				  case 0:
 					g_lis_RoomGUIItems[i].lblStatus.label.text = string.Empty;
 					break;
