@@ -23,8 +23,8 @@ public class welvitra_fb_work : MonoBehaviour
 
 
     public static bool IsUserInfoLoaded;
-    private static bool IsFrindsInfoLoaded;
-    private static bool IsAuntificated;
+    private static bool IsFriendsInfoLoaded;
+    private static bool IsAuthenticated;
 
     private void Awake()
     {
@@ -73,7 +73,7 @@ public class welvitra_fb_work : MonoBehaviour
 
     public static void Act_Login()
     {
-        if (!IsAuntificated)
+        if (!IsAuthenticated)
         {
             SA_Singleton<SPFacebook>.instance.Login("email,publish_actions");
         }
@@ -82,7 +82,7 @@ public class welvitra_fb_work : MonoBehaviour
 
     public static void Act_LoadUserData()
     {
-        if (!IsAuntificated)
+        if (!IsAuthenticated)
         {
             SA_Singleton<SPFacebook>.instance.Login("email,publish_actions");
         }
@@ -97,7 +97,7 @@ public class welvitra_fb_work : MonoBehaviour
 
     public static void Act_Send_App_Request()
     {
-        if (!IsAuntificated)
+        if (!IsAuthenticated)
         {
             SA_Singleton<SPFacebook>.instance.Login("email,publish_actions");
         }
@@ -108,7 +108,7 @@ public class welvitra_fb_work : MonoBehaviour
     public static void Act_Logout()
     {
         SA_Singleton<SPFacebook>.instance.Logout();
-        IsAuntificated = false;
+        IsAuthenticated = false;
     }
 
     public static void Act_Post_Image(Texture2D ImageToShare)
@@ -205,7 +205,7 @@ public class welvitra_fb_work : MonoBehaviour
                 fui.LoadProfileImage(FacebookProfileImageSize.square);
             }
 
-            IsFrindsInfoLoaded = true;
+            IsFriendsInfoLoaded = true;
 
 
         }
@@ -219,7 +219,7 @@ public class welvitra_fb_work : MonoBehaviour
 
         if (SA_Singleton<SPFacebook>.instance.IsLoggedIn)
         {
-            IsAuntificated = true;
+            IsAuthenticated = true;
             g_n_login = 1;
             g_n_loginFail = 0;
             Act_LoadUserData();
@@ -235,7 +235,7 @@ public class welvitra_fb_work : MonoBehaviour
     {
         if (SA_Singleton<SPFacebook>.instance.IsLoggedIn)
         {
-            IsAuntificated = true;
+            IsAuthenticated = true;
             SA_StatusBar.text = "user Login -> true";
             g_n_login = 1;
             g_n_loginFail = 0;
