@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PhotonWork : MonoBehaviour
 {
-	static	PhotonView	pphotonView				;		
+	static	PhotonView	g_photonView				;		
 	
 	public	static	string		g_str_Msg0	= string.Empty;
 	public	static	string		g_str_Msg1	= string.Empty;
@@ -13,7 +13,7 @@ public class PhotonWork : MonoBehaviour
 	/////////////////////////////////////////
 	void Start () 
 	{
-		pphotonView = (PhotonView)transform.GetComponent<PhotonView>();
+		g_photonView = transform.GetComponent<PhotonView>();
 	}
 	
 	void Update () 
@@ -48,7 +48,7 @@ public class PhotonWork : MonoBehaviour
 		Vector3 v3VelocityAngular
 		)
 	{
-		pphotonView.RPC("NetMsg_Car", PhotonTargets.Others,nSID, v3ChasePoint, v3Velocity,
+		g_photonView.RPC("NetMsg_Car", PhotonTargets.Others,nSID, v3ChasePoint, v3Velocity,
 					NetCoreWork.g_str_PlayerID ,NetCoreWork.g_n_ChatRoomSeqID, //strPlayer, nRoomPos 			
 					v3P, v3F,qRot, nArmor,
 					fRollCur, fRollLerp, 
@@ -62,7 +62,7 @@ public class PhotonWork : MonoBehaviour
 	public	static	void	Send2O_CarShoot(int nType, 
 		int _P0,int _P1,int _P2,int _P3,int _P4)
 	{
-		pphotonView.RPC("NetMsg_Shoot", PhotonTargets.Others, 
+		g_photonView.RPC("NetMsg_Shoot", PhotonTargets.Others, 
 					NetCoreWork.g_str_PlayerID ,NetCoreWork.g_n_ChatRoomSeqID, //strPlayer, nRoomPos 
 					nType,
 					_P0,	_P1,	_P2,_P3,	_P4
@@ -71,7 +71,7 @@ public class PhotonWork : MonoBehaviour
 	public	static	void	Send2O_Traps(int nType, 
 					Vector3 v3Pos,Quaternion quaRot)
 	{
-		pphotonView.RPC("NetMsg_Traps", PhotonTargets.All, 
+		g_photonView.RPC("NetMsg_Traps", PhotonTargets.All, 
 			nType,	v3Pos,	quaRot);	
 	}
 	/////////////////////////////////////////
@@ -83,14 +83,14 @@ public class PhotonWork : MonoBehaviour
 								)
 	{	
 		if(nMode==0){
-			pphotonView.RPC("NetMsg2", PhotonTargets.All, 
+			g_photonView.RPC("NetMsg2", PhotonTargets.All, 
 				NetCoreWork.g_str_PlayerID ,//strPlayer
 				sA,sB,
 				sC,
 				sD);	
 		}
 		else{
-			pphotonView.RPC("NetMsg2", PhotonTargets.Others, 
+			g_photonView.RPC("NetMsg2", PhotonTargets.Others, 
 				NetCoreWork.g_str_PlayerID ,//strPlayer
 				sA,sB,
 				sC,
@@ -252,7 +252,7 @@ public class PhotonWork : MonoBehaviour
 					NetCoreWork.g_lis_RoomMember[nB].strUID	=	strB;
 					NetCoreWork.g_lis_RoomMember[nB].strName	=	strC;
 					NetCoreWork.g_lis_RoomMember[nB].bUse	=	true;
-					if(nB == 0 &&  XML_DB.g_lis_GV_I[50].nValue != (int)25)
+					if(nB == 0 &&  XML_DB.g_lis_GV_I[50].nValue != 25)
 					NetCoreWork.g_lis_RoomMember[nB].nHost	=	1;
 				}
 				if(NetCoreWork.g_n_Stage == 2 )	NetCoreWork.Send2All_Car_Set();
@@ -269,7 +269,7 @@ public class PhotonWork : MonoBehaviour
 					NetCoreWork.g_lis_RoomMember[nB].strName	=	strC;
 					NetCoreWork.g_lis_RoomMember[nB].bUse		=	true;
 					NetCoreWork.g_lis_RoomMember[nB].nHost		=	int.Parse(strrr[1]);
-				if(nB == 0 &&  XML_DB.g_lis_GV_I[50].nValue != (int)25)
+				if(nB == 0 &&  XML_DB.g_lis_GV_I[50].nValue != 25)
 					NetCoreWork.g_lis_RoomMember[nB].nHost	=	1;
 				}
 				if(NetCoreWork.g_n_Stage == 2 )	NetCoreWork.Send2All_Car_Set();
