@@ -207,59 +207,56 @@ public class gpic : MonoBehaviour {
 	public void Data_Int_set_To(string strIn)
 	{
 	
-		string flg1 = "none";
-		
-		string a0 = strIn;
-        string[] split = a0.Split( new Char [] {'@'} );
+        string[] split = strIn.Split( new Char [] {'@'} );
 		
 		
 		for(int k = 0; split.Length > k + 11; k += 12)
 		{
-			string num;
+			string strField;
 			int index;
 			
-			clsGPData mOB = new clsGPData();
+			clsGPData gpData = new clsGPData();
 			
-			num = split[k + 0]; index = int.Parse(num);
-			num = split[k + 1]; mOB.nVisible = int.Parse(num);
-			num = split[k + 2]; mOB.nID = int.Parse(num);
-			num = split[k + 3]; mOB.nADVPos0 = int.Parse(num);
-			num = split[k + 4]; mOB.nADVPos1 = int.Parse(num);	
-			num = split[k + 5]; mOB.nADVPos2 = int.Parse(num);	
+			strField = split[k + 0]; index = int.Parse(strField);
+			strField = split[k + 1]; gpData.nVisible = int.Parse(strField);
+			strField = split[k + 2]; gpData.nID = int.Parse(strField);
+			strField = split[k + 3]; gpData.nADVPos0 = int.Parse(strField);
+			strField = split[k + 4]; gpData.nADVPos1 = int.Parse(strField);	
+			strField = split[k + 5]; gpData.nADVPos2 = int.Parse(strField);	
 
-			num = split[k + 6]; mOB.nStatus = int.Parse(num);
+			strField = split[k + 6]; gpData.nStatus = int.Parse(strField);
 			
-			mOB.strPicName = split[k + 7]; 
-			mOB.strPicLNK = split[k + 8];
-			mOB.strLNK_GP = split[k + 9];
-			mOB.strLNK_IOS = split[k + 10];
-			mOB.strLNK_AMZ = split[k + 11];			
+			gpData.strPicName = split[k + 7]; 
+			gpData.strPicLNK = split[k + 8];
+			gpData.strLNK_GP = split[k + 9];
+			gpData.strLNK_IOS = split[k + 10];
+			gpData.strLNK_AMZ = split[k + 11];			
 			
-			print (mOB.strLNK_AMZ);
+			print (gpData.strLNK_AMZ);
 			
-			g_lis_GPData.Add(mOB);
+			g_lis_GPData.Add(gpData);
 		}
 
-		for(int a0b=0; a0b<g_lis_GPData.Count; ++a0b)
+		for(int i=0; i<g_lis_GPData.Count; ++i)
 		{
-			if(g_lis_GPData[a0b].nVisible == 1)
+			if(g_lis_GPData[i].nVisible == 1)
 			{
-				if(g_lis_GPData[a0b].nStatus == 8 
-				|| g_lis_GPData[a0b].nStatus == 18)
+				if(g_lis_GPData[i].nStatus == 8 
+				|| g_lis_GPData[i].nStatus == 18)
 				{
-					if (IsPicNameInBase(g_lis_GPData[a0b].strPicName) && System.IO.File.Exists(Application.persistentDataPath + "/" + g_lis_GPData[a0b].strPicName + ".png"))
+					if (IsPicNameInBase(g_lis_GPData[i].strPicName) && System.IO.File.Exists(Application.persistentDataPath + "/" + g_lis_GPData[i].strPicName + ".png"))
 					{
-						g_lis_GPData[a0b].nStatus = 3;
+						g_lis_GPData[i].nStatus = 3;
 						
-						StartCoroutine(g_lis_GPData[a0b].IE_LoadLocalTexture());
+						StartCoroutine(g_lis_GPData[i].IE_LoadLocalTexture());
 					}
 					else
 					{
 						
-						g_lis_GPData[a0b].nStatus = 13;
+						g_lis_GPData[i].nStatus = 13;
 						
 						
-						StartCoroutine(g_lis_GPData[a0b].IE_DownloadTexture());
+						StartCoroutine(g_lis_GPData[i].IE_DownloadTexture());
 					}				
 				}
 			}
@@ -367,34 +364,34 @@ public class gpic : MonoBehaviour {
 				}
 				if(!bExist)
 				{
-					clsGPData mB = new clsGPData();
+					clsGPData gpData = new clsGPData();
 					
-					mB.nID = nID;
+					gpData.nID = nID;
 					
-					mB.nVisible = nVisible;
-					mB.nADVPos0 = nPos0;
-					mB.nADVPos1 = nPos1;
-					mB.nADVPos2 = nPos2;
+					gpData.nVisible = nVisible;
+					gpData.nADVPos0 = nPos0;
+					gpData.nADVPos1 = nPos1;
+					gpData.nADVPos2 = nPos2;
 					
-					mB.strPicName = strPicName;
+					gpData.strPicName = strPicName;
 					
-					mB.strPicLNK = strPicLNK;
-					mB.strLNK_GP = strLNK_GP;
-					mB.strLNK_IOS = strLNK_IOS;
-					mB.strLNK_AMZ = strLNK_AMZ;
+					gpData.strPicLNK = strPicLNK;
+					gpData.strLNK_GP = strLNK_GP;
+					gpData.strLNK_IOS = strLNK_IOS;
+					gpData.strLNK_AMZ = strLNK_AMZ;
 					
 					if(IsPicNameInBase(strPicName) && File.Exists(Application.persistentDataPath + "/" + strPicName + ".png"))
 					{
 						print(" downloaded and check : file existing. 222");
-						mB.nStatus = 11;
+						gpData.nStatus = 11;
 					}
 					else
 					{
 						print(" downloaded and check : file Not existing. 001");
-						mB.nStatus = 1;
+						gpData.nStatus = 1;
 					}
 					
-					g_lis_GPData.Add(mB);
+					g_lis_GPData.Add(gpData);
 					
 				}
 				
@@ -403,21 +400,21 @@ public class gpic : MonoBehaviour {
 			print("#### count " + g_lis_GPData.Count);
 			g_b_req_Save = true;
 			
-			for(int b=0; b<g_lis_GPData.Count; ++b)
+			for(int i=0; i<g_lis_GPData.Count; ++i)
 			{
-				if(g_lis_GPData[b].nStatus == 1 && g_lis_GPData[b].nVisible == 1)
+				if(g_lis_GPData[i].nStatus == 1 && g_lis_GPData[i].nVisible == 1)
 				{
-					g_lis_GPData[b].nStatus = 3;
+					g_lis_GPData[i].nStatus = 3;
 					
-					StartCoroutine(g_lis_GPData[b].IE_DownloadTexture());
+					StartCoroutine(g_lis_GPData[i].IE_DownloadTexture());
 					print("downloading texture");
 				}
 				
-				if(g_lis_GPData[b].nStatus == 11 && g_lis_GPData[b].nVisible == 1)
+				if(g_lis_GPData[i].nStatus == 11 && g_lis_GPData[i].nVisible == 1)
 				{
-					g_lis_GPData[b].nStatus = 13;
+					g_lis_GPData[i].nStatus = 13;
 					
-					StartCoroutine(g_lis_GPData[b].IE_LoadLocalTexture());
+					StartCoroutine(g_lis_GPData[i].IE_LoadLocalTexture());
 					print("downloading texture");
 				}
 			}
