@@ -105,9 +105,9 @@ public class NetCoreWork : MonoBehaviour
 	#region -------------------------------------------------Initial Function
 	void Start()
 	{
-		if(g_n_InitCreate==false)
+		if(g_b_InitCreate==false)
 		{
-			g_n_InitCreate=true;
+			g_b_InitCreate=true;
 			g_networkView = GetComponent<NetworkView>();	
 			
 			g_lis_RoomMember = new List<clsRoomMember>();
@@ -150,7 +150,7 @@ public class NetCoreWork : MonoBehaviour
 	#endregion
 	#region Variable
 	#region WIFI UDP
-	public static bool g_n_InitCreate=false;
+	public static bool g_b_InitCreate=false;
 	public static int g_n_WIFI_ConStage=0;
 	public bool g_b_WiFIUDP_Join=false;
 	public static bool g_b_WiFIUDP_BroadCast=false;
@@ -562,15 +562,15 @@ public class NetCoreWork : MonoBehaviour
 		g_str_Msg1+="MRstrB  "+_DeviceID+"\n";
 		int i;
 		int nRemoveID=-1;
-		bool nRemoveHost=false;
+		bool bRemoveHost=false;
 		for(i=0;i<g_lis_RoomMember.Count;i++)
 		{
 			if(g_lis_RoomMember[i].bUse==true && g_lis_RoomMember[i].strUID == _DeviceID)
 			{	
 				if(g_lis_RoomMember[i].nHost==1){
 					nRemoveID=i;
-					nRemoveHost=true;
-					print ("removeid "+nRemoveID+" bhost "+nRemoveHost);
+					bRemoveHost=true;
+					print ("removeid "+nRemoveID+" bhost "+bRemoveHost);
 				}
 				if(g_lis_RoomMember[i].nStatus==2){
 					//play game, they quit, send notification to clients
@@ -586,9 +586,9 @@ public class NetCoreWork : MonoBehaviour
 			}
 		}
 		
-		if(XML_DB.g_lis_GV_I[50].nValue==25 && nRemoveID!=-1 && nRemoveHost==true){
+		if(XML_DB.g_lis_GV_I[50].nValue==25 && nRemoveID!=-1 && bRemoveHost==true){
 			print ("finding host");
-			bool bHavHost=false;
+			bool bHaveHost=false;
 			for(i=nRemoveID+1;i<g_lis_RoomMember.Count;i++)
 			{
 				if(g_lis_RoomMember[i].bUse==true){
@@ -598,16 +598,16 @@ public class NetCoreWork : MonoBehaviour
 						g_n_ServerInitialized=1;
 						print ("you are host a");
 					}
-					bHavHost=true;
+					bHaveHost=true;
 					break;			
 				}
 			}
-			if(bHavHost==false){
+			if(bHaveHost==false){
 				for(i=0;i<g_lis_RoomMember.Count;i++)
 				{
 					if(g_lis_RoomMember[i].bUse==true){
 						g_lis_RoomMember[i].nHost=1;
-						bHavHost=true;
+						bHaveHost=true;
 						if(g_lis_RoomMember[i].strUID == g_str_PlayerID){
 							g_n_Server=1;
 							g_n_ServerInitialized=1;
