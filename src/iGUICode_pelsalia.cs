@@ -280,8 +280,8 @@ public class iGUICode_pelsalia : MonoBehaviour {
 	private int   g_n_OnlineRoom_Sel  = -1;
 	private string g_str_Room_Sel     = "none";
 	private bool  g_b_RoomMasterInvite= false;
-	private Texture2D g_User_Texx2D;  // fb icon 
-	private int       g_n_UserTexxDone;
+	private Texture2D g_User_Tex2D;  // fb icon 
+	private int       g_n_UserTexDone;
 	public  static string g_str_OnlineRoom_Header = "ACAR2";
 	
 	///////////////
