@@ -31,19 +31,19 @@ public class PhotonCore : Photon.MonoBehaviour
 		if(g_fTime2Refresh	<	3)	return;
 		g_fTime2Refresh=	0;
 		if(!PhotonNetwork.connected)	return;
-		bool	bA	;
+		bool	bFound	;
 		for(int i=0; i< NetCoreWork.g_lis_RoomMember.Count; i++)
 		{
 			if(NetCoreWork.g_lis_RoomMember[i].bUse){
-				bA=	false;
+				bFound=	false;
 				for(int j=0; j<PhotonNetwork.playerList.Length; j++)
 				{
 					if(NetCoreWork.g_lis_RoomMember[i].strUID == ("_" + PhotonNetwork.playerList[j].ID.ToString() + "_"))
 					{
-						bA=	true;
+						bFound=	true;
 					}
 				}
-				if(!bA)
+				if(!bFound)
 				{
 					NetCoreWork.Member_Remove(NetCoreWork.g_lis_RoomMember[i].strUID);
 					break;

@@ -260,15 +260,15 @@ public class PhotonWork : MonoBehaviour
 				NetCoreWork.g_b_ReqUpdate = true;
 			break;
 			case "021":				
-				string[]	strrr	= strD.Split('_');
-				nB	=	int.Parse(strrr[0]);
+				string[]	arr	= strD.Split('_');
+				nB	=	int.Parse(arr[0]);
 				if(nB>=0 && nB <NetCoreWork.g_lis_RoomMember.Count)
 				{
 					g_str_Msg1	+= strB + strC;
 					NetCoreWork.g_lis_RoomMember[nB].strUID	=	strB;
 					NetCoreWork.g_lis_RoomMember[nB].strName	=	strC;
 					NetCoreWork.g_lis_RoomMember[nB].bUse		=	true;
-					NetCoreWork.g_lis_RoomMember[nB].nHost		=	int.Parse(strrr[1]);
+					NetCoreWork.g_lis_RoomMember[nB].nHost		=	int.Parse(arr[1]);
 				if(nB == 0 &&  XML_DB.g_lis_GV_I[50].nValue != 25)
 					NetCoreWork.g_lis_RoomMember[nB].nHost	=	1;
 				}
