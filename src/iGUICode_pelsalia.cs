@@ -505,15 +505,15 @@ public class iGUICode_pelsalia : MonoBehaviour {
 		if (NetCoreWork.g_n_Server != 1) return;
 		if (!container3.enabled) return;
 		
-		int n_nReady=0;
-		bool b_bFight=false;
+		int n_Ready=0;
+		bool b_Fight=false;
 		for (int i=0;i<NetCoreWork.g_lis_RoomMember.Count;i++){
 			if (NetCoreWork.g_lis_RoomMember[i].bUse){
-				if (NetCoreWork.g_lis_RoomMember[i].nStatus == 1) n_nReady++;
-				if (NetCoreWork.g_lis_RoomMember[i].nStatus == 2) b_bFight=true;
+				if (NetCoreWork.g_lis_RoomMember[i].nStatus == 1) n_Ready++;
+				if (NetCoreWork.g_lis_RoomMember[i].nStatus == 2) b_Fight=true;
 			}
 		}
-		if (n_nReady>=2 && NetCoreWork.g_n_Stage == 2 && !b_bFight
+		if (n_Ready>=2 && NetCoreWork.g_n_Stage == 2 && !b_Fight
 			&& !NetCoreWork.g_b_ReqDownloadNewGameVersion ){
 			button10.setEnabled(true);
 		}else{
@@ -988,21 +988,21 @@ public class iGUICode_pelsalia : MonoBehaviour {
 	{
 		string str;
 		string[] arr;
-		bool b_bResult=false;
+		bool b_Result=false;
 		foreach (RoomInfo room in PhotonNetwork.GetRoomList()) {
 			str = room.name;
 			arr = str.Split('$');
 			if (arr[0] == g_str_OnlineRoom_Header){
 				if (arr[1] == textfield5.value){	
 					label94.label.text = XML_Get_ITEM_Text("label94", 1);					
-					b_bResult=true;
+					b_Result=true;
 					break;
 				}else{
 					label94.label.text = XML_Get_ITEM_Text("label94", 0);
 				}
 			}
 		}	
-		if (!b_bResult){
+		if (!b_Result){
 			if (textfield5.value.Length<3){
 				label94.setColor(Color.red);
 				label94.label.text = XML_Get_ITEM_Text("label94", 2);
