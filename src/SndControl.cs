@@ -9,7 +9,7 @@ public class SndControl : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		if((int)(XML_DB.g_lis_GV_I[13]).nValue == 1)
+		if(XML_DB.g_lis_GV_I[13].nValue == 1)
 		{
 			AudioSource	s_AudioSource = GetComponentInChildren<AudioSource>();
 			s_AudioSource.Play();

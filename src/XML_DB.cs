@@ -378,7 +378,7 @@ public class XML_DB
 	public static string Data_Int_set_Get()
 	{
 		List<string> lisGV = new List<string>();
-		foreach(clsBaseIntValue v in g_lis_GV_I) lisGV.Add(((int)v.nValue).ToString());
+		foreach(clsBaseIntValue v in g_lis_GV_I) lisGV.Add(v.nValue.ToString());
 		List<string> lisLG = new List<string>();
 		foreach(clsBaseLongValue v in g_lis_GV_LG) lisLG.Add(v.lValue.ToString());
 		List<string> lisCar = new List<string>();
@@ -468,8 +468,8 @@ public class XML_DB
 		int nMax = 0;
 		foreach(clsCarDetail cd in g_lis_cardetail)
 		{
-			if((int)cd.nT == nType && (int)cd.nLv + 1 > nMax)
-				nMax = (int)cd.nLv + 1;
+			if(cd.nT == nType && cd.nLv + 1 > nMax)
+				nMax = cd.nLv + 1;
 		}
 		return nMax;
 	}
@@ -555,7 +555,7 @@ public class XML_DB
 
 	public static void SndEffect_Play(int nID, float fVolume)
 	{
-		if((int)g_lis_GV_I[13].nValue != 1 || nID < 0 || nID >= g_lis_Snd.Count)
+		if(g_lis_GV_I[13].nValue != 1 || nID < 0 || nID >= g_lis_Snd.Count)
 			return;
 		if(g_as_Snd == null)
 		{
