@@ -478,19 +478,19 @@ public class NetCoreWork : MonoBehaviour
 		}
 	}
 	
-	public static void Member_Add(string _DeviceID)
+	public static void Member_Add(string strUID)
 	{
 		if(g_n_Server!=1)
 		{
 			return;
 		}
-		g_str_Msg1+="MAstrB  "+_DeviceID;
+		g_str_Msg1+="MAstrB  "+strUID;
 		
 		int i=0;
 		bool bHaveRoom=false;
 		for(i=0;i<g_lis_RoomMember.Count;i++)
 		{
-			if(g_lis_RoomMember[i].bUse==true && g_lis_RoomMember[i].strUID == _DeviceID)
+			if(g_lis_RoomMember[i].bUse==true && g_lis_RoomMember[i].strUID == strUID)
 			{
 				bHaveRoom=true;
 				break;			
@@ -503,17 +503,17 @@ public class NetCoreWork : MonoBehaviour
 				if(g_lis_RoomMember[i].bUse==false)
 				{
 					g_lis_RoomMember[i].bUse=true;
-					g_lis_RoomMember[i].strUID=_DeviceID;
+					g_lis_RoomMember[i].strUID=strUID;
 					g_lis_RoomMember[i].nStatus=0;
-					Send(0,"011",_DeviceID,string.Empty,i.ToString());
+					Send(0,"011",strUID,string.Empty,i.ToString());
 					
 					break;
 				}
 			}
 		}
 	}
-	public static void Client_Quit(string _DeviceID){
-		Send(0,"012",_DeviceID,string.Empty,string.Empty);
+	public static void Client_Quit(string strUID){
+		Send(0,"012",strUID,string.Empty,string.Empty);
 	}
 	public static void S2A_CountDown(int nCountDown)
 	{
@@ -557,15 +557,15 @@ public class NetCoreWork : MonoBehaviour
 		Send(0,"045",string.Empty,string.Empty,string.Empty);
 	}
 	
-	public static void Member_Remove(string _DeviceID)
+	public static void Member_Remove(string strUID)
 	{
-		g_str_Msg1+="MRstrB  "+_DeviceID+"\n";
+		g_str_Msg1+="MRstrB  "+strUID+"\n";
 		int i;
 		int nRemoveID=-1;
 		bool bRemoveHost=false;
 		for(i=0;i<g_lis_RoomMember.Count;i++)
 		{
-			if(g_lis_RoomMember[i].bUse==true && g_lis_RoomMember[i].strUID == _DeviceID)
+			if(g_lis_RoomMember[i].bUse==true && g_lis_RoomMember[i].strUID == strUID)
 			{	
 				if(g_lis_RoomMember[i].nHost==1){
 					nRemoveID=i;
