@@ -1619,17 +1619,15 @@ public class iGUICode_pelsalia : MonoBehaviour {
 	}
 	
 	public static string Get_VAR_Text(string strVar, int nSeq){
-		string strResult = "none";
 		for (int i=0;i<g_lis_Lang.Count;i++){
 			if (g_lis_Lang[i].VAR == strVar && g_lis_Lang[i].SEQ == nSeq){
 				return  g_lis_Lang[i].sTEXT;		
 			}
 		}	
-		return strResult;		
+		return "none";		
 	}
 	
 	public static float Get_VAR_DFS(string strVar, int nSeq){
-		float fResult = 0.5f;
 		float fScale = (float) Screen.width/(float) Screen.height;
 		fScale /= 1.777f;
 		for (int i=0;i<g_lis_Lang.Count;i++){
@@ -1637,18 +1635,17 @@ public class iGUICode_pelsalia : MonoBehaviour {
 				return   g_lis_Lang[i].fDFS*fScale;		
 			}
 		}	
-		return fResult;		
+		return 0.5f;		
 	}
 
 	public static string XML_Get_ITEM_Text(string strName, int nSeq){
 		
-		string strResult = "none";
 		for (int i=0;i<g_lis_Lang.Count;i++){
 			if (g_lis_Lang[i].Name == strName && g_lis_Lang[i].SEQ == nSeq){
 				return   g_lis_Lang[i].sTEXT;		
 			}
 		}
-		return strResult;
+		return "none";
 	}
 	
 	private void Update_IGUI_ITEMS(){
