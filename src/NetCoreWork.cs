@@ -200,9 +200,7 @@ public class NetCoreWork : MonoBehaviour
 			if(g_f_Time2LoadLevel>1.0f){
 				g_f_Time2LoadLevel=0;
 				g_b_ReqLoadLevel=false;
-				string strLoad = XML_DB.g_lis_Scene[g_n_Sel_Track].strLoadScene;
-				
-				Application.LoadLevel(strLoad);
+				Application.LoadLevel(XML_DB.g_lis_Scene[g_n_Sel_Track].strLoadScene);
 			}
 		}
 	}

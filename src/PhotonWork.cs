@@ -25,8 +25,7 @@ public class PhotonWork : MonoBehaviour
 			{
 				g_f_Time2LoadLevel=	0;
 				g_b_ReqLoadLevel	=	false;
-				string	sA =	XML_DB.g_lis_Scene[NetCoreWork.g_n_Sel_Track].strLoadScene;
-				Application.LoadLevel(sA);
+				Application.LoadLevel(XML_DB.g_lis_Scene[NetCoreWork.g_n_Sel_Track].strLoadScene);
 				
 			}
 		}
