@@ -31,21 +31,21 @@ public class PhotonCore : Photon.MonoBehaviour
 		if(g_fTime2Refresh	<	3)	return;
 		g_fTime2Refresh=	0;
 		if(!PhotonNetwork.connected)	return;
-		bool	bA	;
-		for(int i=0; i< NetCoreWork.g_lis_RoomMemeber.Count; i++)
+		bool	bFound	;
+		for(int i=0; i< NetCoreWork.g_lis_RoomMember.Count; i++)
 		{
-			if(NetCoreWork.g_lis_RoomMemeber[i].bUse){
-				bA=	false;
+			if(NetCoreWork.g_lis_RoomMember[i].bUse){
+				bFound=	false;
 				for(int j=0; j<PhotonNetwork.playerList.Length; j++)
 				{
-					if(NetCoreWork.g_lis_RoomMemeber[i].strUID == ("_" + PhotonNetwork.playerList[j].ID.ToString() + "_"))
+					if(NetCoreWork.g_lis_RoomMember[i].strUID == ("_" + PhotonNetwork.playerList[j].ID.ToString() + "_"))
 					{
-						bA=	true;
+						bFound=	true;
 					}
 				}
-				if(!bA)
+				if(!bFound)
 				{
-					NetCoreWork.Member_Remove(NetCoreWork.g_lis_RoomMemeber[i].strUID);
+					NetCoreWork.Member_Remove(NetCoreWork.g_lis_RoomMember[i].strUID);
 					break;
 				}
 			}
@@ -141,12 +141,12 @@ public class PhotonCore : Photon.MonoBehaviour
 		{
 		}
 	}
-	public	void	OnPhotonPlayerDisconnected(PhotonPlayer newPlayer) 
+	public	void	OnPhotonPlayerDisconnected(PhotonPlayer otherPlayer) 
 	{
-		NetCoreWork.Member_Remove("_" + newPlayer.ID.ToString() + "_");
+		NetCoreWork.Member_Remove("_" + otherPlayer.ID.ToString() + "_");
 		NetCoreWork.g_b_ReqUpdate = true;
-		NetCoreWork.Client_Quit("_" + newPlayer.ID.ToString() + "_");
-		g_str_Msg0 += ("Player disconnected " + newPlayer.ID +" "+ newPlayer.name + "\n");
+		NetCoreWork.Client_Quit("_" + otherPlayer.ID.ToString() + "_");
+		g_str_Msg0 += ("Player disconnected " + otherPlayer.ID +" "+ otherPlayer.name + "\n");
 		if(PhotonNetwork.isMasterClient)
 		{
 		}

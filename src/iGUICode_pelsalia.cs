@@ -280,8 +280,8 @@ public class iGUICode_pelsalia : MonoBehaviour {
 	private int   g_n_OnlineRoom_Sel  = -1;
 	private string g_str_Room_Sel     = "none";
 	private bool  g_b_RoomMasterInvite= false;
-	private Texture2D g_User_Texx2D;  // fb icon 
-	private int       g_n_UserTexxDone;
+	private Texture2D g_User_Tex2D;  // fb icon 
+	private int       g_n_UserTexDone;
 	public  static string g_str_OnlineRoom_Header = "ACAR2";
 	
 	///////////////
@@ -477,11 +477,11 @@ public class iGUICode_pelsalia : MonoBehaviour {
 		if (!container3.enabled) return;
 		
 		int n_nHigh_Version=0;
-		for (int i=0;i<NetCoreWork.g_lis_RoomMemeber.Count;i++){
-			if (NetCoreWork.g_lis_RoomMemeber[i].bUse){
+		for (int i=0;i<NetCoreWork.g_lis_RoomMember.Count;i++){
+			if (NetCoreWork.g_lis_RoomMember[i].bUse){
 				if (i!=NetCoreWork.g_n_ChatRoomSeqID){
-					if (NetCoreWork.g_lis_RoomMemeber[i].nGameVersion>n_nHigh_Version)
-					n_nHigh_Version = NetCoreWork.g_lis_RoomMemeber[i].nGameVersion;
+					if (NetCoreWork.g_lis_RoomMember[i].nGameVersion>n_nHigh_Version)
+					n_nHigh_Version = NetCoreWork.g_lis_RoomMember[i].nGameVersion;
 				}
 			}
 		}
@@ -505,15 +505,15 @@ public class iGUICode_pelsalia : MonoBehaviour {
 		if (NetCoreWork.g_n_Server != 1) return;
 		if (!container3.enabled) return;
 		
-		int n_nReady=0;
-		bool b_bFight=false;
-		for (int i=0;i<NetCoreWork.g_lis_RoomMemeber.Count;i++){
-			if (NetCoreWork.g_lis_RoomMemeber[i].bUse){
-				if (NetCoreWork.g_lis_RoomMemeber[i].nStatus == 1) n_nReady++;
-				if (NetCoreWork.g_lis_RoomMemeber[i].nStatus == 2) b_bFight=true;
+		int n_Ready=0;
+		bool b_Fight=false;
+		for (int i=0;i<NetCoreWork.g_lis_RoomMember.Count;i++){
+			if (NetCoreWork.g_lis_RoomMember[i].bUse){
+				if (NetCoreWork.g_lis_RoomMember[i].nStatus == 1) n_Ready++;
+				if (NetCoreWork.g_lis_RoomMember[i].nStatus == 2) b_Fight=true;
 			}
 		}
-		if (n_nReady>=2 && NetCoreWork.g_n_Stage == 2 && !b_bFight
+		if (n_Ready>=2 && NetCoreWork.g_n_Stage == 2 && !b_Fight
 			&& !NetCoreWork.g_b_ReqDownloadNewGameVersion ){
 			button10.setEnabled(true);
 		}else{
@@ -777,28 +777,28 @@ public class iGUICode_pelsalia : MonoBehaviour {
 	
 	private void Test_Run(){
 		label1.label.text = string.Empty;
-		for (int i=0;i<NetCoreWork.g_lis_RoomMemeber.Count;i++){
-			label1.label.text += NetCoreWork.g_lis_RoomMemeber[i].bUse + " " + NetCoreWork.g_lis_RoomMemeber[i].nHost + "  " + 
-						NetCoreWork.g_lis_RoomMemeber[i].nStatus + "  " +
-			NetCoreWork.g_lis_RoomMemeber[i].strUID + "  "+NetCoreWork.g_lis_RoomMemeber[i].strName +
-			"   "+NetCoreWork.g_lis_RoomMemeber[i].strEquip + "\n";
+		for (int i=0;i<NetCoreWork.g_lis_RoomMember.Count;i++){
+			label1.label.text += NetCoreWork.g_lis_RoomMember[i].bUse + " " + NetCoreWork.g_lis_RoomMember[i].nHost + "  " + 
+						NetCoreWork.g_lis_RoomMember[i].nStatus + "  " +
+			NetCoreWork.g_lis_RoomMember[i].strUID + "  "+NetCoreWork.g_lis_RoomMember[i].strName +
+			"   "+NetCoreWork.g_lis_RoomMember[i].strEquip + "\n";
 		}
 		if (Input.GetKeyDown(KeyCode.M)){
 			for (int i=0;i<2;i++){
-				NetCoreWork.g_lis_RoomMemeber[i].bUse     = true;
-				NetCoreWork.g_lis_RoomMemeber[i].nHost    = 0;
+				NetCoreWork.g_lis_RoomMember[i].bUse     = true;
+				NetCoreWork.g_lis_RoomMember[i].nHost    = 0;
 				if (i==0){
-					NetCoreWork.g_lis_RoomMemeber[i].nHost    = 1;
+					NetCoreWork.g_lis_RoomMember[i].nHost    = 1;
 				}
-				NetCoreWork.g_lis_RoomMemeber[i].nStatus  = 2;
-				NetCoreWork.g_lis_RoomMemeber[i].strUID   = "QPAIR";
-			    NetCoreWork.g_lis_RoomMemeber[i].strName  = "OtherP";
+				NetCoreWork.g_lis_RoomMember[i].nStatus  = 2;
+				NetCoreWork.g_lis_RoomMember[i].strUID   = "QPAIR";
+			    NetCoreWork.g_lis_RoomMember[i].strName  = "OtherP";
 				if (i==0){
-					NetCoreWork.g_lis_RoomMemeber[i].strUID   = "NEXUS";
+					NetCoreWork.g_lis_RoomMember[i].strUID   = "NEXUS";
 				    NetCoreWork.g_str_PlayerID = "NEXUS";						
-					NetCoreWork.g_lis_RoomMemeber[i].strName  = "ThisP";
+					NetCoreWork.g_lis_RoomMember[i].strName  = "ThisP";
 				}
-				NetCoreWork.g_lis_RoomMemeber[i].strEquip = "0_0_0_0_0_0_0_0_0_0_0_0_0_0_";				
+				NetCoreWork.g_lis_RoomMember[i].strEquip = "0_0_0_0_0_0_0_0_0_0_0_0_0_0_";				
 			}
 			NetCoreWork.g_n_Stage = 3;
 			NetCoreWork.g_n_Sel_Track = 0;
@@ -809,19 +809,19 @@ public class iGUICode_pelsalia : MonoBehaviour {
 	}
 	
 	private void RoomMember_Change(){
-		for (int i=0;i<NetCoreWork.g_lis_RoomMemeber.Count;i++){
-			if (NetCoreWork.g_lis_RoomMemeber[i].nHost == 1){
+		for (int i=0;i<NetCoreWork.g_lis_RoomMember.Count;i++){
+			if (NetCoreWork.g_lis_RoomMember[i].nHost == 1){
 				g_lis_RoomGUIItems[i].img_Host.setEnabled(true);
 			}else{
 				g_lis_RoomGUIItems[i].img_Host.setEnabled(false);
 			}
-			if (NetCoreWork.g_lis_RoomMemeber[i].bUse){
-				g_lis_RoomGUIItems[i].lblName.label.text = NetCoreWork.g_lis_RoomMemeber[i].strName;
-				g_lis_RoomGUIItems[i].img_Car.image      = Resources.Load("car/rank_car" + NetCoreWork.g_lis_RoomMemeber[i].nSelCar) as Texture;
+			if (NetCoreWork.g_lis_RoomMember[i].bUse){
+				g_lis_RoomGUIItems[i].lblName.label.text = NetCoreWork.g_lis_RoomMember[i].strName;
+				g_lis_RoomGUIItems[i].img_Car.image      = Resources.Load("car/rank_car" + NetCoreWork.g_lis_RoomMember[i].nSelCar) as Texture;
 				g_lis_RoomGUIItems[i].img_Car.setEnabled(true);
 				g_lis_RoomGUIItems[i].lblInfo.label.text = string.Empty;
 				string[] arr; string str;
-				str = NetCoreWork.g_lis_RoomMemeber[i].strStatistics;
+				str = NetCoreWork.g_lis_RoomMember[i].strStatistics;
 				arr= str.Split(new char[] {'_'}); 
 				int n_Total    = 0;
 				int n_Win      = 0;
@@ -829,7 +829,7 @@ public class iGUICode_pelsalia : MonoBehaviour {
 				float n_Win_Rate   = 100.0f;
 				float n_Rep_Rate   = 100.0f;
 				if (XML_DB.g_lis_GV_I[ 50].nValue == 25){
-					g_lis_RoomGUIItems[i].lblInfo.label.text = NetCoreWork.g_lis_RoomMemeber[i].strStatistics;
+					g_lis_RoomGUIItems[i].lblInfo.label.text = NetCoreWork.g_lis_RoomMember[i].strStatistics;
 					if (arr.Length>=6){
 						if (!int.TryParse(arr[3], out n_Total)) n_Total = 0;
 						if (!int.TryParse(arr[4], out n_Win))   n_Win   = 0;
@@ -845,7 +845,7 @@ public class iGUICode_pelsalia : MonoBehaviour {
 				if (arr.Length >=7){
 					int n_GameVersion;
 					if (int.TryParse(arr[6], out n_GameVersion)){
-						NetCoreWork.g_lis_RoomMemeber[i].nGameVersion = n_GameVersion;
+						NetCoreWork.g_lis_RoomMember[i].nGameVersion = n_GameVersion;
 					}
 				}
 				if (n_Total>0) {n_Win_Rate = 100.0f*(float)n_Win/(float)n_Total;}
@@ -854,7 +854,7 @@ public class iGUICode_pelsalia : MonoBehaviour {
 				g_lis_RoomGUIItems[i].lblInfo.label.text+= "W: " + n_Win_Rate.ToString("F0") +"%\n";
 				g_lis_RoomGUIItems[i].lblInfo.label.text+= "R: " + n_Rep_Rate.ToString("F0") +"%\n";
 				g_lis_RoomGUIItems[i].lblStatus.setEnabled(true);
-				switch(NetCoreWork.g_lis_RoomMemeber[i].nStatus){
+				switch(NetCoreWork.g_lis_RoomMember[i].nStatus){
 				  case 0:
 					g_lis_RoomGUIItems[i].lblStatus.label.text = string.Empty;
 					break;
@@ -988,21 +988,21 @@ public class iGUICode_pelsalia : MonoBehaviour {
 	{
 		string str;
 		string[] arr;
-		bool b_bResult=false;
+		bool b_Result=false;
 		foreach (RoomInfo room in PhotonNetwork.GetRoomList()) {
 			str = room.name;
 			arr = str.Split('$');
 			if (arr[0] == g_str_OnlineRoom_Header){
 				if (arr[1] == textfield5.value){	
 					label94.label.text = XML_Get_ITEM_Text("label94", 1);					
-					b_bResult=true;
+					b_Result=true;
 					break;
 				}else{
 					label94.label.text = XML_Get_ITEM_Text("label94", 0);
 				}
 			}
 		}	
-		if (!b_bResult){
+		if (!b_Result){
 			if (textfield5.value.Length<3){
 				label94.setColor(Color.red);
 				label94.label.text = XML_Get_ITEM_Text("label94", 2);
@@ -1619,17 +1619,15 @@ public class iGUICode_pelsalia : MonoBehaviour {
 	}
 	
 	public static string Get_VAR_Text(string strVar, int nSeq){
-		string strResult = "none";
 		for (int i=0;i<g_lis_Lang.Count;i++){
 			if (g_lis_Lang[i].VAR == strVar && g_lis_Lang[i].SEQ == nSeq){
 				return  g_lis_Lang[i].sTEXT;		
 			}
 		}	
-		return strResult;		
+		return "none";		
 	}
 	
 	public static float Get_VAR_DFS(string strVar, int nSeq){
-		float fResult = 0.5f;
 		float fScale = (float) Screen.width/(float) Screen.height;
 		fScale /= 1.777f;
 		for (int i=0;i<g_lis_Lang.Count;i++){
@@ -1637,18 +1635,17 @@ public class iGUICode_pelsalia : MonoBehaviour {
 				return   g_lis_Lang[i].fDFS*fScale;		
 			}
 		}	
-		return fResult;		
+		return 0.5f;		
 	}
 
 	public static string XML_Get_ITEM_Text(string strName, int nSeq){
 		
-		string strResult = "none";
 		for (int i=0;i<g_lis_Lang.Count;i++){
 			if (g_lis_Lang[i].Name == strName && g_lis_Lang[i].SEQ == nSeq){
 				return   g_lis_Lang[i].sTEXT;		
 			}
 		}
-		return strResult;
+		return "none";
 	}
 	
 	private void Update_IGUI_ITEMS(){
