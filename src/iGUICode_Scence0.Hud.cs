@@ -383,8 +383,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 	}
 
 	private void InitPlaySet() {
-		if (g_nInitPlay == true) {
-			g_nInitPlay = false;
+		if (g_bInitPlay == true) {
+			g_bInitPlay = false;
 			
 			Create_Cars();
 			Create_Cars_Mode10();

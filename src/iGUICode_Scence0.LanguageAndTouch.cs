@@ -358,14 +358,14 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 		}
 	}
 	private IEnumerator Load_Facebook_Image(string _strFBID) {
-		if (Texx2D == null) Texx2D = new Texture2D(4, 4);
+		if (tex_FBProfilePic == null) tex_FBProfilePic = new Texture2D(4, 4);
 		string url = "http://graph.facebook.com/" + _strFBID + "/picture?type=large";
 
 		while(true) {
 	    	WWW www = new WWW(url);
 			yield return www;
-			www.LoadImageIntoTexture(Texx2D);
-			image34.image = Texx2D;
+			www.LoadImageIntoTexture(tex_FBProfilePic);
+			image34.image = tex_FBProfilePic;
 
 			image34.setEnabled(true);
 

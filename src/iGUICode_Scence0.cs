@@ -422,7 +422,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
 	public AudioSource bgmMusic;
 
-	private Texture2D Texx2D;
+	private Texture2D tex_FBProfilePic;
 
 	public static string screenshotFilename = "Screenshot.png";
 
@@ -576,7 +576,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
 	private ObscuredInt g_nRec_Item_Missile_AMM_S = 0;
 
-	private bool g_nInitPlay = true;
+	private bool g_bInitPlay = true;
 
 	private static iGUICode_Scence0 instance;
 
@@ -602,9 +602,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
 	private void Update_Image_PosMap()
 	{
-		int num = gDat_Battle.g_s_nSceneID;
-		this.image4.image = (Resources.Load("map/" + XML_DB.g_lis_Scene[num].PosMapName) as Texture);
-		this.g_fMapWidth = XML_DB.g_lis_Scene[num].PosMapSize;
+		int nSceneID = gDat_Battle.g_s_nSceneID;
+		this.image4.image = (Resources.Load("map/" + XML_DB.g_lis_Scene[nSceneID].PosMapName) as Texture);
+		this.g_fMapWidth = XML_DB.g_lis_Scene[nSceneID].PosMapSize;
 		Rect absoluteRect = this.image4.getAbsoluteRect();
 		this.g_fMap_Mid_X = absoluteRect.x + absoluteRect.width / 2f;
 		this.g_fMap_Mid_Y = absoluteRect.y + absoluteRect.height / 2f;
@@ -761,7 +761,6 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
 	private void AntiSlipOut_Update()
 	{
-		JetAI jetAI = this.g_scpt_PlayerAI;
 		if (this.g_nAntiSlipOut == 1)
 		{
 			this.image29.image = (Resources.Load("game/control_manual") as Texture);
@@ -770,29 +769,29 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 		{
 			this.image29.image = (Resources.Load("game/control") as Texture);
 		}
-		jetAI.flight.g_nFlyingMode = this.g_nAntiSlipOut;
+		this.g_scpt_PlayerAI.flight.g_nFlyingMode = this.g_nAntiSlipOut;
 	}
 
 	private void Touch_Disp_Update()
 	{
-		Rect absoluteRect = this.button8.getAbsoluteRect();
-		Rect absoluteRect2 = this.button9.getAbsoluteRect();
-		Vector2 position;
-		position.x = absoluteRect.x;
-		position.y = absoluteRect.y;
-		Vector2 position2;
-		position2.x = absoluteRect2.x;
-		position2.y = absoluteRect2.y;
+		Rect rAccel = this.button8.getAbsoluteRect();
+		Rect rBrake = this.button9.getAbsoluteRect();
+		Vector2 v2Accel;
+		v2Accel.x = rAccel.x;
+		v2Accel.y = rAccel.y;
+		Vector2 v2Brake;
+		v2Brake.x = rBrake.x;
+		v2Brake.y = rBrake.y;
 		if (this.g_nPlayerControlType == 1)
 		{
 			this.image37.image = (Resources.Load("game/zhongli") as Texture);
-			position.x = (float)(Screen.width / 35);
-			position.y = (float)(Screen.height - Screen.width / 8);
-			position.x -= (float)(Screen.width / 64);
-			position.y -= (float)(Screen.height / 4);
-			position2.x += (float)(Screen.width / 64);
-			position2.y -= (float)(Screen.height / 4);
-			this.button9.setPosition(position2);
+			v2Accel.x = (float)(Screen.width / 35);
+			v2Accel.y = (float)(Screen.height - Screen.width / 8);
+			v2Accel.x -= (float)(Screen.width / 64);
+			v2Accel.y -= (float)(Screen.height / 4);
+			v2Brake.x += (float)(Screen.width / 64);
+			v2Brake.y -= (float)(Screen.height / 4);
+			this.button9.setPosition(v2Brake);
 			this.button9.setOpacity(0.1f);
 			this.button9.setScale(1.5f);
 			this.image8.setEnabled(false);
@@ -803,11 +802,11 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 		else
 		{
 			this.image37.image = (Resources.Load("game/chuping") as Texture);
-			position.x = (float)(Screen.width / 35);
-			position.y = (float)(Screen.height - Screen.width / 8);
-			position2.x -= (float)(Screen.width / 64);
-			position2.y += (float)(Screen.height / 5);
-			this.button9.setPosition(position2);
+			v2Accel.x = (float)(Screen.width / 35);
+			v2Accel.y = (float)(Screen.height - Screen.width / 8);
+			v2Brake.x -= (float)(Screen.width / 64);
+			v2Brake.y += (float)(Screen.height / 5);
+			this.button9.setPosition(v2Brake);
 			this.button9.setOpacity(1f);
 			this.button9.setScale(1f);
 			this.g_fEduOpt = 1.5f;
