@@ -37,7 +37,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         GameObject go;
         int iGO_CarSel;
         int i0;
-        string[] ss, str1;
+        string[] strNPC_CarIDs, strLineIDs;
 
         int SelSceneID = gDat_Battle.g_s_nSceneID;
 
@@ -80,11 +80,11 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                 string strTemp;
                 cPos.y += 1.0f; // 生出後升高一個單位 再降下來 防止不小心生在地板內
 
-                ss = XML_DB.g_lis_Scene[SelSceneID].NPC_Car.Split('_'); //1號跟2號對手的車ID
+                strNPC_CarIDs = XML_DB.g_lis_Scene[SelSceneID].NPC_Car.Split('_'); //1號跟2號對手的車ID
                 if (i0 == 0) iGO_CarSel = g_nCarSel;
                 else
                 {
-                    strTemp = ss[i0 - 1];
+                    strTemp = strNPC_CarIDs[i0 - 1];
                     nCarTemp = int.Parse(strTemp);
                     if ((int)XML_DB.g_lis_GV_I[50].nValue == 3)
                     {
@@ -93,20 +93,20 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                     }
                     iGO_CarSel = nCarTemp;
                 }
-                GameObject lowZORBgo = Resources.Load("PreFab/" + XML_DB.g_lis_Car[iGO_CarSel].PreFabName, typeof(GameObject)) as GameObject;
-                gobjs_Car[i0] = Instantiate(lowZORBgo, cPos, cQua) as GameObject;
+                GameObject objCarPrefab = Resources.Load("PreFab/" + XML_DB.g_lis_Car[iGO_CarSel].PreFabName, typeof(GameObject)) as GameObject;
+                gobjs_Car[i0] = Instantiate(objCarPrefab, cPos, cQua) as GameObject;
                 gobjs_Car[i0].name = gobjs_Car[i0].name + "ID" + i0.ToString() + "_";
 
-                Opt_Reflect[] colliders = gobjs_Car[i0].GetComponentsInChildren<Opt_Reflect>();
-                foreach (Opt_Reflect opt in colliders)
+                Opt_Reflect[] reflects = gobjs_Car[i0].GetComponentsInChildren<Opt_Reflect>();
+                foreach (Opt_Reflect opt in reflects)
                 {
                     //簡化
                     opt.ShaderUpdate((int)XML_DB.g_lis_GV_I[55].nValue);
                 }
-                Xft.XWeaponTrail[] slots = gobjs_Car[i0].GetComponentsInChildren<Xft.XWeaponTrail>();
-                foreach (Xft.XWeaponTrail opt in slots)
+                Xft.XWeaponTrail[] trails = gobjs_Car[i0].GetComponentsInChildren<Xft.XWeaponTrail>();
+                foreach (Xft.XWeaponTrail trail in trails)
                 {
-                    if ((int)XML_DB.g_lis_GV_I[55].nValue != 3) opt.Deactivate();
+                    if ((int)XML_DB.g_lis_GV_I[55].nValue != 3) trail.Deactivate();
                 }
 
                 JetAI Temp_scpt = gobjs_Car[i0].GetComponent<JetAI>();
@@ -288,11 +288,11 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                 Temp_scpt.g_nGameMode = (int)XML_DB.g_lis_GV_I[50].nValue;
 
 
-                str1 = XML_DB.g_lis_Scene[SelSceneID].Car_LineID.Split('_'); //車子起始線對應表
+                strLineIDs = XML_DB.g_lis_Scene[SelSceneID].Car_LineID.Split('_'); //車子起始線對應表
 
-                strTemp = str1[i0];
-                Temp_scpt.g_fRaceTrackLineID = float.Parse(str1[i0]); //這邊會有變2就會不動
-                Temp_scpt.flight.g_v2_ChasePointSpline.x = float.Parse(str1[i0]); //這裡會決定在那個線段上
+                strTemp = strLineIDs[i0];
+                Temp_scpt.g_fRaceTrackLineID = float.Parse(strLineIDs[i0]); //這邊會有變2就會不動
+                Temp_scpt.flight.g_v2_ChasePointSpline.x = float.Parse(strLineIDs[i0]); //這裡會決定在那個線段上
 
 
                 ////////////////////// 要在白LINE生成
