@@ -14,20 +14,20 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
             progressBar1.value = _script.g_nArmorDefend;
             progressBar1.max = _script.g_nArmorDefendMax;
             label2.label.text = _script.g_nScore.ToString();
-            float _ftmpCheck = (_script.g_Race_fAccDistance + _script.g_Race_fRunLength) * 4f;
-            if (_ftmpCheck < 0f) _ftmpCheck = 0f;
+            float _fDistance = (_script.g_Race_fAccDistance + _script.g_Race_fRunLength) * 4f;
+            if (_fDistance < 0f) _fDistance = 0f;
             if (_script.g_nArmorDefend <= 0) {
                 g_bWin = false;
                 _script.g_bRun = false;
             }
-            if (_ftmpCheck > g_nTg_Dist) {
-                _ftmpCheck = g_nTg_Dist;
+            if (_fDistance > g_nTg_Dist) {
+                _fDistance = g_nTg_Dist;
                 _script.g_bRun = false;
                 g_bWin = true;
             } else {
                 g_bWin = false;
             }
-            label2.label.text = ((int)_ftmpCheck).ToString() + " / " + g_nTg_Dist.ToString();
+            label2.label.text = ((int)_fDistance).ToString() + " / " + g_nTg_Dist.ToString();
         }
 
         //1v1模式 run距離 true
@@ -95,7 +95,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
         int _nTimingBest, _nTimingNow;
         JetAI _script = g_scpt_PlayerAI;
         string _strLang = "ENG";
-        Color _Lable_rgb;
+        Color _Label_rgb;
 
         //守住時間模式 (Survive for xx seconds. 20091118)
         if (_script.g_bRun == false && container2.enabled == false &&
@@ -147,13 +147,13 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
                 button5.setEnabled(false);
             }
             Save_Weapon();
-            _Lable_rgb = new Color();
-            _Lable_rgb.r = 0;
-            _Lable_rgb.g = 1f;
-            _Lable_rgb.b = 1f;
-            _Lable_rgb.a = 1f;
+            _Label_rgb = new Color();
+            _Label_rgb.r = 0;
+            _Label_rgb.g = 1f;
+            _Label_rgb.b = 1f;
+            _Label_rgb.a = 1f;
             label28.label.text = XML_Get_ITEM_Text("label28", 3);
-            label28.setColor(_Lable_rgb);
+            label28.setColor(_Label_rgb);
         }
 
         //守住進度模式(1-second defense 20091023)
@@ -187,13 +187,13 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
             if (g_bWin == false) {
             }
 
-            _Lable_rgb = new Color();
-            _Lable_rgb.r = 0;
-            _Lable_rgb.g = 1f;
-            _Lable_rgb.b = 132f / 255f;
-            _Lable_rgb.a = 1f;
+            _Label_rgb = new Color();
+            _Label_rgb.r = 0;
+            _Label_rgb.g = 1f;
+            _Label_rgb.b = 132f / 255f;
+            _Label_rgb.a = 1f;
             label28.label.text = XML_Get_ITEM_Text("label28", 2);
-            label28.setColor(_Lable_rgb);
+            label28.setColor(_Label_rgb);
 
             if (_script.g_nArmorDefend > 0) {
                 label8.label.text = g_nTg_Award.ToString();
@@ -270,8 +270,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 
                     int _nNextSceneID = gDat_Battle.g_s_nSceneID + 1;
                     string _sf_scenedata = (string)XML_DB.g_lis_BaseValue_S[15].sValue + _nNextSceneID.ToString();
-                    int Lock9 = XML_DB.lis_SceneData[_nNextSceneID].nLock;
-                    if (Lock9 == 1) {
+                    int nNextLock = XML_DB.lis_SceneData[_nNextSceneID].nLock;
+                    if (nNextLock == 1) {
                         XML_DB.lis_SceneData[_nNextSceneID].nLock = 0;
                         XML_DB.GV_Save();
                         label22.setEnabled(true);
@@ -279,13 +279,13 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
                 }
             }
 
-            _Lable_rgb = new Color();
-            _Lable_rgb.r = 1f;
-            _Lable_rgb.g = 128f / 255f;
-            _Lable_rgb.b = 128f / 255f;
-            _Lable_rgb.a = 1f;
+            _Label_rgb = new Color();
+            _Label_rgb.r = 1f;
+            _Label_rgb.g = 128f / 255f;
+            _Label_rgb.b = 128f / 255f;
+            _Label_rgb.a = 1f;
             label28.label.text = XML_Get_ITEM_Text("label28", 1);
-            label28.setColor(_Lable_rgb);
+            label28.setColor(_Label_rgb);
             image27.setEnabled(true);
 
 
@@ -342,22 +342,22 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 
         int _k, _Ranking = g_n_InitTotal;
         string _strLang = "ENG";
-        int g_nRankInTVContain = 3;
+        int nAwardRankLimit = 3;
         switch (g_n_InitTotal) {
             case 2:
-                g_nRankInTVContain = 1;
+                nAwardRankLimit = 1;
                 break;
             case 3:
-                g_nRankInTVContain = 1;
+                nAwardRankLimit = 1;
                 break;
             case 4:
-                g_nRankInTVContain = 2;
+                nAwardRankLimit = 2;
                 break;
             case 5:
-                g_nRankInTVContain = 2;
+                nAwardRankLimit = 2;
                 break;
             case 6:
-                g_nRankInTVContain = 3;
+                nAwardRankLimit = 3;
                 break;
         }
 
@@ -424,7 +424,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
                         _fEndingRate = 2.00f;
                         break;
                 }
-                if (g_nPlayer_Rank <= g_nRankInTVContain) {
+                if (g_nPlayer_Rank <= nAwardRankLimit) {
                     if ((int)XML_DB.g_lis_GV_I[50].nValue == 15 ||
                         (int)XML_DB.g_lis_GV_I[50].nValue == 20) {
                         XML_DB.g_lis_GV_I[63].nValue += 1;
@@ -434,7 +434,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
                     }
                     string[] _strTmpAward = XML_DB.g_lis_Scene[gDat_Battle.g_s_nSceneID].PrizeType0.Split('_');
                     int _nAwDefault4Single = int.Parse(_strTmpAward[g_nPlayer_Rank - 1]);
-                    _nTmpAward = (int)((int)_nAwDefault4Single * _fEndingRate);
+                    _nTmpAward = (int)(_nAwDefault4Single * _fEndingRate);
                     label8.label.text = _nTmpAward.ToString();
                     NetCoreWork.g_Result_Score_Got = _nTmpAward;
 
@@ -471,17 +471,17 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
                 button5.setEnabled(false);
                 label22.setEnabled(false);
 
-                Color _Lable_rgb = new Color();
-                _Lable_rgb.r = 1f;
-                _Lable_rgb.g = 128f / 255f;
-                _Lable_rgb.b = 128f / 255f;
-                _Lable_rgb.a = 1f;
+                Color _Label_rgb = new Color();
+                _Label_rgb.r = 1f;
+                _Label_rgb.g = 128f / 255f;
+                _Label_rgb.b = 128f / 255f;
+                _Label_rgb.a = 1f;
                 label28.label.text = XML_Get_ITEM_Text("label28", (int)XML_DB.g_lis_GV_I[50].nValue);
-                label28.setColor(_Lable_rgb);
+                label28.setColor(_Label_rgb);
                 image27.setEnabled(true);
 
 
-                if (g_nPlayer_Rank <= g_nRankInTVContain) {
+                if (g_nPlayer_Rank <= nAwardRankLimit) {
                     switch (g_nPlayer_Rank) {
                         case 1:
                             image27.image = Resources.Load("game/over_ui_ordinary_" + _strLang) as Texture;
@@ -497,7 +497,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
                             break;
                     }
                 }
-                if (g_nPlayer_Rank > g_nRankInTVContain) {
+                if (g_nPlayer_Rank > nAwardRankLimit) {
                     image27.image = Resources.Load("game/over_ui_failure_" + _strLang) as Texture;
                     image28.setEnabled(false);
                 }
@@ -647,7 +647,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
         StreamWriter _strw = null;
         _strw = File.CreateText(Application.dataPath + "/Resources/xml/" + gDat_Battle.g_st_stWPFileName + ".XML");
         print(" saving WP " + Application.dataPath + "/Resources/xml/" + gDat_Battle.g_st_stWPFileName + ".XML");
-        string strType = "aaaa";
+        string strLine = "aaaa";
         _strw.WriteLine("<SCENE>");
         GameObject _go;
         Vector3 _v3;
@@ -678,7 +678,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
                     _v3L = _hitRay.point;
                 }
 
-                strType = string.Format("<WAYPOINT ID=\"" + cc + "\" x0=\""
+                strLine = string.Format("<WAYPOINT ID=\"" + cc + "\" x0=\""
                                         + _v3.x + "\" y0=\""
                                         + _v3.y + "\" z0=\""
                                         + _v3.z + "\" x1=\""
@@ -688,8 +688,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
                                         + _v3L.x + "\" y2=\""
                                         + _v3L.y + "\" z2=\""
                                         + _v3L.z);
-                strType += "\" >" + cc + "</WAYPOINT>";
-                _strw.WriteLine(strType);
+                strLine += "\" >" + cc + "</WAYPOINT>";
+                _strw.WriteLine(strLine);
             }
         }
         _strw.WriteLine("</SCENE>\n");
