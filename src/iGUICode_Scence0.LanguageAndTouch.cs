@@ -381,14 +381,14 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 		bool bRight = false;
 		bool bAcc = false;
 		bool bBrake = false;
-		bool bBt2 = false;
-		bool bBt3 = false;
+		bool bGun = false;
+		bool bMissile = false;
 		bool bMine = false;
 
 		bool bPedalBt3 = false;
 
 		// check pedal area
-		bool bb1 = false;
+		bool bPedalTouch = false;
 		
 		Rect rPedal = image96.getAbsoluteRect();
 		Rect rBallPos = image97.getAbsoluteRect();
@@ -404,7 +404,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 
 				//=========================== find touch input belong to spaceship left-right
 				if( image96.rect.Contains(tPos) ) {
-					bb1 = true;
+					bPedalTouch = true;
 					vPos.x = tPos.x-rBallPos.width/2.0f;
 					vPos.y = tPos.y-rBallPos.height/2.0f;
 
@@ -421,10 +421,10 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 					bAcc = true;
 				}
 				else if( button11.rect.Contains(tPos) ) {
-					bBt2 = true;
+					bGun = true;
 				}
 				else if( button12.rect.Contains(tPos) ) {
-					bBt3 = true;
+					bMissile = true;
 				}
 				else if( button13.rect.Contains(tPos) ) {
 					bMine = true;
@@ -445,7 +445,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 		JetAI scpZeroAI = g_scpt_PlayerAI;
 
 		if( !scpZeroAI.g_bRun ) return;
-		if( !bb1 && !bPedalBt3 ) {   //========= if no input then back to origin
+		if( !bPedalTouch && !bPedalBt3 ) {   //========= if no input then back to origin
 			vPos.x = rPedal.x+rPedal.width/2.0f-rBallPos.width/2.0f;
 			vPos.y = rPedal.y+rPedal.height/2.0f-rBallPos.height/2.0f;
 			g_v2_DeltaTouch = Vector2.zero;
@@ -468,11 +468,11 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 			g_b_button10_lock = true;
 			Act_SpeedUp_KeyDown();
 		}
-		if( bBt2 && !g_b_button11_lock ) {
+		if( bGun && !g_b_button11_lock ) {
 			g_b_button11_lock = true;
 			Act_Gun_KeyDown(0);
 		}
-		if( bBt3 && !g_b_button12_lock ) {
+		if( bMissile && !g_b_button12_lock ) {
 			g_b_button12_lock = true;
 			Act_Missile_KeyDown(0, 0);
 		}
@@ -485,11 +485,11 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 			g_b_button10_lock = false;
 			Act_SpeedUp_KeyUp();
 		}
-		if( !bBt2 && g_b_button11_lock ) {
+		if( !bGun && g_b_button11_lock ) {
 			g_b_button11_lock = false;
 			Act_Gun_KeyUp();
 		}
-		if( !bBt3 && g_b_button12_lock ) {
+		if( !bMissile && g_b_button12_lock ) {
 			g_b_button12_lock = false;
 			Act_Missile_KeyUp();
 		}
@@ -617,8 +617,8 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 					Vector3 rot = new Vector3(0, obj.transform.eulerAngles.y, 0);
 					Quaternion rotation = Quaternion.Euler(rot);
 
-					string strCarSel;
-					int nSel = gDat_Battle.g_s_nSceneID;
+					string strLineID;
+					int nSelSceneID = gDat_Battle.g_s_nSceneID;
 
 					pos.y += 1.0f;
 
@@ -629,9 +629,9 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 					string str3DModelName = "PreFab/"+XML_DB.g_lis_Car[nIDEquipCar].PreFabName;
 					if( (int)XML_DB.g_lis_GV_I[55].nValue == 1 ) 
 						str3DModelName = str3DModelName+"s";
-					GameObject objCar2 = Resources.Load(str3DModelName, typeof(GameObject)) as GameObject;
+					GameObject objCarPrefab = Resources.Load(str3DModelName, typeof(GameObject)) as GameObject;
 
-					gobjs_Car[nCarReady] = Instantiate(objCar2, pos, rotation) as GameObject;
+					gobjs_Car[nCarReady] = Instantiate(objCarPrefab, pos, rotation) as GameObject;
 					gobjs_Car[nCarReady].name = gobjs_Car[nCarReady].name+"ID"+i.ToString()+"_";  //====is multiplayer mode, B1,B2 for NetManager
 					NetCoreWork.g_lis_RoomMemeber[i].g_obj = gobjs_Car[nCarReady];
 					gDat_Battle.g_lis_gameobj.Add(gobjs_Car[nCarReady]);
@@ -720,11 +720,11 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 
 
 					split = XML_DB.g_lis_Scene[nSceneID].Car_LineID.Split(new Char[] { '_' });
-					strCarSel = split[i];
+					strLineID = split[i];
 					scpZeroAI.g_fRaceTrackLineID = float.Parse(split[i]);
 					scpZeroAI.flight.g_v2_ChasePointSpline.x = float.Parse(split[i]);
 
-					scpZeroAI.g_nAntiSODir = XML_DB.g_lis_Scene[nSel].AntiSODir;
+					scpZeroAI.g_nAntiSODir = XML_DB.g_lis_Scene[nSelSceneID].AntiSODir;
 
 					nCarReady++;
 			}
