@@ -70,8 +70,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		#region  Result screen GUI
 		g_lis_ResultGUIItems = new List<clsResultGUIItems>();
 		for (int i=0;i<6;i++) {
-			clsResultGUIItems pelsaliaUIitems = new clsResultGUIItems();
-			g_lis_ResultGUIItems.Add(pelsaliaUIitems);
+			clsResultGUIItems resultUIitems = new clsResultGUIItems();
+			g_lis_ResultGUIItems.Add(resultUIitems);
 		}
 		g_lis_ResultGUIItems[0].img_Pic = image67;
 		g_lis_ResultGUIItems[1].img_Pic = image68;
@@ -245,23 +245,23 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		}
 		
 		bool b_set = false;
-		float f = 1.0f;
+		float fSpeedRate = 1.0f;
 		if (g_n_CPU_CAR_Speed == -1 && _PlayerRank < 2) {
 			g_n_CPU_CAR_Speed = 1;
 			b_set = true;
-			f = 1.5f;
+			fSpeedRate = 1.5f;
 		}
 		else if (g_n_CPU_CAR_Speed == 1 && _PlayerRank > 3) {
 			g_n_CPU_CAR_Speed = -1;
 			b_set = true;
-			f = 0.9f;
+			fSpeedRate = 0.9f;
 		}
 		
 		if (b_set) {
 			JetAI scptAI;
 			for(int i=1;i<g_nTotalCar;i++) {
 				scptAI = gobjs_Car[i].GetComponent<JetAI>();
-				scptAI.g_f_CPU_Car_Speed_T2 = f;
+				scptAI.g_f_CPU_Car_Speed_T2 = fSpeedRate;
 			}
 		}
 	}
@@ -668,7 +668,6 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		int mm=_nTime/6000;
 		int ss=(_nTime-mm*6000)/100;
 		int rr=(_nTime-mm*6000-ss*100)%100;
-		string strFormat = string.Format("{0:0}:{1:00}:{2:00}", mm, ss,rr);
-		return strFormat;
+		return string.Format("{0:0}:{1:00}:{2:00}", mm, ss,rr);
 	}
 }

@@ -35,8 +35,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         public iGUIImage img_Pic;       
         public iGUILabel lblName;
         public iGUILabel lblScore;      
-	    public string strParticiptant;
-        public float    fRacLength;
+	    public string strParticipant;
+        public float    fRaceLength;
 	}
 
     private void Opening_Show()
