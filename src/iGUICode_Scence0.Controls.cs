@@ -135,7 +135,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         if (g_nPopUpMenuStage == 1)
             return;
 
-        XML_DB.SndEffect_Play(4);
+        XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
         container3.setEnabled(true);
         if(XML_DB.g_lis_GV_I[50].nValue != 10)
         Time.timeScale = 0.0f;
@@ -156,7 +156,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         if (g_nPopUpMenuStage == 1)
             return;
 
-        XML_DB.SndEffect_Play(4);
+        XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 
         JetAI temp_ai = g_scpt_PlayerAI;
         if (g_nPlayerControlType == 0)

@@ -27,7 +27,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 
 	public void button5_ClickUp(iGUIButton caller) 
 	{
-XML_DB.SndEffect_Play(4);
+XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 
 		int nNext = gDat_Battle.g_s_nSceneID+3;
 		int nNextBK = gDat_Battle.g_s_nSceneID+1;
@@ -63,7 +63,7 @@ XML_DB.SndEffect_Play(4);
 	public void button6_ClickUp(iGUIButton caller) 
 	{
 		g_nPopUpMenuStage = 0;
-		XML_DB.SndEffect_Play(4);
+		XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 		container3.setEnabled(false);
 		Time.timeScale = 1;
 
@@ -72,7 +72,7 @@ XML_DB.SndEffect_Play(4);
 	public void button14_ClickUp(iGUIButton caller) 
 	{
 		g_nPopUpMenuStage = 0;
-		XML_DB.SndEffect_Play(4);
+		XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 		bgmMusic.Stop();
 		container3.setEnabled(false);
 
@@ -83,7 +83,7 @@ XML_DB.SndEffect_Play(4);
 	public void button15_ClickUp(iGUIButton caller) 
 	{
 		g_nPopUpMenuStage = 0;
-		XML_DB.SndEffect_Play(4);
+		XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 		container3.setEnabled(false);
 
 		if( (int)XML_DB.g_lis_GV_I[50].nValue < 5 )
@@ -208,7 +208,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 	
 	public void image29_Click(iGUIImage caller) {
 		if( g_nPopUpMenuStage==1 ) return; //====== no slip out
-		XML_DB.SndEffect_Play(4);
+		XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 		if( g_nAntiSlipOut == 0 ) g_nAntiSlipOut = 1; else g_nAntiSlipOut = 0;
 		XML_DB.g_lis_GV_I[34].nValue = g_nAntiSlipOut;
 
@@ -231,7 +231,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 	//======= FACEBOOK ======
 	public void button16_ClickUp(iGUIButton caller) 
 	{
-		XML_DB.SndEffect_Play(4);
+		XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 
 		if( Application.internetReachability == NetworkReachability.NotReachable ) {
 			label23.opacity = 1.0f;

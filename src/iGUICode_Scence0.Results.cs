@@ -696,7 +696,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
         _strw.Close();
     }
     public void button3_ClickUp(iGUIButton caller) {
-        XML_DB.SndEffect_Play(4);
+        XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
         if ((int)XML_DB.g_lis_GV_I[50].nValue < 5) {
             XML_DB.g_lis_GV_I[44].nValue = 1;
             Save_Weapon();
@@ -716,7 +716,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
         print(" 44 " + XML_DB.g_lis_GV_I[44].nValue + " mode " + XML_DB.g_lis_GV_I[50].nValue + "  49  " + XML_DB.g_lis_GV_I[49].nValue);
     }
     public void button4_ClickUp(iGUIButton caller) {
-        XML_DB.SndEffect_Play(4);
+        XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
         Save_Weapon();
 
         reStartGame();
