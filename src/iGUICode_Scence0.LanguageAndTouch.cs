@@ -38,7 +38,7 @@ XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 		Save_Weapon();
 
 		XML_DB.g_lis_GV_I[51].nValue = nNextBK;
-		string strSceefName = (string)XML_DB.g_lis_BaseValue_S[15].sValue + nNextBK;
+		string strSceneData = XML_DB.g_lis_BaseValue_S[15].sValue + nNextBK;
 
 		int nSceneLock = 1;
 		nSceneLock = XML_DB.lis_SceneData[nNextBK].nLock;

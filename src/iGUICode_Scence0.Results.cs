@@ -269,7 +269,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
                     button5.setEnabled(true);
 
                     int _nNextSceneID = gDat_Battle.g_s_nSceneID + 1;
-                    string _sf_scenedata = (string)XML_DB.g_lis_BaseValue_S[15].sValue + _nNextSceneID.ToString();
+                    string _sf_scenedata = XML_DB.g_lis_BaseValue_S[15].sValue + _nNextSceneID.ToString();
                     int nNextLock = XML_DB.lis_SceneData[_nNextSceneID].nLock;
                     if (nNextLock == 1) {
                         XML_DB.lis_SceneData[_nNextSceneID].nLock = 0;

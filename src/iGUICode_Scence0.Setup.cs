@@ -197,19 +197,19 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                     switch (g_nRec_Sensitive)
                     {
                         case 0:
-                            Temp_scpt.g_f_Sensitive = (float)0.5;
+                            Temp_scpt.g_f_Sensitive = 0.5f;
                             break;
                         case 1:
-                            Temp_scpt.g_f_Sensitive = (float)0.75;
+                            Temp_scpt.g_f_Sensitive = 0.75f;
                             break;
                         case 2:
-                            Temp_scpt.g_f_Sensitive = (float)1;
+                            Temp_scpt.g_f_Sensitive = 1f;
                             break;
                         case 3:
-                            Temp_scpt.g_f_Sensitive = (float)1.25;
+                            Temp_scpt.g_f_Sensitive = 1.25f;
                             break;
                         case 4:
-                            Temp_scpt.g_f_Sensitive = (float)1.5;
+                            Temp_scpt.g_f_Sensitive = 1.5f;
                             break;
                     }
 
