@@ -328,8 +328,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         if (g_bBrake == false)
         {
             JetAI temp_ai = g_scpt_PlayerAI;
-            float m_currentSpeed = temp_ai.rigidbody.velocity.magnitude * 3.6f;
-            float fNormalize = m_currentSpeed / temp_ai.g_f_MaxSpeed;
+            float fCurrentSpeed = temp_ai.rigidbody.velocity.magnitude * 3.6f;
+            float fNormalize = fCurrentSpeed / temp_ai.g_f_MaxSpeed;
         }
 
         g_bBrake = true;

@@ -808,7 +808,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 
 
 
-	private void Multiplayer_Other_Pic_Pos_update() {
+	private void Check_Server_Down() {
 		if( g_bReq_Quit ) return;
 		if( NetCoreWork.g_n_Stage >= 10 ) return;          //========= structoring already
 
@@ -840,9 +840,9 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 	}
 	private bool Check_Visible_In_Camera(Vector3 vPosObj) {
 		Vector3 dist = vPosObj-Camera.main.transform.position;
-		float f0 = Vector3.Angle(Camera.main.transform.forward, dist);
+		float fAngle = Vector3.Angle(Camera.main.transform.forward, dist);
 		if( dist.magnitude > 300.0f ) return false;
-		if( f0 < 90.0f ) return true;
+		if( fAngle < 90.0f ) return true;
 
 		return false;
 	}

@@ -570,7 +570,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 
         Car_Moving();
         Opening_Show();
-        Multiplayer_Other_Pic_Pos_update();
+        Check_Server_Down();
 
 
         g_nRunCount += 1;
