@@ -638,93 +638,93 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 
 					int j = 0;
 
-					JetAI scpZeroAI = gobjs_Car[nCarReady].GetComponent<JetAI>();
-					NetCoreWork.g_lis_RoomMemeber[i].g_scp_RCar2 = scpZeroAI;
-					g_list_scp_Player[i] = scpZeroAI;
+					JetAI scpCarAI = gobjs_Car[nCarReady].GetComponent<JetAI>();
+					NetCoreWork.g_lis_RoomMemeber[i].g_scp_RCar2 = scpCarAI;
+					g_list_scp_Player[i] = scpCarAI;
 
-					scpZeroAI.g_bClockWise = gDat_Battle.g_st_bClockWise;
-					scpZeroAI.g_nTotalCar = g_nTotalCar;
-					scpZeroAI.g_nCurID = nCarReady;
-					scpZeroAI.g_nRunStage = 0;
-					scpZeroAI.Set_Init_Rot(obj.transform.eulerAngles.y);
-					scpZeroAI.g_n_Car_Sel = nIDEquipCar;
-					scpZeroAI.nLine = i;
-					scpZeroAI.g_Race_fAccDistance = (float)i*2.0f;
-					scpZeroAI.g_str_DriverName = NetCoreWork.g_lis_RoomMemeber[i].strName;
-					scpZeroAI.Init_Set_TargetPos();
+					scpCarAI.g_bClockWise = gDat_Battle.g_st_bClockWise;
+					scpCarAI.g_nTotalCar = g_nTotalCar;
+					scpCarAI.g_nCurID = nCarReady;
+					scpCarAI.g_nRunStage = 0;
+					scpCarAI.Set_Init_Rot(obj.transform.eulerAngles.y);
+					scpCarAI.g_n_Car_Sel = nIDEquipCar;
+					scpCarAI.nLine = i;
+					scpCarAI.g_Race_fAccDistance = (float)i*2.0f;
+					scpCarAI.g_str_DriverName = NetCoreWork.g_lis_RoomMemeber[i].strName;
+					scpCarAI.Init_Set_TargetPos();
 					if( NetCoreWork.g_lis_RoomMemeber[i].strUID.Contains(NetCoreWork.g_str_PlayerID) ) {
-						scpZeroAI.g_bPlayerControl = true;
-						scpZeroAI.flight.g_nFlyingMode = 0; //======= flyable
+						scpCarAI.g_bPlayerControl = true;
+						scpCarAI.flight.g_nFlyingMode = 0; //======= flyable
 					} else {
-						scpZeroAI.g_bPlayerControl = false;
-						scpZeroAI.flight.g_nFlyingMode = 2; //======= flyable as freedom
-						scpZeroAI.rigidbody.useGravity = false;
+						scpCarAI.g_bPlayerControl = false;
+						scpCarAI.flight.g_nFlyingMode = 2; //======= flyable as freedom
+						scpCarAI.rigidbody.useGravity = false;
 					}
 
 
-					scpZeroAI.g_nSet_SW_Snd = (int)XML_DB.g_lis_GV_I[13].nValue;
-					scpZeroAI.g_nSet_SW_Vibra = (int)XML_DB.g_lis_GV_I[15].nValue;
-					scpZeroAI.SetCarKit_Sound_Flag( (int)XML_DB.g_lis_GV_I[13].nValue );
-					scpZeroAI.g_nRace_TotalCircle = NetCoreWork.g_n_Laps;
+					scpCarAI.g_nSet_SW_Snd = (int)XML_DB.g_lis_GV_I[13].nValue;
+					scpCarAI.g_nSet_SW_Vibra = (int)XML_DB.g_lis_GV_I[15].nValue;
+					scpCarAI.SetCarKit_Sound_Flag( (int)XML_DB.g_lis_GV_I[13].nValue );
+					scpCarAI.g_nRace_TotalCircle = NetCoreWork.g_n_Laps;
 
-					scpZeroAI.g_nArmorDefend = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
-					scpZeroAI.g_nArmorDefendMax = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
+					scpCarAI.g_nArmorDefend = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
+					scpCarAI.g_nArmorDefendMax = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
 
 					if( NetCoreWork.g_lis_RoomMemeber[i].strUID.Contains(NetCoreWork.g_str_PlayerID) ) {
-						scpZeroAI.g_PlayerControlType = (int)XML_DB.g_lis_GV_I[12].nValue;
+						scpCarAI.g_PlayerControlType = (int)XML_DB.g_lis_GV_I[12].nValue;
 					}
 
-					scpZeroAI.g_n_CS0_Color = Parse_Equip_Field(split, 1);
-					scpZeroAI.g_n_CS1_Engine = Parse_Equip_Field(split, 2);
-					scpZeroAI.g_n_CS2_Turbo = Parse_Equip_Field(split, 3);
-					scpZeroAI.g_n_CS3_Gear = Parse_Equip_Field(split, 4);
-					scpZeroAI.g_n_CS4_Wheel = Parse_Equip_Field(split, 5);
-					scpZeroAI.g_n_CS5_brake = Parse_Equip_Field(split, 6);    ///「底盤煞車系統
-					scpZeroAI.g_n_CS6_susp = Parse_Equip_Field(split, 7);
-					scpZeroAI.g_nWD_L_Launcher = Parse_Equip_Field(split, 8);
-					scpZeroAI.g_nWD_L_Gun = Parse_Equip_Field(split, 12);
-					scpZeroAI.g_nWD_L_Mine = Parse_Equip_Field(split, 13);
+					scpCarAI.g_n_CS0_Color = Parse_Equip_Field(split, 1);
+					scpCarAI.g_n_CS1_Engine = Parse_Equip_Field(split, 2);
+					scpCarAI.g_n_CS2_Turbo = Parse_Equip_Field(split, 3);
+					scpCarAI.g_n_CS3_Gear = Parse_Equip_Field(split, 4);
+					scpCarAI.g_n_CS4_Wheel = Parse_Equip_Field(split, 5);
+					scpCarAI.g_n_CS5_brake = Parse_Equip_Field(split, 6);    ///「底盤煞車系統
+					scpCarAI.g_n_CS6_susp = Parse_Equip_Field(split, 7);
+					scpCarAI.g_nWD_L_Launcher = Parse_Equip_Field(split, 8);
+					scpCarAI.g_nWD_L_Gun = Parse_Equip_Field(split, 12);
+					scpCarAI.g_nWD_L_Mine = Parse_Equip_Field(split, 13);
 
-					scpZeroAI.Update_Inside_Property();//====== inside property
-					scpZeroAI.g_nArmorDefend = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
-					scpZeroAI.g_nArmorDefendMax = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
-					scpZeroAI.g_nControl = XML_DB.g_lis_Car[nIDEquipCar].Control;
+					scpCarAI.Update_Inside_Property();//====== inside property
+					scpCarAI.g_nArmorDefend = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
+					scpCarAI.g_nArmorDefendMax = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
+					scpCarAI.g_nControl = XML_DB.g_lis_Car[nIDEquipCar].Control;
 
 					if( NetCoreWork.g_lis_RoomMemeber[i].strUID.Contains(NetCoreWork.g_str_PlayerID) ) {
-						g_scpt_PlayerAI = scpZeroAI;
-						scpZeroAI.g_nItem_Gun = (int)XML_DB.g_lis_GV_I[1].nValue;
-						scpZeroAI.g_nItem_Speed = (int)XML_DB.g_lis_GV_I[2].nValue;
-						scpZeroAI.g_nItem_Missile = (int)XML_DB.g_lis_GV_I[3].nValue;
-						scpZeroAI.g_nItem_Mine = (int)XML_DB.g_lis_GV_I[4].nValue;
-						scpZeroAI.g_nItem_Gun_S = (int)XML_DB.g_lis_GV_I[10].nValue;
-						scpZeroAI.g_nItem_Missile_SRAM_S = (int)XML_DB.g_lis_GV_I[5].nValue;
-						scpZeroAI.g_nItem_Missile_LRCM_G = (int)XML_DB.g_lis_GV_I[6].nValue;
-						scpZeroAI.g_nItem_Missile_LRCM_S = (int)XML_DB.g_lis_GV_I[7].nValue;
-						scpZeroAI.g_nItem_Missile_AMM_G = (int)XML_DB.g_lis_GV_I[8].nValue;
-						scpZeroAI.g_nItem_Missile_AMM_S = (int)XML_DB.g_lis_GV_I[9].nValue;
-						scpZeroAI.g_bPlayerControl = true;
+						g_scpt_PlayerAI = scpCarAI;
+						scpCarAI.g_nItem_Gun = (int)XML_DB.g_lis_GV_I[1].nValue;
+						scpCarAI.g_nItem_Speed = (int)XML_DB.g_lis_GV_I[2].nValue;
+						scpCarAI.g_nItem_Missile = (int)XML_DB.g_lis_GV_I[3].nValue;
+						scpCarAI.g_nItem_Mine = (int)XML_DB.g_lis_GV_I[4].nValue;
+						scpCarAI.g_nItem_Gun_S = (int)XML_DB.g_lis_GV_I[10].nValue;
+						scpCarAI.g_nItem_Missile_SRAM_S = (int)XML_DB.g_lis_GV_I[5].nValue;
+						scpCarAI.g_nItem_Missile_LRCM_G = (int)XML_DB.g_lis_GV_I[6].nValue;
+						scpCarAI.g_nItem_Missile_LRCM_S = (int)XML_DB.g_lis_GV_I[7].nValue;
+						scpCarAI.g_nItem_Missile_AMM_G = (int)XML_DB.g_lis_GV_I[8].nValue;
+						scpCarAI.g_nItem_Missile_AMM_S = (int)XML_DB.g_lis_GV_I[9].nValue;
+						scpCarAI.g_bPlayerControl = true;
 
-						scpZeroAI.g_PlayerControlType = (int)XML_DB.g_lis_GV_I[12].nValue;
+						scpCarAI.g_PlayerControlType = (int)XML_DB.g_lis_GV_I[12].nValue;
 
 						camfollow cam = (camfollow)Camera.main.GetComponent(typeof(camfollow));
 						cam.target = gobjs_Car[nCarReady].transform;
 						g_scpt_PlayerAI.g_bReqUIUpdate = true;
 					} else {
-						scpZeroAI.g_nItem_Gun = 10000;
-						scpZeroAI.g_nItem_Speed = 1000;
-						scpZeroAI.g_nItem_Missile = 1000;
-						scpZeroAI.g_nItem_Mine = 1000;
-						scpZeroAI.g_nItem_Gun_S = 1000;
+						scpCarAI.g_nItem_Gun = 10000;
+						scpCarAI.g_nItem_Speed = 1000;
+						scpCarAI.g_nItem_Missile = 1000;
+						scpCarAI.g_nItem_Mine = 1000;
+						scpCarAI.g_nItem_Gun_S = 1000;
 					}
-					scpZeroAI.g_nGameMode = 15;
+					scpCarAI.g_nGameMode = 15;
 
 
 					split = XML_DB.g_lis_Scene[nSceneID].Car_LineID.Split(new Char[] { '_' });
 					strLineID = split[i];
-					scpZeroAI.g_fRaceTrackLineID = float.Parse(split[i]);
-					scpZeroAI.flight.g_v2_ChasePointSpline.x = float.Parse(split[i]);
+					scpCarAI.g_fRaceTrackLineID = float.Parse(split[i]);
+					scpCarAI.flight.g_v2_ChasePointSpline.x = float.Parse(split[i]);
 
-					scpZeroAI.g_nAntiSODir = XML_DB.g_lis_Scene[nSelSceneID].AntiSODir;
+					scpCarAI.g_nAntiSODir = XML_DB.g_lis_Scene[nSelSceneID].AntiSODir;
 
 					nCarReady++;
 			}
