@@ -22,9 +22,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             else if (XML_DB.g_lis_GV_I[11].nValue == 2)
                 image3.image = Resources.Load("game/view_front_2") as Texture;
 
-            JetAI temp_ai = g_scpt_PlayerAI;
             if (gDat_Battle.g_s_nSceneID >= 16)
-            temp_ai.WeaponRot2View(XML_DB.g_lis_GV_I[11].nValue);
+            g_scpt_PlayerAI.WeaponRot2View(XML_DB.g_lis_GV_I[11].nValue);
         }
         else
         {
@@ -39,9 +38,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             else if (XML_DB.g_lis_GV_I[11].nValue == 2)
                 image3.image = Resources.Load("game/view_front_2") as Texture;
 
-            JetAI temp_ai = g_scpt_PlayerAI;
             if (gDat_Battle.g_s_nSceneID >= 16)
-            temp_ai.WeaponRot2View(XML_DB.g_lis_GV_I[11].nValue);
+            g_scpt_PlayerAI.WeaponRot2View(XML_DB.g_lis_GV_I[11].nValue);
         }
 	}
 
@@ -67,8 +65,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
             if (gDat_Battle.g_s_nSceneID >= 16)
             {
-                JetAI temp_ai = g_scpt_PlayerAI;
-                temp_ai.WeaponRot2View(XML_DB.g_lis_GV_I[11].nValue);
+                g_scpt_PlayerAI.WeaponRot2View(XML_DB.g_lis_GV_I[11].nValue);
             }
         }
         else
@@ -86,8 +83,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
             if (gDat_Battle.g_s_nSceneID >= 16)
             {
-                JetAI temp_ai = g_scpt_PlayerAI;
-                temp_ai.WeaponRot2View(XML_DB.g_lis_GV_I[11].nValue);
+                g_scpt_PlayerAI.WeaponRot2View(XML_DB.g_lis_GV_I[11].nValue);
             }
         }
 	}
@@ -228,8 +224,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         if (g_nPopUpMenuStage == 1)
             return;
 
-        JetAI temp_ai = g_scpt_PlayerAI;
-        temp_ai.Car_Touch_Ctrl(100, 0, XML_DB.g_lis_GV_I[11].nValue, 0);
+        g_scpt_PlayerAI.Car_Touch_Ctrl(100, 0, XML_DB.g_lis_GV_I[11].nValue, 0);
 
 
     }
@@ -341,8 +336,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             else
                 button9.setScale(1.8f);
 
-            JetAI temp_ai = g_scpt_PlayerAI;
-            temp_ai.Car_Touch_Ctrl(6, 0, 0, 0);
+            g_scpt_PlayerAI.Car_Touch_Ctrl(6, 0, 0, 0);
         }
         else
         {
@@ -351,8 +345,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             else
                 button9.setScale(1.5f);
 
-            JetAI temp_ai = g_scpt_PlayerAI;
-            temp_ai.Car_Touch_Ctrl(7, 0, 0, 0);
+            g_scpt_PlayerAI.Car_Touch_Ctrl(7, 0, 0, 0);
         }
     }
 
@@ -370,8 +363,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             else
                 button9.setScale(1.8f);
 
-            JetAI temp_ai = g_scpt_PlayerAI;
-            temp_ai.Car_Touch_Ctrl(6, 0, 0, 0);
+            g_scpt_PlayerAI.Car_Touch_Ctrl(6, 0, 0, 0);
         }
         else
         {
@@ -380,8 +372,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             else
                 button9.setScale(1.5f);
 
-            JetAI temp_ai = g_scpt_PlayerAI;
-            temp_ai.Car_Touch_Ctrl(7, 0, 0, 0);
+            g_scpt_PlayerAI.Car_Touch_Ctrl(7, 0, 0, 0);
 
         }
     }
@@ -411,7 +402,6 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
     private void Act_Jet_Pitch(float fValue)
     {
-        JetAI temp_ai = g_scpt_PlayerAI;
     }
 
     private void Act_Missile_KeyDown(int _Type, int _MisType)

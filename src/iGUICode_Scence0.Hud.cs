@@ -458,9 +458,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 	}
 
 	private void Check_Missile_Trigger_allow() {
-		JetAI scpt = g_scpt_PlayerAI;
 		string strT;
-		strT = XML_DB.Get_WeaponDetail_Content(0, 0, scpt.g_nWD_L_Launcher);
+		strT = XML_DB.Get_WeaponDetail_Content(0, 0, g_scpt_PlayerAI.g_nWD_L_Launcher);
 		string[] strTemp;
 		strTemp = strT.Split('_');
 		

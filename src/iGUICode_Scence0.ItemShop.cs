@@ -122,8 +122,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         }
         button22.label.text = XML_Get_ITEM_Text( "button22",g_nSet_Accelero_Axis_Swap );
 
-        JetAI temp_ai = g_scpt_PlayerAI;
-        temp_ai.g_nSet_Accelero_Axis_Swap = g_nSet_Accelero_Axis_Swap;
+        g_scpt_PlayerAI.g_nSet_Accelero_Axis_Swap = g_nSet_Accelero_Axis_Swap;
 	}
 	 
 	
