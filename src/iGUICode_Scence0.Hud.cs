@@ -420,12 +420,12 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 
 	private void ResultMenu_Anim_Capture() {
 		if (container2.enabled == true) {
-			g_f_Anim_Opacity += 0.05f;
-			if (g_f_Anim_Opacity > 2.5f)
-				g_f_Anim_Opacity = 0.2f;
+			g_f_Anim_Scale += 0.05f;
+			if (g_f_Anim_Scale > 2.5f)
+				g_f_Anim_Scale = 0.2f;
 
-			if (g_f_Anim_Opacity < 1.0f) {
-				image27.setScale(g_f_Anim_Opacity);
+			if (g_f_Anim_Scale < 1.0f) {
+				image27.setScale(g_f_Anim_Scale);
 			}
 			else {
 				image27.setScale(1f);

@@ -538,7 +538,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
 	private int g_nFB_Share_Status;
 
-	private float g_f_Anim_Opacity;
+	private float g_f_Anim_Scale;
 
 	private float g_f_Open_FadeOutRate = 2f;
 
