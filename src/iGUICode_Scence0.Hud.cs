@@ -70,8 +70,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		#region  Result screen GUI
 		g_lis_ResultGUIItems = new List<clsResultGUIItems>();
 		for (int i=0;i<6;i++) {
-			clsResultGUIItems pelsaliaUIitems = new clsResultGUIItems();
-			g_lis_ResultGUIItems.Add(pelsaliaUIitems);
+			clsResultGUIItems resultUIitems = new clsResultGUIItems();
+			g_lis_ResultGUIItems.Add(resultUIitems);
 		}
 		g_lis_ResultGUIItems[0].img_Pic = image67;
 		g_lis_ResultGUIItems[1].img_Pic = image68;
@@ -245,23 +245,23 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		}
 		
 		bool b_set = false;
-		float f = 1.0f;
+		float fSpeedRate = 1.0f;
 		if (g_n_CPU_CAR_Speed == -1 && _PlayerRank < 2) {
 			g_n_CPU_CAR_Speed = 1;
 			b_set = true;
-			f = 1.5f;
+			fSpeedRate = 1.5f;
 		}
 		else if (g_n_CPU_CAR_Speed == 1 && _PlayerRank > 3) {
 			g_n_CPU_CAR_Speed = -1;
 			b_set = true;
-			f = 0.9f;
+			fSpeedRate = 0.9f;
 		}
 		
 		if (b_set) {
 			JetAI scptAI;
 			for(int i=1;i<g_nTotalCar;i++) {
 				scptAI = gobjs_Car[i].GetComponent<JetAI>();
-				scptAI.g_f_CPU_Car_Speed_T2 = f;
+				scptAI.g_f_CPU_Car_Speed_T2 = fSpeedRate;
 			}
 		}
 	}
@@ -383,8 +383,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 	}
 
 	private void InitPlaySet() {
-		if (g_nInitPlay == true) {
-			g_nInitPlay = false;
+		if (g_bInitPlay == true) {
+			g_bInitPlay = false;
 			
 			Create_Cars();
 			Create_Cars_Mode10();
@@ -420,12 +420,12 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 
 	private void ResultMenu_Anim_Capture() {
 		if (container2.enabled == true) {
-			g_f_Anim_Opacity += 0.05f;
-			if (g_f_Anim_Opacity > 2.5f)
-				g_f_Anim_Opacity = 0.2f;
+			g_f_Anim_Scale += 0.05f;
+			if (g_f_Anim_Scale > 2.5f)
+				g_f_Anim_Scale = 0.2f;
 
-			if (g_f_Anim_Opacity < 1.0f) {
-				image27.setScale(g_f_Anim_Opacity);
+			if (g_f_Anim_Scale < 1.0f) {
+				image27.setScale(g_f_Anim_Scale);
 			}
 			else {
 				image27.setScale(1f);
@@ -458,9 +458,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 	}
 
 	private void Check_Missile_Trigger_allow() {
-		JetAI scpt = g_scpt_PlayerAI;
 		string strT;
-		strT = XML_DB.Get_WeaponDetail_Content(0, 0, scpt.g_nWD_L_Launcher);
+		strT = XML_DB.Get_WeaponDetail_Content(0, 0, g_scpt_PlayerAI.g_nWD_L_Launcher);
 		string[] strTemp;
 		strTemp = strT.Split('_');
 		
@@ -668,7 +667,6 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		int mm=_nTime/6000;
 		int ss=(_nTime-mm*6000)/100;
 		int rr=(_nTime-mm*6000-ss*100)%100;
-		string strFormat = string.Format("{0:0}:{1:00}:{2:00}", mm, ss,rr);
-		return strFormat;
+		return string.Format("{0:0}:{1:00}:{2:00}", mm, ss,rr);
 	}
 }

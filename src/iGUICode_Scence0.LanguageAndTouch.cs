@@ -27,7 +27,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 
 	public void button5_ClickUp(iGUIButton caller) 
 	{
-XML_DB.SndEffect_Play(4);
+XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 
 		int nNext = gDat_Battle.g_s_nSceneID+3;
 		int nNextBK = gDat_Battle.g_s_nSceneID+1;
@@ -38,7 +38,7 @@ XML_DB.SndEffect_Play(4);
 		Save_Weapon();
 
 		XML_DB.g_lis_GV_I[51].nValue = nNextBK;
-		string strSceefName = (string)XML_DB.g_lis_BaseValue_S[15].sValue + nNextBK;
+		string strSceneData = XML_DB.g_lis_BaseValue_S[15].sValue + nNextBK;
 
 		int nSceneLock = 1;
 		nSceneLock = XML_DB.lis_SceneData[nNextBK].nLock;
@@ -63,7 +63,7 @@ XML_DB.SndEffect_Play(4);
 	public void button6_ClickUp(iGUIButton caller) 
 	{
 		g_nPopUpMenuStage = 0;
-		XML_DB.SndEffect_Play(4);
+		XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 		container3.setEnabled(false);
 		Time.timeScale = 1;
 
@@ -72,7 +72,7 @@ XML_DB.SndEffect_Play(4);
 	public void button14_ClickUp(iGUIButton caller) 
 	{
 		g_nPopUpMenuStage = 0;
-		XML_DB.SndEffect_Play(4);
+		XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 		bgmMusic.Stop();
 		container3.setEnabled(false);
 
@@ -83,7 +83,7 @@ XML_DB.SndEffect_Play(4);
 	public void button15_ClickUp(iGUIButton caller) 
 	{
 		g_nPopUpMenuStage = 0;
-		XML_DB.SndEffect_Play(4);
+		XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 		container3.setEnabled(false);
 
 		if( (int)XML_DB.g_lis_GV_I[50].nValue < 5 )
@@ -208,7 +208,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 	
 	public void image29_Click(iGUIImage caller) {
 		if( g_nPopUpMenuStage==1 ) return; //====== no slip out
-		XML_DB.SndEffect_Play(4);
+		XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 		if( g_nAntiSlipOut == 0 ) g_nAntiSlipOut = 1; else g_nAntiSlipOut = 0;
 		XML_DB.g_lis_GV_I[34].nValue = g_nAntiSlipOut;
 
@@ -231,7 +231,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 	//======= FACEBOOK ======
 	public void button16_ClickUp(iGUIButton caller) 
 	{
-		XML_DB.SndEffect_Play(4);
+		XML_DB.SndEffect_Play((int)XML_DB.SND_LIST.btn_1_sawtooth);
 
 		if( Application.internetReachability == NetworkReachability.NotReachable ) {
 			label23.opacity = 1.0f;
@@ -358,14 +358,14 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 		}
 	}
 	private IEnumerator Load_Facebook_Image(string _strFBID) {
-		if (Texx2D == null) Texx2D = new Texture2D(4, 4);
+		if (tex_FBProfilePic == null) tex_FBProfilePic = new Texture2D(4, 4);
 		string url = "http://graph.facebook.com/" + _strFBID + "/picture?type=large";
 
 		while(true) {
 	    	WWW www = new WWW(url);
 			yield return www;
-			www.LoadImageIntoTexture(Texx2D);
-			image34.image = Texx2D;
+			www.LoadImageIntoTexture(tex_FBProfilePic);
+			image34.image = tex_FBProfilePic;
 
 			image34.setEnabled(true);
 
@@ -381,14 +381,14 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 		bool bRight = false;
 		bool bAcc = false;
 		bool bBrake = false;
-		bool bBt2 = false;
-		bool bBt3 = false;
+		bool bGun = false;
+		bool bMissile = false;
 		bool bMine = false;
 
 		bool bPedalBt3 = false;
 
 		// check pedal area
-		bool bb1 = false;
+		bool bPedalTouch = false;
 		
 		Rect rPedal = image96.getAbsoluteRect();
 		Rect rBallPos = image97.getAbsoluteRect();
@@ -404,7 +404,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 
 				//=========================== find touch input belong to spaceship left-right
 				if( image96.rect.Contains(tPos) ) {
-					bb1 = true;
+					bPedalTouch = true;
 					vPos.x = tPos.x-rBallPos.width/2.0f;
 					vPos.y = tPos.y-rBallPos.height/2.0f;
 
@@ -421,10 +421,10 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 					bAcc = true;
 				}
 				else if( button11.rect.Contains(tPos) ) {
-					bBt2 = true;
+					bGun = true;
 				}
 				else if( button12.rect.Contains(tPos) ) {
-					bBt3 = true;
+					bMissile = true;
 				}
 				else if( button13.rect.Contains(tPos) ) {
 					bMine = true;
@@ -445,7 +445,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 		JetAI scpZeroAI = g_scpt_PlayerAI;
 
 		if( !scpZeroAI.g_bRun ) return;
-		if( !bb1 && !bPedalBt3 ) {   //========= if no input then back to origin
+		if( !bPedalTouch && !bPedalBt3 ) {   //========= if no input then back to origin
 			vPos.x = rPedal.x+rPedal.width/2.0f-rBallPos.width/2.0f;
 			vPos.y = rPedal.y+rPedal.height/2.0f-rBallPos.height/2.0f;
 			g_v2_DeltaTouch = Vector2.zero;
@@ -468,11 +468,11 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 			g_b_button10_lock = true;
 			Act_SpeedUp_KeyDown();
 		}
-		if( bBt2 && !g_b_button11_lock ) {
+		if( bGun && !g_b_button11_lock ) {
 			g_b_button11_lock = true;
 			Act_Gun_KeyDown(0);
 		}
-		if( bBt3 && !g_b_button12_lock ) {
+		if( bMissile && !g_b_button12_lock ) {
 			g_b_button12_lock = true;
 			Act_Missile_KeyDown(0, 0);
 		}
@@ -485,11 +485,11 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 			g_b_button10_lock = false;
 			Act_SpeedUp_KeyUp();
 		}
-		if( !bBt2 && g_b_button11_lock ) {
+		if( !bGun && g_b_button11_lock ) {
 			g_b_button11_lock = false;
 			Act_Gun_KeyUp();
 		}
-		if( !bBt3 && g_b_button12_lock ) {
+		if( !bMissile && g_b_button12_lock ) {
 			g_b_button12_lock = false;
 			Act_Missile_KeyUp();
 		}
@@ -617,8 +617,8 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 					Vector3 rot = new Vector3(0, obj.transform.eulerAngles.y, 0);
 					Quaternion rotation = Quaternion.Euler(rot);
 
-					string strCarSel;
-					int nSel = gDat_Battle.g_s_nSceneID;
+					string strLineID;
+					int nSelSceneID = gDat_Battle.g_s_nSceneID;
 
 					pos.y += 1.0f;
 
@@ -629,102 +629,102 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 					string str3DModelName = "PreFab/"+XML_DB.g_lis_Car[nIDEquipCar].PreFabName;
 					if( (int)XML_DB.g_lis_GV_I[55].nValue == 1 ) 
 						str3DModelName = str3DModelName+"s";
-					GameObject objCar2 = Resources.Load(str3DModelName, typeof(GameObject)) as GameObject;
+					GameObject objCarPrefab = Resources.Load(str3DModelName, typeof(GameObject)) as GameObject;
 
-					gobjs_Car[nCarReady] = Instantiate(objCar2, pos, rotation) as GameObject;
+					gobjs_Car[nCarReady] = Instantiate(objCarPrefab, pos, rotation) as GameObject;
 					gobjs_Car[nCarReady].name = gobjs_Car[nCarReady].name+"ID"+i.ToString()+"_";  //====is multiplayer mode, B1,B2 for NetManager
 					NetCoreWork.g_lis_RoomMember[i].g_obj = gobjs_Car[nCarReady];
 					gDat_Battle.g_lis_gameobj.Add(gobjs_Car[nCarReady]);
 
 					int j = 0;
 
-					JetAI scpZeroAI = gobjs_Car[nCarReady].GetComponent<JetAI>();
-					NetCoreWork.g_lis_RoomMember[i].g_scp_RCar2 = scpZeroAI;
-					g_list_scp_Player[i] = scpZeroAI;
+					JetAI scpCarAI = gobjs_Car[nCarReady].GetComponent<JetAI>();
+					NetCoreWork.g_lis_RoomMember[i].g_scp_RCar2 = scpCarAI;
+					g_list_scp_Player[i] = scpCarAI;
 
-					scpZeroAI.g_bClockWise = gDat_Battle.g_st_bClockWise;
-					scpZeroAI.g_nTotalCar = g_nTotalCar;
-					scpZeroAI.g_nCurID = nCarReady;
-					scpZeroAI.g_nRunStage = 0;
-					scpZeroAI.Set_Init_Rot(obj.transform.eulerAngles.y);
-					scpZeroAI.g_n_Car_Sel = nIDEquipCar;
-					scpZeroAI.nLine = i;
-					scpZeroAI.g_Race_fAccDistance = (float)i*2.0f;
-					scpZeroAI.g_str_DriverName = NetCoreWork.g_lis_RoomMember[i].strName;
-					scpZeroAI.Init_Set_TargetPos();
+					scpCarAI.g_bClockWise = gDat_Battle.g_st_bClockWise;
+					scpCarAI.g_nTotalCar = g_nTotalCar;
+					scpCarAI.g_nCurID = nCarReady;
+					scpCarAI.g_nRunStage = 0;
+					scpCarAI.Set_Init_Rot(obj.transform.eulerAngles.y);
+					scpCarAI.g_n_Car_Sel = nIDEquipCar;
+					scpCarAI.nLine = i;
+					scpCarAI.g_Race_fAccDistance = (float)i*2.0f;
+					scpCarAI.g_str_DriverName = NetCoreWork.g_lis_RoomMember[i].strName;
+					scpCarAI.Init_Set_TargetPos();
 					if( NetCoreWork.g_lis_RoomMember[i].strUID.Contains(NetCoreWork.g_str_PlayerID) ) {
-						scpZeroAI.g_bPlayerControl = true;
-						scpZeroAI.flight.g_nFlyingMode = 0; //======= flyable
+						scpCarAI.g_bPlayerControl = true;
+						scpCarAI.flight.g_nFlyingMode = 0; //======= flyable
 					} else {
-						scpZeroAI.g_bPlayerControl = false;
-						scpZeroAI.flight.g_nFlyingMode = 2; //======= flyable as freedom
-						scpZeroAI.rigidbody.useGravity = false;
+						scpCarAI.g_bPlayerControl = false;
+						scpCarAI.flight.g_nFlyingMode = 2; //======= flyable as freedom
+						scpCarAI.rigidbody.useGravity = false;
 					}
 
 
-					scpZeroAI.g_nSet_SW_Snd = (int)XML_DB.g_lis_GV_I[13].nValue;
-					scpZeroAI.g_nSet_SW_Vibra = (int)XML_DB.g_lis_GV_I[15].nValue;
-					scpZeroAI.SetCarKit_Sound_Flag( (int)XML_DB.g_lis_GV_I[13].nValue );
-					scpZeroAI.g_nRace_TotalCircle = NetCoreWork.g_n_Laps;
+					scpCarAI.g_nSet_SW_Snd = (int)XML_DB.g_lis_GV_I[13].nValue;
+					scpCarAI.g_nSet_SW_Vibra = (int)XML_DB.g_lis_GV_I[15].nValue;
+					scpCarAI.SetCarKit_Sound_Flag( (int)XML_DB.g_lis_GV_I[13].nValue );
+					scpCarAI.g_nRace_TotalCircle = NetCoreWork.g_n_Laps;
 
-					scpZeroAI.g_nArmorDefend = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
-					scpZeroAI.g_nArmorDefendMax = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
+					scpCarAI.g_nArmorDefend = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
+					scpCarAI.g_nArmorDefendMax = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
 
 					if( NetCoreWork.g_lis_RoomMember[i].strUID.Contains(NetCoreWork.g_str_PlayerID) ) {
-						scpZeroAI.g_PlayerControlType = (int)XML_DB.g_lis_GV_I[12].nValue;
+						scpCarAI.g_PlayerControlType = (int)XML_DB.g_lis_GV_I[12].nValue;
 					}
 
-					scpZeroAI.g_n_CS0_Color = Parse_Equip_Field(split, 1);
-					scpZeroAI.g_n_CS1_Engine = Parse_Equip_Field(split, 2);
-					scpZeroAI.g_n_CS2_Turbo = Parse_Equip_Field(split, 3);
-					scpZeroAI.g_n_CS3_Gear = Parse_Equip_Field(split, 4);
-					scpZeroAI.g_n_CS4_Wheel = Parse_Equip_Field(split, 5);
-					scpZeroAI.g_n_CS5_brake = Parse_Equip_Field(split, 6);    ///「底盤煞車系統
-					scpZeroAI.g_n_CS6_susp = Parse_Equip_Field(split, 7);
-					scpZeroAI.g_nWD_L_Launcher = Parse_Equip_Field(split, 8);
-					scpZeroAI.g_nWD_L_Gun = Parse_Equip_Field(split, 12);
-					scpZeroAI.g_nWD_L_Mine = Parse_Equip_Field(split, 13);
+					scpCarAI.g_n_CS0_Color = Parse_Equip_Field(split, 1);
+					scpCarAI.g_n_CS1_Engine = Parse_Equip_Field(split, 2);
+					scpCarAI.g_n_CS2_Turbo = Parse_Equip_Field(split, 3);
+					scpCarAI.g_n_CS3_Gear = Parse_Equip_Field(split, 4);
+					scpCarAI.g_n_CS4_Wheel = Parse_Equip_Field(split, 5);
+					scpCarAI.g_n_CS5_brake = Parse_Equip_Field(split, 6);    ///「底盤煞車系統
+					scpCarAI.g_n_CS6_susp = Parse_Equip_Field(split, 7);
+					scpCarAI.g_nWD_L_Launcher = Parse_Equip_Field(split, 8);
+					scpCarAI.g_nWD_L_Gun = Parse_Equip_Field(split, 12);
+					scpCarAI.g_nWD_L_Mine = Parse_Equip_Field(split, 13);
 
-					scpZeroAI.Update_Inside_Property();//====== inside property
-					scpZeroAI.g_nArmorDefend = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
-					scpZeroAI.g_nArmorDefendMax = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
-					scpZeroAI.g_nControl = XML_DB.g_lis_Car[nIDEquipCar].Control;
+					scpCarAI.Update_Inside_Property();//====== inside property
+					scpCarAI.g_nArmorDefend = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
+					scpCarAI.g_nArmorDefendMax = XML_DB.g_lis_Car[nIDEquipCar].nArmor;
+					scpCarAI.g_nControl = XML_DB.g_lis_Car[nIDEquipCar].Control;
 
 					if( NetCoreWork.g_lis_RoomMember[i].strUID.Contains(NetCoreWork.g_str_PlayerID) ) {
-						g_scpt_PlayerAI = scpZeroAI;
-						scpZeroAI.g_nItem_Gun = (int)XML_DB.g_lis_GV_I[1].nValue;
-						scpZeroAI.g_nItem_Speed = (int)XML_DB.g_lis_GV_I[2].nValue;
-						scpZeroAI.g_nItem_Missile = (int)XML_DB.g_lis_GV_I[3].nValue;
-						scpZeroAI.g_nItem_Mine = (int)XML_DB.g_lis_GV_I[4].nValue;
-						scpZeroAI.g_nItem_Gun_S = (int)XML_DB.g_lis_GV_I[10].nValue;
-						scpZeroAI.g_nItem_Missile_SRAM_S = (int)XML_DB.g_lis_GV_I[5].nValue;
-						scpZeroAI.g_nItem_Missile_LRCM_G = (int)XML_DB.g_lis_GV_I[6].nValue;
-						scpZeroAI.g_nItem_Missile_LRCM_S = (int)XML_DB.g_lis_GV_I[7].nValue;
-						scpZeroAI.g_nItem_Missile_AMM_G = (int)XML_DB.g_lis_GV_I[8].nValue;
-						scpZeroAI.g_nItem_Missile_AMM_S = (int)XML_DB.g_lis_GV_I[9].nValue;
-						scpZeroAI.g_bPlayerControl = true;
+						g_scpt_PlayerAI = scpCarAI;
+						scpCarAI.g_nItem_Gun = (int)XML_DB.g_lis_GV_I[1].nValue;
+						scpCarAI.g_nItem_Speed = (int)XML_DB.g_lis_GV_I[2].nValue;
+						scpCarAI.g_nItem_Missile = (int)XML_DB.g_lis_GV_I[3].nValue;
+						scpCarAI.g_nItem_Mine = (int)XML_DB.g_lis_GV_I[4].nValue;
+						scpCarAI.g_nItem_Gun_S = (int)XML_DB.g_lis_GV_I[10].nValue;
+						scpCarAI.g_nItem_Missile_SRAM_S = (int)XML_DB.g_lis_GV_I[5].nValue;
+						scpCarAI.g_nItem_Missile_LRCM_G = (int)XML_DB.g_lis_GV_I[6].nValue;
+						scpCarAI.g_nItem_Missile_LRCM_S = (int)XML_DB.g_lis_GV_I[7].nValue;
+						scpCarAI.g_nItem_Missile_AMM_G = (int)XML_DB.g_lis_GV_I[8].nValue;
+						scpCarAI.g_nItem_Missile_AMM_S = (int)XML_DB.g_lis_GV_I[9].nValue;
+						scpCarAI.g_bPlayerControl = true;
 
-						scpZeroAI.g_PlayerControlType = (int)XML_DB.g_lis_GV_I[12].nValue;
+						scpCarAI.g_PlayerControlType = (int)XML_DB.g_lis_GV_I[12].nValue;
 
 						camfollow cam = (camfollow)Camera.main.GetComponent(typeof(camfollow));
 						cam.target = gobjs_Car[nCarReady].transform;
 						g_scpt_PlayerAI.g_bReqUIUpdate = true;
 					} else {
-						scpZeroAI.g_nItem_Gun = 10000;
-						scpZeroAI.g_nItem_Speed = 1000;
-						scpZeroAI.g_nItem_Missile = 1000;
-						scpZeroAI.g_nItem_Mine = 1000;
-						scpZeroAI.g_nItem_Gun_S = 1000;
+						scpCarAI.g_nItem_Gun = 10000;
+						scpCarAI.g_nItem_Speed = 1000;
+						scpCarAI.g_nItem_Missile = 1000;
+						scpCarAI.g_nItem_Mine = 1000;
+						scpCarAI.g_nItem_Gun_S = 1000;
 					}
-					scpZeroAI.g_nGameMode = 15;
+					scpCarAI.g_nGameMode = 15;
 
 
 					split = XML_DB.g_lis_Scene[nSceneID].Car_LineID.Split(new Char[] { '_' });
-					strCarSel = split[i];
-					scpZeroAI.g_fRaceTrackLineID = float.Parse(split[i]);
-					scpZeroAI.flight.g_v2_ChasePointSpline.x = float.Parse(split[i]);
+					strLineID = split[i];
+					scpCarAI.g_fRaceTrackLineID = float.Parse(split[i]);
+					scpCarAI.flight.g_v2_ChasePointSpline.x = float.Parse(split[i]);
 
-					scpZeroAI.g_nAntiSODir = XML_DB.g_lis_Scene[nSel].AntiSODir;
+					scpCarAI.g_nAntiSODir = XML_DB.g_lis_Scene[nSelSceneID].AntiSODir;
 
 					nCarReady++;
 			}
@@ -808,7 +808,7 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 
 
 
-	private void Multiplayer_Other_Pic_Pos_update() {
+	private void Check_Server_Down() {
 		if( g_bReq_Quit ) return;
 		if( NetCoreWork.g_n_Stage >= 10 ) return;          //========= structoring already
 
@@ -840,9 +840,9 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 	}
 	private bool Check_Visible_In_Camera(Vector3 vPosObj) {
 		Vector3 dist = vPosObj-Camera.main.transform.position;
-		float f0 = Vector3.Angle(Camera.main.transform.forward, dist);
+		float fAngle = Vector3.Angle(Camera.main.transform.forward, dist);
 		if( dist.magnitude > 300.0f ) return false;
-		if( f0 < 90.0f ) return true;
+		if( fAngle < 90.0f ) return true;
 
 		return false;
 	}
