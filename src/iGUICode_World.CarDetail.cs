@@ -522,7 +522,7 @@ public partial class iGUICode_World : MonoBehaviour
 				
 				//Save to xml (PC)
 				XML_DB.GV_Save();
-				Update_Label_moeny_now();
+				Update_Label_money_now();
 				
 				//Return true : OK
 				return true;
@@ -543,7 +543,7 @@ public partial class iGUICode_World : MonoBehaviour
 				
 				//Save to xml (PC)
 				XML_DB.GV_Save();
-				Update_Label_moeny_now();
+				Update_Label_money_now();
 
 				//Return true : OK
 				return true;

@@ -153,7 +153,7 @@ public partial class iGUICode_World : MonoBehaviour {
                 // new balances and nLock. The recursion stops after one level because the display
                 // action never reaches this line.
                 Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue,_PriceType);
-                Update_Label_moeny_now();
+                Update_Label_money_now();
                 sel_car();
             }
         }
@@ -277,7 +277,7 @@ public partial class iGUICode_World : MonoBehaviour {
                 // Refreshes the display branch after any purchase attempt on a locked track, so
                 // the buttons reflect the new balances and nLock.
                 Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue,_PriceType);
-                Update_Label_moeny_now();
+                Update_Label_money_now();
             }
         }
     }

@@ -36,7 +36,7 @@ public partial class iGUICode_World : MonoBehaviour
 		XML_DB.SndEffect_Play (0);
 		container2.setEnabled(false);
 		container9.setEnabled(true);
-		Update_Label_moeny_now ();
+		Update_Label_money_now ();
 		label8.label.text = XML_DB.g_lis_GV_I[2].nValue.ToString();
 		label9.label.text = XML_DB.g_lis_GV_I[1].nValue.ToString();
 		label10.label.text = XML_DB.g_lis_GV_I[3].nValue.ToString();
@@ -201,7 +201,7 @@ public partial class iGUICode_World : MonoBehaviour
 			return;
 
 		XML_DB.SndEffect_Play (0);
-		Update_Label_moeny_now ();
+		Update_Label_money_now ();
 		g_str_AddCoins_PrevMenu = (string)XML_DB.g_lis_BaseValue_S[122].sValue;
 		container11.passive = true;
 		container21.setEnabled(true);

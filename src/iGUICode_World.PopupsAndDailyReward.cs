@@ -9,7 +9,7 @@ public partial class iGUICode_World : MonoBehaviour
 	public void image76_Click(iGUIImage caller)
 	{
 		XML_DB.SndEffect_Play(0);
-		Select_Flag_Lange("JAP");
+		Select_Flag_Lang("JAP");
 	}
 	
 	
@@ -277,7 +277,7 @@ public partial class iGUICode_World : MonoBehaviour
 			XML_DB.g_lis_GV_I[23].nValue=(int)((int)XML_DB.g_lis_GV_I[23].nValue-ni);
 		}
 		
-		Update_Label_moeny_now();
+		Update_Label_money_now();
 		XML_DB.GV_Save();
 		
 		label136.setEnabled(true);

@@ -4,7 +4,7 @@
  * Car_Color_Action reads the selected car's price string from the same tables, first to label and
  * enable button95 and then to charge for the colour and store it. Positions in g_lis_igui_lbl,
  * g_lis_igui_btn and g_lis_igui_Container follow the order of the Add calls in Add_Label_To_Bank.
- * DataReset and Car_Color_Action both end by calling Update_Label_moeny_now, but only a completed
+ * DataReset and Car_Color_Action both end by calling Update_Label_money_now, but only a completed
  * purchase calls XML_DB.GV_Save.
  */
 using UnityEngine;
@@ -165,7 +165,7 @@ public partial class iGUICode_World : MonoBehaviour
         XML_DB.g_lis_GV_I[31].nValue = (ObscuredInt)0;
 
         // Runs after all the values are zeroed, so whatever it reads matches the reset state.
-        Update_Label_moeny_now();
+        Update_Label_money_now();
     }
     
     public string g_str_Lang = "ENG";
@@ -711,7 +711,7 @@ public partial class iGUICode_World : MonoBehaviour
             }
             // Runs whether or not the purchase went through, so the money display is refreshed
             // even when nothing was charged.
-            Update_Label_moeny_now();
+            Update_Label_money_now();
         }
     }
 }

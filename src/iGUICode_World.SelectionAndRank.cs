@@ -54,7 +54,7 @@ void sel_car(){
 		button74.setEnabled(true);
 	}
 	
-	Update_Label_moeny_now();
+	Update_Label_money_now();
 }
 
 void sel_track_show_map() {
@@ -193,7 +193,7 @@ string[] mystyle;
 	}
 	
 	
-	Update_Label_moeny_now();
+	Update_Label_money_now();
 }
 
 

@@ -655,7 +655,7 @@ public partial class iGUICode_World:MonoBehaviour
 			
 			g_str_Version_Status = arr[10]; 
 			XML_DB.GV_Save();
-			Update_Label_moeny_now();/////// update
+			Update_Label_money_now();/////// update
 			g_bReqGameInit = false;
 			
 	  	}

@@ -182,7 +182,7 @@ public partial class iGUICode_World : MonoBehaviour {
         
         XML_DB.SndEffect_Play(0);
 
-        Update_Label_moeny_now();
+        Update_Label_money_now();
 
         g_str_AddCoins_PrevMenu=XML_DB.g_lis_BaseValue_S[78].sValue;
         container15.passive = true;
@@ -224,7 +224,7 @@ public partial class iGUICode_World : MonoBehaviour {
         }
         XML_DB.SndEffect_Play(0);
 
-        Update_Label_moeny_now();
+        Update_Label_money_now();
 		g_str_AddCoins_PrevMenu = XML_DB.g_lis_BaseValue_S [121].sValue;
 
         container9.passive = true;
@@ -366,7 +366,7 @@ public partial class iGUICode_World : MonoBehaviour {
             return;
         }
         
-        Update_Label_moeny_now();
+        Update_Label_money_now();
         Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue,XML_DB.g_lis_BaseValue_S[80].sValue);
         Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue,XML_DB.g_lis_BaseValue_S[81].sValue);
         
@@ -523,7 +523,7 @@ public partial class iGUICode_World : MonoBehaviour {
         
         XML_DB.SndEffect_Play(0);
 
-        Update_Label_moeny_now();
+        Update_Label_money_now();
 
         g_str_AddCoins_PrevMenu=XML_DB.g_lis_BaseValue_S[115].sValue;
 
@@ -807,7 +807,7 @@ public partial class iGUICode_World : MonoBehaviour {
     {
     }
 
-	void Select_Flag_Lange(string _strLang)
+	void Select_Flag_Lang(string _strLang)
 	{
 		image43.setOpacity(0.35f);
 		image44.setOpacity(0.35f);
@@ -862,49 +862,49 @@ public partial class iGUICode_World : MonoBehaviour {
     public void image43_Click(iGUIImage caller)
     {
         XML_DB.SndEffect_Play(0);
-		Select_Flag_Lange ("ENG");
+		Select_Flag_Lang ("ENG");
     }
 
     public void image44_Click(iGUIImage caller)
     {
         XML_DB.SndEffect_Play(0);
-		Select_Flag_Lange ("RUS");
+		Select_Flag_Lang ("RUS");
     }
 
     public void image45_Click(iGUIImage caller)
     {
         XML_DB.SndEffect_Play(0);
-		Select_Flag_Lange ("THAI");
+		Select_Flag_Lang ("THAI");
     }
 
     public void image46_Click(iGUIImage caller)
     {
         XML_DB.SndEffect_Play(0);
-		Select_Flag_Lange ("IND");
+		Select_Flag_Lang ("IND");
     }
 
     public void image47_Click(iGUIImage caller)
     {
         XML_DB.SndEffect_Play(0);
-		Select_Flag_Lange ("BIG5");
+		Select_Flag_Lang ("BIG5");
     }
 
     public void image50_Click(iGUIImage caller)
     {
         XML_DB.SndEffect_Play(0);
-		Select_Flag_Lange ("GB");
+		Select_Flag_Lang ("GB");
     }
 
     public void image70_Click(iGUIImage caller)
     {
         XML_DB.SndEffect_Play(0);
-		Select_Flag_Lange ("SPA");
+		Select_Flag_Lang ("SPA");
     }
 
     public void image75_Click(iGUIImage caller)
     {
         XML_DB.SndEffect_Play(0);
-		Select_Flag_Lange ("KOR");
+		Select_Flag_Lang ("KOR");
     }
     #endregion
 }

@@ -358,7 +358,7 @@ public partial class iGUICode_World : MonoBehaviour
         label46.label.text = strRow7 + "   " + strRow5 + "   " + strRow6 + "   " + strRow1 + "   " + strRow7;
     }
 
-    private void Update_Label_moeny_now()
+    private void Update_Label_money_now()
     {
         int nMon1, nMon2, nMon_Tong_Cong;
         nMon1 = (int)XML_DB.g_lis_GV_I[0].nValue;
@@ -401,7 +401,7 @@ public partial class iGUICode_World : MonoBehaviour
         int nEventCoin;
         nEventCoin = (int)XML_DB.g_lis_GV_I[0].nValue;
 
-        Update_Label_moeny_now();
+        Update_Label_money_now();
         Update_RankShow_Total_Daily_Remain_Text();
 
         label45.label.text = XML_DB.g_lis_BaseValue_S[178].sValue + XML_DB.g_lis_GV_I[19].nValue;
@@ -548,7 +548,7 @@ public partial class iGUICode_World : MonoBehaviour
             }
         }
         XML_DB.GV_Save();
-        Update_Label_moeny_now();
+        Update_Label_money_now();
     }
 
 

@@ -148,7 +148,7 @@ public partial class iGUICode_World : MonoBehaviour {
           Set_All_Container_Passive(false);
           container19.setEnabled(false);
       }
-      Update_Label_moeny_now();
+      Update_Label_money_now();
       Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
       Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
       Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
@@ -277,7 +277,7 @@ public partial class iGUICode_World : MonoBehaviour {
                   if (container33.enabled)
                       Car_Color_Action(0);
                   XML_DB.GV_Save();
-                  Update_Label_moeny_now();
+                  Update_Label_money_now();
               }
               if (g_n_InterAdType == 2)
               {
@@ -623,7 +623,7 @@ public partial class iGUICode_World : MonoBehaviour {
     if ( XML_DB.g_b_Req_Money_Label_Update)
     {
         XML_DB.g_b_Req_Money_Label_Update = false;
-        Update_Label_moeny_now();
+        Update_Label_money_now();
     }
     Net_Update();
 

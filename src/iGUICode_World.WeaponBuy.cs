@@ -223,7 +223,7 @@ public partial class iGUICode_World : MonoBehaviour
 			{
 				XML_DB.g_lis_GV_I[0].nValue -= _P;	
 				XML_DB.GV_Save();
-				Update_Label_moeny_now();
+				Update_Label_money_now();
 				return true;
 			}			
 		}
@@ -235,7 +235,7 @@ public partial class iGUICode_World : MonoBehaviour
 				XML_DB.g_lis_GV_I[22].nValue -= 5*_Seq;
 				
 				XML_DB.GV_Save();
-				Update_Label_moeny_now();
+				Update_Label_money_now();
 				return true;
 			}			
 		}
