@@ -9,7 +9,7 @@ public class _Main
 	public class clsMusic
 	{
 		// Answers whether the music setting (GV_I[14]) is on; every caller passes -1.
-		public bool muteMusic(int n)
+		public bool isMusicOn(int n)
 		{
 			return XML_DB.g_lis_GV_I[14].nValue == 1;
 		}

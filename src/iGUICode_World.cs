@@ -2,7 +2,7 @@
  * Keeps the widget references and plain state fields of one iGUI screen, and handles three Unity
  * callbacks on them. OnDestroy
  * passes _Main.g_str_FB_LinkContent to FB.AppRequest whenever _Main.g_str_FB_LinkURL is non-null.
- * OnApplicationPause acts only on resume, and plays bgmMusic when _Main.g_iMusic.muteMusic(-1)
+ * OnApplicationPause acts only on resume, and plays bgmMusic when _Main.g_iMusic.isMusicOn(-1)
  * returns true. OnLevelWasLoaded has an empty body. The class is partial, so every part
  * compiled with it reads and writes these same fields, and the static ones (root1, instance, mj)
  * are shared by all instances rather than owned by one.
@@ -870,9 +870,9 @@ public partial class iGUICode_World : MonoBehaviour{
 		// This method is even called in "Editor" play mode!
         if (!paused) {
 
-            // muteMusic(-1) runs on every resume, and a false result leaves bgmMusic in whatever
+            // isMusicOn(-1) runs on every resume, and a false result leaves bgmMusic in whatever
             // state it had before the pause.
-            if (_Main.g_iMusic.muteMusic(-1)) {
+            if (_Main.g_iMusic.isMusicOn(-1)) {
    		        // AudioSource.Play starts the clip from the beginning and restarts it if it is
    		        // already playing, so after a resume the track does not continue from where it
    		        // stopped.
