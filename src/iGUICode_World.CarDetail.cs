@@ -78,7 +78,7 @@ public partial class iGUICode_World : MonoBehaviour
 		string strJson_Text = string.Empty;
 		string strTitle_Text = string.Empty;
 		
-		string[] strJson_Slpit;
+		string[] strJson_Split;
 		
 		int nL_Val = -1;
 		int nPrice_Text;
@@ -105,12 +105,12 @@ public partial class iGUICode_World : MonoBehaviour
 					if(XML_DB.g_lis_cardetail[i].nT == _type && (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Engine)
 					{
 						strJson_Text = XML_DB.g_lis_cardetail[i].strContent;
-						strJson_Slpit = strJson_Text.Split('_');
+						strJson_Split = strJson_Text.Split('_');
 						
 						nPrice_Text = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Engine + 1;
 						strTitle_Text = XML_Get_ITEM_Text("label6", 0) + " " + nPrice_Text + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 2) + " "
-						+ strJson_Slpit[0] + " km/h" + "\n";
+						+ strJson_Split[0] + " km/h" + "\n";
 						
 						label153.label.text = strTitle_Text;
 						
@@ -166,14 +166,14 @@ public partial class iGUICode_World : MonoBehaviour
 					if(XML_DB.g_lis_cardetail[i].nT == _type && (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Turbo)
 					{
 						strJson_Text = XML_DB.g_lis_cardetail[i].strContent;
-						strJson_Slpit = strJson_Text.Split('_');
+						strJson_Split = strJson_Text.Split('_');
 						
 						nPrice_Text = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Turbo + 1;
 						strTitle_Text = XML_Get_ITEM_Text("label6", 0) + " " + nPrice_Text + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 6) + " "
-						+ strJson_Slpit[0] + "%" + "\n";
+						+ strJson_Split[0] + "%" + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 7) + " "
-						+ strJson_Slpit[2] + "\n";
+						+ strJson_Split[2] + "\n";
 						
 						label153.label.text = strTitle_Text;
 						
@@ -230,20 +230,20 @@ public partial class iGUICode_World : MonoBehaviour
 					if(XML_DB.g_lis_cardetail[i].nT == _type && (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Gears)
 					{
 						strJson_Text = XML_DB.g_lis_cardetail[i].strContent;
-						strJson_Slpit = strJson_Text.Split('_');
+						strJson_Split = strJson_Text.Split('_');
 						
 						nPrice_Text = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Gears + 1;
 						strTitle_Text = XML_Get_ITEM_Text("label6", 0) + " " + nPrice_Text + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 11) + "[0]: "
-						+ strJson_Slpit[0] + "\n";
+						+ strJson_Split[0] + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 11) + "[1]: "
-						+ strJson_Slpit[1] + "\n";
+						+ strJson_Split[1] + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 11) + "[2]: "
-						+ strJson_Slpit[2] + "\n";
+						+ strJson_Split[2] + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 11) + "[3]: "
-						+ strJson_Slpit[3] + "\n";
+						+ strJson_Split[3] + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 11) + "[4]: "
-						+ strJson_Slpit[4] + "\n";
+						+ strJson_Split[4] + "\n";
 						
 						label153.label.text = strTitle_Text;
 						
@@ -301,12 +301,12 @@ public partial class iGUICode_World : MonoBehaviour
 					if(XML_DB.g_lis_cardetail[i].nT == _type && (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Wheels)
 					{
 						strJson_Text = XML_DB.g_lis_cardetail[i].strContent;
-						strJson_Slpit = strJson_Text.Split('_');
+						strJson_Split = strJson_Text.Split('_');
 						
 						nPrice_Text = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Wheels + 1;
 						strTitle_Text = XML_Get_ITEM_Text("label6", 0) + " " + nPrice_Text + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 13) + " "
-						+ strJson_Slpit[0] + "\n";
+						+ strJson_Split[0] + "\n";
 						
 						label153.label.text = strTitle_Text;
 						
@@ -363,12 +363,12 @@ public partial class iGUICode_World : MonoBehaviour
 					if(XML_DB.g_lis_cardetail[i].nT == _type && (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Brake)
 					{
 						strJson_Text = XML_DB.g_lis_cardetail[i].strContent;
-						strJson_Slpit = strJson_Text.Split('_');
+						strJson_Split = strJson_Text.Split('_');
 						
 						nPrice_Text = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Brake + 1;
 						strTitle_Text = XML_Get_ITEM_Text("label6", 0) + " " + nPrice_Text + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 15) + " "
-						+ strJson_Slpit[0] + "\n";
+						+ strJson_Split[0] + "\n";
 						
 						label153.label.text = strTitle_Text;
 						
@@ -425,16 +425,16 @@ public partial class iGUICode_World : MonoBehaviour
 					if(XML_DB.g_lis_cardetail[i].nT == _type && (int)XML_DB.g_lis_cardetail[i].nLv  == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Susp)
 					{
 						strJson_Text = XML_DB.g_lis_cardetail[i].strContent;
-						strJson_Slpit = strJson_Text.Split('_');
+						strJson_Split = strJson_Text.Split('_');
 						
 						nPrice_Text = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Susp + 1;
 						strTitle_Text = XML_Get_ITEM_Text("label6", 0) + " " + nPrice_Text + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 17) + " "
-						+ strJson_Slpit[0] + "\n";
+						+ strJson_Split[0] + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 18) + " "
-						+ strJson_Slpit[1] + "\n";
+						+ strJson_Split[1] + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 19) + " "
-						+ strJson_Slpit[2] + "\n";
+						+ strJson_Split[2] + "\n";
 						
 						label153.label.text = strTitle_Text;
 						
