@@ -35,7 +35,7 @@ public partial class iGUICode_World : MonoBehaviour
     private string g_s_InstallVersion = "0.0.0";
 
     /// <summary>
-    /// Prefix string kept with the other menu settings; the code shown here never reads it.
+    /// Prefix of the language table's resource name: SQL_2_LANG loads "xml/" + this + XML_DB.g_str_Lang.
     /// </summary>
     private string g_lang_table_name = "Language_world_";
 
@@ -177,8 +177,8 @@ public partial class iGUICode_World : MonoBehaviour
     public string g_str_4_ver_platform_amazon = "1.1.5";
 
     /// <summary>
-    /// ObscuredString fields, all starting empty. None of the code shown here reads or assigns
-    /// them.
+    /// ObscuredString fields, all starting empty. OneByFrame_Start fills them with the server
+    /// addresses from XML_DB.g_lis_BaseValue_S.
     /// </summary>
     private ObscuredString g_PostScoreT3Url = (ObscuredString)string.Empty;
     private ObscuredString g_PostOtherT3Url = (ObscuredString)string.Empty;
@@ -190,7 +190,7 @@ public partial class iGUICode_World : MonoBehaviour
     private ObscuredString g_GetIndvDailyTotalUrl = (ObscuredString)string.Empty;
     private ObscuredString g_PostDeviceFileUDID_Url_T2 = (ObscuredString)string.Empty;
     /// <summary>
-    /// Plain integer 10. None of the code shown here reads it.
+    /// Plain integer 10: the number of rows on the ranking board, also sent with the daily total request.
     /// </summary>
     private int getLimitScore = 10;
 
@@ -202,7 +202,7 @@ public partial class iGUICode_World : MonoBehaviour
     private string g_str_facebook_3 = "The best battle racing game in the world.";
 
     /// <summary>
-    /// Float value 2, kept as a field; nothing in the code shown here reads it.
+    /// Float value 2; Opening_Show counts it down to fade container1 out.
     /// </summary>
     private float g_f_Open_FadeOutRate = 2f;
     private string g_str_Version_Status = "normal";

@@ -799,7 +799,7 @@ public partial class iGUICode_World : MonoBehaviour {
             welvitra_adv_work.Act_Show_Banner();
         }
     }
-    #region Fist PAGE
+    #region First PAGE
     public void image40_Click(iGUIImage caller)
     {
     }
