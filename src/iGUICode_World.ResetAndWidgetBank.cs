@@ -192,7 +192,7 @@ public partial class iGUICode_World : MonoBehaviour
     /// <summary>
     /// Plain integer 10: the number of rows on the ranking board, also sent with the daily total request.
     /// </summary>
-    private int getLimitScore = 10;
+    private int g_n_LimitScore = 10;
 
     private string g_str_AddCoins_PrevMenu = string.Empty;
 

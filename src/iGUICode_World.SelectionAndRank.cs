@@ -224,7 +224,7 @@ void Update_Rank_Sel_Type_Image_data() {
 		label17.label.text=g_str_LB_T_17_0;
 		scrollView2.setVerticalScrollPosition(0);
 	int i;
-	for (i=0;i<getLimitScore;i++) {
+	for (i=0;i<g_n_LimitScore;i++) {
 		g_rank_iGUI_Name[i].setEnabled(false);
 		g_rank_iGUImage[i].setEnabled(false);
 		g_rank_iGUI_Value[i].setEnabled(false);

@@ -39,14 +39,14 @@ public partial class iGUICode_World : MonoBehaviour
                 g_bank_igui_label = new iGUI.iGUILabel[140];
                 g_bank_igui_btn = new iGUI.iGUIButton[95];
                 lis_RankData = new List<clsRankData>();
-                g_rank_iGUImage = new iGUI.iGUIImage[getLimitScore];
-                g_rank_iGUI_Num = new iGUI.iGUILabel[getLimitScore];
-                g_rank_iGUI_Name = new iGUI.iGUILabel[getLimitScore];
-                g_rank_iGUI_Value = new iGUI.iGUILabel[getLimitScore];
+                g_rank_iGUImage = new iGUI.iGUIImage[g_n_LimitScore];
+                g_rank_iGUI_Num = new iGUI.iGUILabel[g_n_LimitScore];
+                g_rank_iGUI_Name = new iGUI.iGUILabel[g_n_LimitScore];
+                g_rank_iGUI_Value = new iGUI.iGUILabel[g_n_LimitScore];
                 IGUI_ITEM_Binding();
 
                 int i;
-                for (i = 0; i < getLimitScore; i++)
+                for (i = 0; i < g_n_LimitScore; i++)
                 {
                     clsRankData rankData;
                     rankData = new clsRankData();
