@@ -8,8 +8,8 @@ public partial class iGUICode_World : MonoBehaviour
 		XML_DB.SndEffect_Play (0);
 		container2.setEnabled(false);
 		container6.setEnabled(true);
-		Scene_Action ((string)XML_DB.g_lis_BaseValue_S [79].sValue, (string)XML_DB.g_lis_BaseValue_S [80].sValue);
-		Scene_Action ((string)XML_DB.g_lis_BaseValue_S [79].sValue, (string)XML_DB.g_lis_BaseValue_S [81].sValue);
+		Scene_Action (XML_DB.g_lis_BaseValue_S [79].sValue, XML_DB.g_lis_BaseValue_S [80].sValue);
+		Scene_Action (XML_DB.g_lis_BaseValue_S [79].sValue, XML_DB.g_lis_BaseValue_S [81].sValue);
 		
 		long nTicks = 0;
 		
@@ -63,8 +63,8 @@ public partial class iGUICode_World : MonoBehaviour
 		XML_DB.SndEffect_Play (0);
 		container2.setEnabled(false);
 		container15.setEnabled(true);
-		Car_Action ((string)XML_DB.g_lis_BaseValue_S [79].sValue, (string)XML_DB.g_lis_BaseValue_S [80].sValue);
-		Car_Action ((string)XML_DB.g_lis_BaseValue_S [79].sValue, (string)XML_DB.g_lis_BaseValue_S [81].sValue);
+		Car_Action (XML_DB.g_lis_BaseValue_S [79].sValue, XML_DB.g_lis_BaseValue_S [80].sValue);
+		Car_Action (XML_DB.g_lis_BaseValue_S [79].sValue, XML_DB.g_lis_BaseValue_S [81].sValue);
 		sel_car ();
 		
 		long nTicks = System.DateTime.Now.Ticks / 10000000;
@@ -99,7 +99,7 @@ public partial class iGUICode_World : MonoBehaviour
 	}
 	public void button7_ClickUp (iGUIButton caller)
 	{
-		g_str_last_page = (string)XML_DB.g_lis_BaseValue_S[129].sValue;
+		g_str_last_page = XML_DB.g_lis_BaseValue_S[129].sValue;
 		
 		XML_DB.SndEffect_Play (0);
 		setup_message_update ();
@@ -202,7 +202,7 @@ public partial class iGUICode_World : MonoBehaviour
 
 		XML_DB.SndEffect_Play (0);
 		Update_Label_money_now ();
-		g_str_AddCoins_PrevMenu = (string)XML_DB.g_lis_BaseValue_S[122].sValue;
+		g_str_AddCoins_PrevMenu = XML_DB.g_lis_BaseValue_S[122].sValue;
 		container11.passive = true;
 		container21.setEnabled(true);
 		button35.passive = false;

@@ -130,7 +130,7 @@ public partial class iGUICode_World : MonoBehaviour
 		container27.setEnabled(false);
 		container29.passive=false;
 		
-		if((DateTime.Now.Ticks/10000000)-(long)XML_DB.g_lis_GV_LG[0].lValue<1800)
+		if((DateTime.Now.Ticks/10000000)-XML_DB.g_lis_GV_LG[0].lValue<1800)
 		{
 			g_n_InterAdv_Stage=2;
 		}
@@ -494,7 +494,7 @@ public partial class iGUICode_World : MonoBehaviour
 			
 			long lt= DateTime.Now.Ticks/10000000;
 			
-			if(lt>((long)XML_DB.g_lis_GV_LG[1].lValue+86400))
+			if(lt>(XML_DB.g_lis_GV_LG[1].lValue+86400))
 			{
 				XML_DB.g_lis_GV_LG[1].lValue=lt;
 				
@@ -540,7 +540,7 @@ public partial class iGUICode_World : MonoBehaviour
 		else if(g_n_DailyReward_Stage==1)
 		{
 			long lt= DateTime.Now.Ticks/10000000;
-			if(lt>((long)XML_DB.g_lis_GV_LG[1].lValue+86400))
+			if(lt>(XML_DB.g_lis_GV_LG[1].lValue+86400))
 			{
 				g_n_DailyReward_Stage=0;
 				if(container30.enabled)
@@ -549,7 +549,7 @@ public partial class iGUICode_World : MonoBehaviour
 			else 
 			if(container30.enabled)
 			{
-				int ltl=(int)(((long)XML_DB.g_lis_GV_LG[1].lValue+86400)-lt);
+				int ltl=(int)((XML_DB.g_lis_GV_LG[1].lValue+86400)-lt);
 				int nH=ltl/3600;
 				int nH1=ltl%3600;
 				int nM=nH1/60;

@@ -12,12 +12,12 @@ public partial class iGUICode_World : MonoBehaviour
 		int nBaseTimeStart = (int)XML_DB.g_lis_GV_I[32].nValue - 28800;
 
 		WWWForm form = new WWWForm ();
-		form.AddField ((string)XML_DB.g_lis_BaseValue_S[130].sValue, g_n_LimitScore);
-		form.AddField ((string)XML_DB.g_lis_BaseValue_S[131].sValue, _TypeGet);
-		form.AddField ((string)XML_DB.g_lis_BaseValue_S[132].sValue, _Type);
-		form.AddField ((string)XML_DB.g_lis_BaseValue_S[133].sValue, (string)XML_DB.g_lis_BaseValue_S[157].sValue); //GameID
-		form.AddField ((string)XML_DB.g_lis_BaseValue_S[134].sValue, _TypeTime);
-		form.AddField ((string)XML_DB.g_lis_BaseValue_S[135].sValue, nBaseTimeStart);
+		form.AddField (XML_DB.g_lis_BaseValue_S[130].sValue, g_n_LimitScore);
+		form.AddField (XML_DB.g_lis_BaseValue_S[131].sValue, _TypeGet);
+		form.AddField (XML_DB.g_lis_BaseValue_S[132].sValue, _Type);
+		form.AddField (XML_DB.g_lis_BaseValue_S[133].sValue, XML_DB.g_lis_BaseValue_S[157].sValue); //GameID
+		form.AddField (XML_DB.g_lis_BaseValue_S[134].sValue, _TypeTime);
+		form.AddField (XML_DB.g_lis_BaseValue_S[135].sValue, nBaseTimeStart);
 
 		WWW www = new WWW (g_GetIndvDailyTotalUrl, form);
 		yield return www; 

@@ -558,7 +558,7 @@ public void image179_Click(iGUIImage caller){ //to start runing
 		if (XML_DB.lis_SceneData[(int)XML_DB.g_lis_GV_I[51].nValue].nTrial==1) {
 			XML_DB.lis_SceneData[(int)XML_DB.g_lis_GV_I[51].nValue].nTrial=0; 
 	
-			string key=(string)XML_DB.g_lis_BaseValue_S[16].sValue+XML_DB.g_lis_GV_I[51].nValue.ToString();
+			string key=XML_DB.g_lis_BaseValue_S[16].sValue+XML_DB.g_lis_GV_I[51].nValue.ToString();
 			XML_DB.GV_Save();
 			
 			image179.setEnabled(false);

@@ -31,14 +31,14 @@ public partial class iGUICode_World : MonoBehaviour {
   public void image109_Click(iGUIImage caller)
   {
       Sel_Track_Next();
-      Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-      Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+      Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+      Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
   }
 
   private void Car_Sel_Prev()
   {
       XML_DB.SndEffect_Play(0);
-      string strCar = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+      string strCar = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
       Show_Car(strCar, false);
 
       XML_DB.g_lis_GV_I[33].nValue--;
@@ -50,15 +50,15 @@ public partial class iGUICode_World : MonoBehaviour {
       }
       intHorizontalSlider2.setValueSilent((int)XML_DB.g_lis_GV_I[33].nValue+1);
       
-      string strCar2 = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+      string strCar2 = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
       Show_Car(strCar2, true);
 
       image143.setEnabled(true);
       image265.setEnabled(true);
 
       sel_car();
-      Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-      Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+      Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+      Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
       CarDetail_Display_FULL();
       Car_Skin_Init();
   }
@@ -79,7 +79,7 @@ public partial class iGUICode_World : MonoBehaviour {
   private void Car_Sel_Next()
   {
       XML_DB.SndEffect_Play(0);
-      string strCar = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+      string strCar = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
       Show_Car(strCar, false);
 
       XML_DB.g_lis_GV_I[33].nValue++;
@@ -91,15 +91,15 @@ public partial class iGUICode_World : MonoBehaviour {
       }
       intHorizontalSlider2.setValueSilent((int)XML_DB.g_lis_GV_I[33].nValue+1);
 
-      string strCar2 = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+      string strCar2 = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
       Show_Car(strCar2, true);
 
       image142.setEnabled(true);
       image264.setEnabled(true);
 
       sel_car();
-      Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-      Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+      Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+      Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
       CarDetail_Display_FULL();
       Car_Skin_Init();
   }
@@ -111,7 +111,7 @@ public partial class iGUICode_World : MonoBehaviour {
   
   public void image177_Click(iGUIImage caller)
   {
-      Application.OpenURL((string)XML_DB.g_lis_BaseValue_S[82].sValue);
+      Application.OpenURL(XML_DB.g_lis_BaseValue_S[82].sValue);
   }
   
   public void image178_Click(iGUIImage caller)
@@ -149,10 +149,10 @@ public partial class iGUICode_World : MonoBehaviour {
           container19.setEnabled(false);
       }
       Update_Label_money_now();
-      Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-      Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
-      Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-      Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+      Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+      Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
+      Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+      Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
       Set_All_Container_Passive(false);
       XML_DB.GV_Save();
       welvitra_adv_work.Act_Show_Banner();
@@ -189,7 +189,7 @@ public partial class iGUICode_World : MonoBehaviour {
   private int Get_Server_Time()
   {
       long _liServerTime = System.DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
-      long _liDiffTime = _liServerTime + (long)XML_DB.g_lis_GV_LG[2].lValue;
+      long _liDiffTime = _liServerTime + XML_DB.g_lis_GV_LG[2].lValue;
       int _n = (int)_liDiffTime + 28800;
       return _n;
   }
