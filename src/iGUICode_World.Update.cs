@@ -188,10 +188,9 @@ public partial class iGUICode_World : MonoBehaviour {
 
   private int Get_Server_Time()
   {
-      long _liServerTime = System.DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
-      long _liDiffTime = _liServerTime + XML_DB.g_lis_GV_LG[2].lValue;
-      int _n = (int)_liDiffTime + 28800;
-      return _n;
+      long _liLocalTime = System.DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
+      long _liServerTime = _liLocalTime + XML_DB.g_lis_GV_LG[2].lValue;
+      return (int)_liServerTime + 28800;
   }
 
   private void check_Daily_Time_Start()
