@@ -499,7 +499,7 @@ public partial class iGUICode_World : MonoBehaviour {
 
     Check_UDID();
     if (g_b_Hide_Ranking)
-        XML_DB.g_lis_GV_I[49].nValue = (int)0;
+        XML_DB.g_lis_GV_I[49].nValue = 0;
 
     if ( (int)XML_DB.g_lis_GV_I[44].nValue == 1
         && (int)XML_DB.g_lis_GV_I[49].nValue > 0 && 
