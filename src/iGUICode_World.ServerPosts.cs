@@ -201,7 +201,7 @@ public partial class iGUICode_World:MonoBehaviour
 	{
 		XML_DB.SndEffect_Play(0);
 		if(Application.internetReachability == NetworkReachability.NotReachable){
-			label216.label.text = XML_Get_ITEM_Text("label216", 7);;
+			label216.label.text = XML_Get_ITEM_Text("label216", 7);
 			return;
 		}
 		
@@ -220,7 +220,7 @@ public partial class iGUICode_World:MonoBehaviour
 	{
 		XML_DB.SndEffect_Play( 0 );
 		if(Application.internetReachability == NetworkReachability.NotReachable){
-			label216.label.text = XML_Get_ITEM_Text("label216", 7);;
+			label216.label.text = XML_Get_ITEM_Text("label216", 7);
 			return;
 		}
 		
@@ -539,8 +539,8 @@ public partial class iGUICode_World:MonoBehaviour
 	  	if ( label50.enabled == false && label51.enabled == false )
 			return;
 		
-		long previousTime = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
-		long Server_current_time = previousTime + XML_DB.g_lis_GV_LG[2].lValue;
+		long localTime = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
+		long Server_current_time = localTime + XML_DB.g_lis_GV_LG[2].lValue;
 		
 		long Server_time_res = 60L*60L*24L - Server_current_time%(60L*60L*24L);
 	
