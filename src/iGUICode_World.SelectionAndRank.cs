@@ -38,8 +38,8 @@ void sel_car(){
 		}
 		
 	
-	int pp=XML_DB.lis_CarData[n].nSpeed;
-	label39.label.text = pp.ToString()+ " km/h";
+	int nSpeed=XML_DB.lis_CarData[n].nSpeed;
+	label39.label.text = nSpeed.ToString()+ " km/h";
 	
 	
 	 myTex= "car/star_"+XML_DB.lis_CarData[n].nAcc.ToString();
@@ -60,8 +60,8 @@ void sel_car(){
 void sel_track_show_map() {
 int myScene;
 string myTex;
-string mytt;
-string[] mystyle;
+string myCaption;
+string[] myPrize;
 
 	myScene=g_nTrackStart;
 	myScene=(int)XML_DB.g_lis_GV_I[51].nValue;
@@ -95,12 +95,12 @@ string[] mystyle;
 			} else {
 				label21.label.text=XML_Get_ITEM_Text("label21",1);
 			}
-			mystyle=XML_DB.g_lis_Scene[myScene].PrizeType0.Split('_');
+			myPrize=XML_DB.g_lis_Scene[myScene].PrizeType0.Split('_');
 			label20.label.text=XML_Get_ITEM_Text("label20",0)+" : "+XML_Get_ITEM_Text("label20",1)+" "+(((int)XML_DB.g_lis_GV_I[51].nValue)+1).ToString()+"  "+my_Dim;
 
-			label23.label.text=mystyle[0]+mystyle[3];
-			label24.label.text=mystyle[1]+mystyle[3];
-			label25.label.text=mystyle[2]+mystyle[3];
+			label23.label.text=myPrize[0]+myPrize[3];
+			label24.label.text=myPrize[1]+myPrize[3];
+			label25.label.text=myPrize[2]+myPrize[3];
 			label58.label.text="3";
 			switch (myScene){
 				case 0:
@@ -136,10 +136,10 @@ string[] mystyle;
 				label29.label.text=" - - - ";
 			}
 
-			mystyle=XML_DB.g_lis_Scene[myScene].PrizeType1.Split('_');
-			label31.label.text=mystyle[0]+"M";
-			mytt=XML_Get_ITEM_Text("LB_T_32",0);
-			label32.label.text=mytt+": "+mystyle[1];
+			myPrize=XML_DB.g_lis_Scene[myScene].PrizeType1.Split('_');
+			label31.label.text=myPrize[0]+"M";
+			myCaption=XML_Get_ITEM_Text("LB_T_32",0);
+			label32.label.text=myCaption+": "+myPrize[1];
 		
 			
 		} else if((int)XML_DB.g_lis_GV_I[50].nValue==3) {
@@ -152,11 +152,11 @@ string[] mystyle;
 			}
 			
 			
-			mystyle=XML_DB.g_lis_Scene[myScene].PrizeType2.Split('_');
-			mytt=XML_Get_ITEM_Text("LB_T_36",0);
-			label36.label.text=mytt+": "+mystyle[1];
-			mytt=XML_Get_ITEM_Text("LB_T_37",0);
-			label37.label.text= mytt+ ": "+ mystyle[0];
+			myPrize=XML_DB.g_lis_Scene[myScene].PrizeType2.Split('_');
+			myCaption=XML_Get_ITEM_Text("LB_T_36",0);
+			label36.label.text=myCaption+": "+myPrize[1];
+			myCaption=XML_Get_ITEM_Text("LB_T_37",0);
+			label37.label.text= myCaption+ ": "+ myPrize[0];
 		}
 	
 	int myRepeat;
@@ -468,8 +468,8 @@ void Update_Rank_Input_UI(){
 		label51.setEnabled(false);
 	} 
 
-	int t1=0;
-	int t2=0;
+	int nBefore=0;
+	int nNow=0;
 
 
 	image188.setEnabled(true);
@@ -484,19 +484,19 @@ void Update_Rank_Input_UI(){
 
 		case 1://unlock scene
 			label67.label.text=XML_Get_ITEM_Text("label67",3);
-			t2=Get_Scenes_unlock();
-			t1=t2-1;
+			nNow=Get_Scenes_unlock();
+			nBefore=nNow-1;
 			
-			label53.label.text=t1.ToString();
-			label54.label.text=t2.ToString();
+			label53.label.text=nBefore.ToString();
+			label54.label.text=nNow.ToString();
 			break;
 		case 2://unlock car
 			label67.label.text=XML_Get_ITEM_Text("label67",2);
-			t2=Get_Cars_unlock();
-			t1=t2-1;
+			nNow=Get_Cars_unlock();
+			nBefore=nNow-1;
 
-			label53.label.text=t1.ToString();
-			label54.label.text=t2.ToString();
+			label53.label.text=nBefore.ToString();
+			label54.label.text=nNow.ToString();
 			break;
 		case 3://get coin
 			label67.label.text=XML_Get_ITEM_Text("label67",1);
