@@ -288,7 +288,7 @@ public partial class iGUICode_World : MonoBehaviour
 	private void Change_Car_Skin (int _nColor)
 	{
 		g_n_Cur_Sel_Car_Color = _nColor;
-		string shellname = (String)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+		string shellname = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
 		GameObject ShellPart = GameObject.FindWithTag (shellname);
 		carSkin  [] skins = ShellPart.GetComponentsInChildren<carSkin>();
 		foreach(carSkin skin in skins)
@@ -299,7 +299,7 @@ public partial class iGUICode_World : MonoBehaviour
 	
 	private void Change_Car_MLauncher (int _ModelID)
 	{
-		string shellname = (String)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+		string shellname = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
 		GameObject ShellPart = GameObject.FindWithTag (shellname);
 		Shoot_Missile [] launchers = ShellPart.GetComponentsInChildren<Shoot_Missile>();
 		
@@ -312,7 +312,7 @@ public partial class iGUICode_World : MonoBehaviour
 	private void Change_Car_Gun (int _ModelID)
 	{
 		print ("changing gun");
-		string shellname = (String)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+		string shellname = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
 		GameObject ShellPart = GameObject.FindWithTag (shellname);
 		
 		Shoot_Gun [] guns = ShellPart.GetComponentsInChildren<Shoot_Gun>();

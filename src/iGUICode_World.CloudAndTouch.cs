@@ -333,8 +333,8 @@ public partial class iGUICode_World : MonoBehaviour
 			if(g_nTouchFreq > nMax)
 			{
 				Sel_Track_Prev();
-				Scene_Action((String)XML_DB.g_lis_BaseValue_S[79].sValue, (String)XML_DB.g_lis_BaseValue_S[80].sValue);
-				Scene_Action((String)XML_DB.g_lis_BaseValue_S[79].sValue, (String)XML_DB.g_lis_BaseValue_S[81].sValue);
+				Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+				Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
 				g_nTouchFreq = 0;
 			}
 		}
@@ -346,8 +346,8 @@ public partial class iGUICode_World : MonoBehaviour
 			if(g_nTouchFreq > nMax)
 			{
 				Sel_Track_Next();
-				Scene_Action((String)XML_DB.g_lis_BaseValue_S[79].sValue, (String)XML_DB.g_lis_BaseValue_S[80].sValue);
-				Scene_Action((String)XML_DB.g_lis_BaseValue_S[79].sValue, (String)XML_DB.g_lis_BaseValue_S[81].sValue);
+				Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+				Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
 				g_nTouchFreq = 0;
 			}
 		}

@@ -183,7 +183,7 @@ public partial class iGUICode_World : MonoBehaviour {
     Rect rctA; rctA = new Rect(); rctA.x = rct_l1.x; rctA.y = rct_l1.y; rctA.width = rctImg_NOW.width; rctA.height = rctImg_NOW.height;
     Rect rctB; rctB = new Rect(); rctB.x = rct_l0.x; rctB.y = rct_l0.y; rctB.width = rctImg_NOW.width; rctB.height = rctImg_NOW.height;
 
-    ImgA.moveTo(rctA, rctB, 0, (float)0.35);
+    ImgA.moveTo(rctA, rctB, 0, 0.35f);
   }
 
   private int Get_Server_Time()
