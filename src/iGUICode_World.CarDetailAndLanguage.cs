@@ -502,13 +502,13 @@ public partial class iGUICode_World : MonoBehaviour
 	public float Get_VAR_DFS(string strVar, int nSeq)
 	{
 		float fReturn = 0.5f;
-		float _n_Ration = (float)Screen.width / (float)Screen.height ;	//calculate ration
-		_n_Ration = _n_Ration / 1.777f;
+		float f_Ratio = (float)Screen.width / (float)Screen.height ;	//calculate ratio
+		f_Ratio = f_Ratio / 1.777f;
 		for(int n=0; n< g_lis_Lang.Count; n++)
 		{
 			if(g_lis_Lang[n].VAR == strVar && g_lis_Lang[n].SEQ == nSeq)
 			{
-				return g_lis_Lang[n].fDFS * _n_Ration;
+				return g_lis_Lang[n].fDFS * f_Ratio;
 			}
 		}
 		return fReturn;
