@@ -9,8 +9,8 @@ public partial class iGUICode_World : MonoBehaviour
 	private void WeaponDetail_Select_Arrow(int _Dir)
 	{
 		int nSel = g_n_WeaponDeal_Sel_One;
-		int nSetlectedType = g_n_WeaponDeal_Sel_Two;
-		int nMax = XML_DB.Get_WeaponDetail_Item_Size(nSel, nSetlectedType);
+		int nSelectedType = g_n_WeaponDeal_Sel_Two;
+		int nMax = XML_DB.Get_WeaponDetail_Item_Size(nSel, nSelectedType);
 		
 		int nSel_P = 0;
 		if(nSel == 0)
@@ -37,7 +37,7 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		if(nSel == 1)
 		{
-			if(nSetlectedType == 0)
+			if(nSelectedType == 0)
 			{
 				if(_Dir < 0)
 				{
@@ -56,7 +56,7 @@ public partial class iGUICode_World : MonoBehaviour
 				}
 				nSel_P = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Ground;
 			}else
-			if(nSetlectedType == 1)
+			if(nSelectedType == 1)
 			{
 				if(_Dir < 0)
 				{
@@ -75,7 +75,7 @@ public partial class iGUICode_World : MonoBehaviour
 				}
 				nSel_P = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Sky;
 			}else
-			if(nSetlectedType == 2)
+			if(nSelectedType == 2)
 			{
 				if(_Dir < 0)
 				{
@@ -94,7 +94,7 @@ public partial class iGUICode_World : MonoBehaviour
 				}
 				nSel_P = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Ground;
 			}else
-			if(nSetlectedType == 3)
+			if(nSelectedType == 3)
 			{
 				if(_Dir < 0)
 				{
@@ -113,7 +113,7 @@ public partial class iGUICode_World : MonoBehaviour
 				}
 				nSel_P = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Sky;
 			}else
-			if(nSetlectedType == 4)
+			if(nSelectedType == 4)
 			{
 				if(_Dir < 0)
 				{
@@ -132,7 +132,7 @@ public partial class iGUICode_World : MonoBehaviour
 				}
 				nSel_P = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Ground;
 			}else
-			if(nSetlectedType == 5)
+			if(nSelectedType == 5)
 			{
 				if(_Dir < 0)
 				{
@@ -399,7 +399,7 @@ public partial class iGUICode_World : MonoBehaviour
 	private void WeaponDetail_Select()
 	{
 		int nSel = g_n_WeaponDeal_Sel_One;
-		int nSetlectedType = g_n_WeaponDeal_Sel_Two;	
+		int nSelectedType = g_n_WeaponDeal_Sel_Two;	
 		int nCurBuy_Type = 0;
 		
 		if(nSel == 0)
@@ -410,32 +410,32 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		if(nSel == 1)
 		{
-			if(nSetlectedType == 0)
+			if(nSelectedType == 0)
 			{	
 				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Ground;
 				nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Ground;	
 			}else
-				if(nSetlectedType == 1)
+				if(nSelectedType == 1)
 			{	
 				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Sky;
 				nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Sky;	
 			}else
-				if(nSetlectedType == 2)
+				if(nSelectedType == 2)
 			{	
 				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_LRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Ground;
 				nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_LRKM_Ground;	
 			}else
-				if(nSetlectedType == 3)
+				if(nSelectedType == 3)
 			{	
 				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_LRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Sky;
 				nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_LRKM_Sky;	
 			}else
-				if(nSetlectedType == 4)
+				if(nSelectedType == 4)
 			{	
 				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_AntiM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Ground;
 				nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_AntiM_Ground;	
 			}else
-				if(nSetlectedType == 5)
+				if(nSelectedType == 5)
 			{	
 				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_AntiM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Sky;
 				nCurBuy_Type = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_AntiM_Sky;	
