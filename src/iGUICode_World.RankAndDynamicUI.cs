@@ -152,7 +152,7 @@ public partial class iGUICode_World : MonoBehaviour
 		if (g_n_UI_CreateTypeCount == 0)
 		{
 			vv.x = vRect.width * 0.019f;
-			vv.y = 0.167f * (vRect.height / (float) 3.0) + (vRect.height / (float) 3.0) * i;
+			vv.y = 0.167f * (vRect.height / 3.0f) + (vRect.height / 3.0f) * i;
 			
 			g_rank_iGUI_Num[i].label.text = (i + 1).ToString();
 			g_rank_iGUI_Num[i].layer = 1;
@@ -160,38 +160,38 @@ public partial class iGUICode_World : MonoBehaviour
 			g_rank_iGUI_Num[i].style.alignment = TextAnchor.MiddleCenter;
 			g_rank_iGUI_Num[i].setDynamicFontSize(0.8f);
 			g_rank_iGUI_Num[i].setWidth(vRect.width * 0.1f);
-			g_rank_iGUI_Num[i].setHeight(vRect.height / (float) 3.0 * 0.67f );
+			g_rank_iGUI_Num[i].setHeight(vRect.height / 3.0f * 0.67f );
 		}
 		if (g_n_UI_CreateTypeCount == 1)
 		{
 			vv.x = vRect.width * 0.13f;
-			vv.y = 0.167f * (vRect.height / (float) 3.0) + (vRect.height / (float) 3.0) * i;
+			vv.y = 0.167f * (vRect.height / 3.0f) + (vRect.height / 3.0f) * i;
 			g_rank_iGUI_Name[i].label.text = string.Empty;
 			g_rank_iGUI_Name[i].layer = 1;
 			g_rank_iGUI_Name[i].setPosition(vv);
 			g_rank_iGUI_Name[i].style.alignment = TextAnchor.MiddleLeft;
 			g_rank_iGUI_Name[i].setDynamicFontSize(0.6f);
 			g_rank_iGUI_Name[i].setWidth(vRect.width * 0.4f);
-			g_rank_iGUI_Name[i].setHeight(vRect.height / (float) 3.0 * 0.67f );
+			g_rank_iGUI_Name[i].setHeight(vRect.height / 3.0f * 0.67f );
 		}
 		if (g_n_UI_CreateTypeCount == 2)
 		{
 			g_rank_iGUImage[i].image = Resources.Load("car/rank_car0") as Texture;
 			
 			vv.x = 0.609f * vRect.width;
-			vv.y = 0.167f * (vRect.height / (float) 3.0) + (vRect.height / (float) 3.0) * i;
+			vv.y = 0.167f * (vRect.height / 3.0f) + (vRect.height / 3.0f) * i;
 			
 			g_rank_iGUImage[i].scaleMode = ScaleMode.ScaleToFit;
 			g_rank_iGUImage[i].setPosition(vv);
 			g_rank_iGUImage[i].setWidth(vRect.width * 0.1f);
-			g_rank_iGUImage[i].setHeight(vRect.height / (float) 3.0 * 0.67f );
+			g_rank_iGUImage[i].setHeight(vRect.height / 3.0f * 0.67f );
 			
 			
 		}
 		if (g_n_UI_CreateTypeCount == 3)
 		{
 			vv.x = vRect.width * 0.6609f;
-			vv.y = 0.167f * (vRect.height / (float) 3.0) + (vRect.height / (float) 3.0) * i;
+			vv.y = 0.167f * (vRect.height / 3.0f) + (vRect.height / 3.0f) * i;
 			
 			g_rank_iGUI_Value[i].label.text = string.Empty;
 			g_rank_iGUI_Value[i].layer = 1;
@@ -199,7 +199,7 @@ public partial class iGUICode_World : MonoBehaviour
 			g_rank_iGUI_Value[i].style.alignment = TextAnchor.MiddleRight;
 			g_rank_iGUI_Value[i].setDynamicFontSize(0.6f);
 			g_rank_iGUI_Value[i].setWidth(vRect.width * 0.3f);
-			g_rank_iGUI_Value[i].setHeight(vRect.height / (float) 3.0 * 0.67f );
+			g_rank_iGUI_Value[i].setHeight(vRect.height / 3.0f * 0.67f );
 		}
 		
 		
