@@ -226,13 +226,13 @@ public partial class iGUICode_World : MonoBehaviour
 	{
 		g_lis_Lang.Clear ();
 		SQL_2_LANG ();
-		float fTemp;
+		float fFontSize;
 		for (int i = 0; i < g_lis_igui_btn.Count; i++) {
 			if (g_lis_igui_btn[i] && CHK_VAR_Exist(g_lis_igui_btn[i].variableName, 0))
 			{
 				g_lis_igui_btn[i].label.text = Get_VAR_Text(g_lis_igui_btn[i].variableName, 0);
-				fTemp = Get_VAR_DFS(g_lis_igui_btn[i].variableName, 0);
-				g_lis_igui_btn[i].setDynamicFontSize(fTemp);
+				fFontSize = Get_VAR_DFS(g_lis_igui_btn[i].variableName, 0);
+				g_lis_igui_btn[i].setDynamicFontSize(fFontSize);
 				
 			}
 			
@@ -241,8 +241,8 @@ public partial class iGUICode_World : MonoBehaviour
 			if (g_lis_igui_lbl[i] && CHK_VAR_Exist(g_lis_igui_lbl[i].variableName, 0))
 			{
 				g_lis_igui_lbl[i].label.text = Get_VAR_Text(g_lis_igui_lbl[i].variableName, 0);
-				fTemp = Get_VAR_DFS(g_lis_igui_lbl[i].variableName, 0);
-				g_lis_igui_lbl[i].setDynamicFontSize(fTemp);
+				fFontSize = Get_VAR_DFS(g_lis_igui_lbl[i].variableName, 0);
+				g_lis_igui_lbl[i].setDynamicFontSize(fFontSize);
 			}
 		}
 
