@@ -75,10 +75,10 @@ public partial class iGUICode_World : MonoBehaviour
 		label5.setEnabled(true);
 		
 		//Reset Parts
-		string strJson_Text = string.Empty;
+		string strDetail_Text = string.Empty;
 		string strTitle_Text = string.Empty;
 		
-		string[] strJson_Split;
+		string[] strDetail_Split;
 		
 		int nL_Val = -1;
 		int nPrice_Text;
@@ -104,13 +104,13 @@ public partial class iGUICode_World : MonoBehaviour
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Engine)
 					{
-						strJson_Text = XML_DB.g_lis_cardetail[i].strContent;
-						strJson_Split = strJson_Text.Split('_');
+						strDetail_Text = XML_DB.g_lis_cardetail[i].strContent;
+						strDetail_Split = strDetail_Text.Split('_');
 						
 						nPrice_Text = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Engine + 1;
 						strTitle_Text = XML_Get_ITEM_Text("label6", 0) + " " + nPrice_Text + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 2) + " "
-						+ strJson_Split[0] + " km/h" + "\n";
+						+ strDetail_Split[0] + " km/h" + "\n";
 						
 						label153.label.text = strTitle_Text;
 						
@@ -165,15 +165,15 @@ public partial class iGUICode_World : MonoBehaviour
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Turbo)
 					{
-						strJson_Text = XML_DB.g_lis_cardetail[i].strContent;
-						strJson_Split = strJson_Text.Split('_');
+						strDetail_Text = XML_DB.g_lis_cardetail[i].strContent;
+						strDetail_Split = strDetail_Text.Split('_');
 						
 						nPrice_Text = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Turbo + 1;
 						strTitle_Text = XML_Get_ITEM_Text("label6", 0) + " " + nPrice_Text + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 6) + " "
-						+ strJson_Split[0] + "%" + "\n";
+						+ strDetail_Split[0] + "%" + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 7) + " "
-						+ strJson_Split[2] + "\n";
+						+ strDetail_Split[2] + "\n";
 						
 						label153.label.text = strTitle_Text;
 						
@@ -229,21 +229,21 @@ public partial class iGUICode_World : MonoBehaviour
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Gears)
 					{
-						strJson_Text = XML_DB.g_lis_cardetail[i].strContent;
-						strJson_Split = strJson_Text.Split('_');
+						strDetail_Text = XML_DB.g_lis_cardetail[i].strContent;
+						strDetail_Split = strDetail_Text.Split('_');
 						
 						nPrice_Text = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Gears + 1;
 						strTitle_Text = XML_Get_ITEM_Text("label6", 0) + " " + nPrice_Text + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 11) + "[0]: "
-						+ strJson_Split[0] + "\n";
+						+ strDetail_Split[0] + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 11) + "[1]: "
-						+ strJson_Split[1] + "\n";
+						+ strDetail_Split[1] + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 11) + "[2]: "
-						+ strJson_Split[2] + "\n";
+						+ strDetail_Split[2] + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 11) + "[3]: "
-						+ strJson_Split[3] + "\n";
+						+ strDetail_Split[3] + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 11) + "[4]: "
-						+ strJson_Split[4] + "\n";
+						+ strDetail_Split[4] + "\n";
 						
 						label153.label.text = strTitle_Text;
 						
@@ -300,13 +300,13 @@ public partial class iGUICode_World : MonoBehaviour
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Wheels)
 					{
-						strJson_Text = XML_DB.g_lis_cardetail[i].strContent;
-						strJson_Split = strJson_Text.Split('_');
+						strDetail_Text = XML_DB.g_lis_cardetail[i].strContent;
+						strDetail_Split = strDetail_Text.Split('_');
 						
 						nPrice_Text = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Wheels + 1;
 						strTitle_Text = XML_Get_ITEM_Text("label6", 0) + " " + nPrice_Text + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 13) + " "
-						+ strJson_Split[0] + "\n";
+						+ strDetail_Split[0] + "\n";
 						
 						label153.label.text = strTitle_Text;
 						
@@ -362,13 +362,13 @@ public partial class iGUICode_World : MonoBehaviour
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Brake)
 					{
-						strJson_Text = XML_DB.g_lis_cardetail[i].strContent;
-						strJson_Split = strJson_Text.Split('_');
+						strDetail_Text = XML_DB.g_lis_cardetail[i].strContent;
+						strDetail_Split = strDetail_Text.Split('_');
 						
 						nPrice_Text = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Brake + 1;
 						strTitle_Text = XML_Get_ITEM_Text("label6", 0) + " " + nPrice_Text + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 15) + " "
-						+ strJson_Split[0] + "\n";
+						+ strDetail_Split[0] + "\n";
 						
 						label153.label.text = strTitle_Text;
 						
@@ -424,17 +424,17 @@ public partial class iGUICode_World : MonoBehaviour
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && (int)XML_DB.g_lis_cardetail[i].nLv  == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Susp)
 					{
-						strJson_Text = XML_DB.g_lis_cardetail[i].strContent;
-						strJson_Split = strJson_Text.Split('_');
+						strDetail_Text = XML_DB.g_lis_cardetail[i].strContent;
+						strDetail_Split = strDetail_Text.Split('_');
 						
 						nPrice_Text = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nSel_Susp + 1;
 						strTitle_Text = XML_Get_ITEM_Text("label6", 0) + " " + nPrice_Text + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 17) + " "
-						+ strJson_Split[0] + "\n";
+						+ strDetail_Split[0] + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 18) + " "
-						+ strJson_Split[1] + "\n";
+						+ strDetail_Split[1] + "\n";
 						strTitle_Text = strTitle_Text + XML_Get_ITEM_Text("label6", 19) + " "
-						+ strJson_Split[2] + "\n";
+						+ strDetail_Split[2] + "\n";
 						
 						label153.label.text = strTitle_Text;
 						
