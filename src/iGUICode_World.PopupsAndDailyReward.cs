@@ -530,10 +530,10 @@ public partial class iGUICode_World : MonoBehaviour
 				container30.passive=false;
 				
 				//Add GV
-				XML_DB.g_lis_GV_I[2].nValue=(int)((int)XML_DB.g_lis_GV_I[2].nValue+n1);
-				XML_DB.g_lis_GV_I[1].nValue=(int)((int)XML_DB.g_lis_GV_I[1].nValue+n4);
-				XML_DB.g_lis_GV_I[3].nValue=(int)((int)XML_DB.g_lis_GV_I[3].nValue+n3);
-				XML_DB.g_lis_GV_I[4].nValue=(int)((int)XML_DB.g_lis_GV_I[4].nValue+n2);
+				XML_DB.g_lis_GV_I[2].nValue=(int)XML_DB.g_lis_GV_I[2].nValue+n1;
+				XML_DB.g_lis_GV_I[1].nValue=(int)XML_DB.g_lis_GV_I[1].nValue+n4;
+				XML_DB.g_lis_GV_I[3].nValue=(int)XML_DB.g_lis_GV_I[3].nValue+n3;
+				XML_DB.g_lis_GV_I[4].nValue=(int)XML_DB.g_lis_GV_I[4].nValue+n2;
 				XML_DB.GV_Save();
 			}
 		}
