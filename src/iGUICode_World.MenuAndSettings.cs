@@ -8,8 +8,8 @@ public partial class iGUICode_World : MonoBehaviour
 		XML_DB.SndEffect_Play (0);
 		container2.setEnabled(false);
 		container6.setEnabled(true);
-		Scene_Action ((string)XML_DB.g_lis_BaseValue_S [79].sValue, (string)XML_DB.g_lis_BaseValue_S [80].sValue);
-		Scene_Action ((string)XML_DB.g_lis_BaseValue_S [79].sValue, (string)XML_DB.g_lis_BaseValue_S [81].sValue);
+		Scene_Action (XML_DB.g_lis_BaseValue_S [79].sValue, XML_DB.g_lis_BaseValue_S [80].sValue);
+		Scene_Action (XML_DB.g_lis_BaseValue_S [79].sValue, XML_DB.g_lis_BaseValue_S [81].sValue);
 		
 		long nTicks = 0;
 		
@@ -36,7 +36,7 @@ public partial class iGUICode_World : MonoBehaviour
 		XML_DB.SndEffect_Play (0);
 		container2.setEnabled(false);
 		container9.setEnabled(true);
-		Update_Label_moeny_now ();
+		Update_Label_money_now ();
 		label8.label.text = XML_DB.g_lis_GV_I[2].nValue.ToString();
 		label9.label.text = XML_DB.g_lis_GV_I[1].nValue.ToString();
 		label10.label.text = XML_DB.g_lis_GV_I[3].nValue.ToString();
@@ -63,8 +63,8 @@ public partial class iGUICode_World : MonoBehaviour
 		XML_DB.SndEffect_Play (0);
 		container2.setEnabled(false);
 		container15.setEnabled(true);
-		Car_Action ((string)XML_DB.g_lis_BaseValue_S [79].sValue, (string)XML_DB.g_lis_BaseValue_S [80].sValue);
-		Car_Action ((string)XML_DB.g_lis_BaseValue_S [79].sValue, (string)XML_DB.g_lis_BaseValue_S [81].sValue);
+		Car_Action (XML_DB.g_lis_BaseValue_S [79].sValue, XML_DB.g_lis_BaseValue_S [80].sValue);
+		Car_Action (XML_DB.g_lis_BaseValue_S [79].sValue, XML_DB.g_lis_BaseValue_S [81].sValue);
 		sel_car ();
 		
 		long nTicks = System.DateTime.Now.Ticks / 10000000;
@@ -99,7 +99,7 @@ public partial class iGUICode_World : MonoBehaviour
 	}
 	public void button7_ClickUp (iGUIButton caller)
 	{
-		g_str_last_page = (string)XML_DB.g_lis_BaseValue_S[129].sValue;
+		g_str_last_page = XML_DB.g_lis_BaseValue_S[129].sValue;
 		
 		XML_DB.SndEffect_Play (0);
 		setup_message_update ();
@@ -201,8 +201,8 @@ public partial class iGUICode_World : MonoBehaviour
 			return;
 
 		XML_DB.SndEffect_Play (0);
-		Update_Label_moeny_now ();
-		g_str_AddCoins_PrevMenu = (string)XML_DB.g_lis_BaseValue_S[122].sValue;
+		Update_Label_money_now ();
+		g_str_AddCoins_PrevMenu = XML_DB.g_lis_BaseValue_S[122].sValue;
 		container11.passive = true;
 		container21.setEnabled(true);
 		button35.passive = false;
@@ -226,13 +226,13 @@ public partial class iGUICode_World : MonoBehaviour
 	{
 		g_lis_Lang.Clear ();
 		SQL_2_LANG ();
-		float fTemp;
+		float fFontSize;
 		for (int i = 0; i < g_lis_igui_btn.Count; i++) {
 			if (g_lis_igui_btn[i] && CHK_VAR_Exist(g_lis_igui_btn[i].variableName, 0))
 			{
 				g_lis_igui_btn[i].label.text = Get_VAR_Text(g_lis_igui_btn[i].variableName, 0);
-				fTemp = Get_VAR_DFS(g_lis_igui_btn[i].variableName, 0);
-				g_lis_igui_btn[i].setDynamicFontSize(fTemp);
+				fFontSize = Get_VAR_DFS(g_lis_igui_btn[i].variableName, 0);
+				g_lis_igui_btn[i].setDynamicFontSize(fFontSize);
 				
 			}
 			
@@ -241,8 +241,8 @@ public partial class iGUICode_World : MonoBehaviour
 			if (g_lis_igui_lbl[i] && CHK_VAR_Exist(g_lis_igui_lbl[i].variableName, 0))
 			{
 				g_lis_igui_lbl[i].label.text = Get_VAR_Text(g_lis_igui_lbl[i].variableName, 0);
-				fTemp = Get_VAR_DFS(g_lis_igui_lbl[i].variableName, 0);
-				g_lis_igui_lbl[i].setDynamicFontSize(fTemp);
+				fFontSize = Get_VAR_DFS(g_lis_igui_lbl[i].variableName, 0);
+				g_lis_igui_lbl[i].setDynamicFontSize(fFontSize);
 			}
 		}
 

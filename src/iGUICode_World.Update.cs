@@ -31,14 +31,14 @@ public partial class iGUICode_World : MonoBehaviour {
   public void image109_Click(iGUIImage caller)
   {
       Sel_Track_Next();
-      Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-      Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+      Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+      Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
   }
 
   private void Car_Sel_Prev()
   {
       XML_DB.SndEffect_Play(0);
-      string strCar = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+      string strCar = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
       Show_Car(strCar, false);
 
       XML_DB.g_lis_GV_I[33].nValue--;
@@ -50,15 +50,15 @@ public partial class iGUICode_World : MonoBehaviour {
       }
       intHorizontalSlider2.setValueSilent((int)XML_DB.g_lis_GV_I[33].nValue+1);
       
-      string strCar2 = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+      string strCar2 = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
       Show_Car(strCar2, true);
 
       image143.setEnabled(true);
       image265.setEnabled(true);
 
       sel_car();
-      Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-      Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+      Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+      Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
       CarDetail_Display_FULL();
       Car_Skin_Init();
   }
@@ -79,7 +79,7 @@ public partial class iGUICode_World : MonoBehaviour {
   private void Car_Sel_Next()
   {
       XML_DB.SndEffect_Play(0);
-      string strCar = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+      string strCar = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
       Show_Car(strCar, false);
 
       XML_DB.g_lis_GV_I[33].nValue++;
@@ -91,15 +91,15 @@ public partial class iGUICode_World : MonoBehaviour {
       }
       intHorizontalSlider2.setValueSilent((int)XML_DB.g_lis_GV_I[33].nValue+1);
 
-      string strCar2 = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+      string strCar2 = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
       Show_Car(strCar2, true);
 
       image142.setEnabled(true);
       image264.setEnabled(true);
 
       sel_car();
-      Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-      Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+      Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+      Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
       CarDetail_Display_FULL();
       Car_Skin_Init();
   }
@@ -111,7 +111,7 @@ public partial class iGUICode_World : MonoBehaviour {
   
   public void image177_Click(iGUIImage caller)
   {
-      Application.OpenURL((string)XML_DB.g_lis_BaseValue_S[82].sValue);
+      Application.OpenURL(XML_DB.g_lis_BaseValue_S[82].sValue);
   }
   
   public void image178_Click(iGUIImage caller)
@@ -148,11 +148,11 @@ public partial class iGUICode_World : MonoBehaviour {
           Set_All_Container_Passive(false);
           container19.setEnabled(false);
       }
-      Update_Label_moeny_now();
-      Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-      Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
-      Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-      Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+      Update_Label_money_now();
+      Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+      Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
+      Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+      Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
       Set_All_Container_Passive(false);
       XML_DB.GV_Save();
       welvitra_adv_work.Act_Show_Banner();
@@ -183,15 +183,14 @@ public partial class iGUICode_World : MonoBehaviour {
     Rect rctA; rctA = new Rect(); rctA.x = rct_l1.x; rctA.y = rct_l1.y; rctA.width = rctImg_NOW.width; rctA.height = rctImg_NOW.height;
     Rect rctB; rctB = new Rect(); rctB.x = rct_l0.x; rctB.y = rct_l0.y; rctB.width = rctImg_NOW.width; rctB.height = rctImg_NOW.height;
 
-    ImgA.moveTo(rctA, rctB, 0, (float)0.35);
+    ImgA.moveTo(rctA, rctB, 0, 0.35f);
   }
 
   private int Get_Server_Time()
   {
-      long _liServerTime = System.DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
-      long _liDiffTime = _liServerTime + (long)XML_DB.g_lis_GV_LG[2].lValue;
-      int _n = (int)_liDiffTime + 28800;
-      return _n;
+      long _liLocalTime = System.DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
+      long _liServerTime = _liLocalTime + XML_DB.g_lis_GV_LG[2].lValue;
+      return (int)_liServerTime + 28800;
   }
 
   private void check_Daily_Time_Start()
@@ -277,7 +276,7 @@ public partial class iGUICode_World : MonoBehaviour {
                   if (container33.enabled)
                       Car_Color_Action(0);
                   XML_DB.GV_Save();
-                  Update_Label_moeny_now();
+                  Update_Label_money_now();
               }
               if (g_n_InterAdType == 2)
               {
@@ -500,7 +499,7 @@ public partial class iGUICode_World : MonoBehaviour {
 
     Check_UDID();
     if (g_b_Hide_Ranking)
-        XML_DB.g_lis_GV_I[49].nValue = (int)0;
+        XML_DB.g_lis_GV_I[49].nValue = 0;
 
     if ( (int)XML_DB.g_lis_GV_I[44].nValue == 1
         && (int)XML_DB.g_lis_GV_I[49].nValue > 0 && 
@@ -623,7 +622,7 @@ public partial class iGUICode_World : MonoBehaviour {
     if ( XML_DB.g_b_Req_Money_Label_Update)
     {
         XML_DB.g_b_Req_Money_Label_Update = false;
-        Update_Label_moeny_now();
+        Update_Label_money_now();
     }
     Net_Update();
 

@@ -288,7 +288,7 @@ public partial class iGUICode_World : MonoBehaviour
 	private void Change_Car_Skin (int _nColor)
 	{
 		g_n_Cur_Sel_Car_Color = _nColor;
-		string shellname = (String)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+		string shellname = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
 		GameObject ShellPart = GameObject.FindWithTag (shellname);
 		carSkin  [] skins = ShellPart.GetComponentsInChildren<carSkin>();
 		foreach(carSkin skin in skins)
@@ -299,7 +299,7 @@ public partial class iGUICode_World : MonoBehaviour
 	
 	private void Change_Car_MLauncher (int _ModelID)
 	{
-		string shellname = (String)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+		string shellname = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
 		GameObject ShellPart = GameObject.FindWithTag (shellname);
 		Shoot_Missile [] launchers = ShellPart.GetComponentsInChildren<Shoot_Missile>();
 		
@@ -312,7 +312,7 @@ public partial class iGUICode_World : MonoBehaviour
 	private void Change_Car_Gun (int _ModelID)
 	{
 		print ("changing gun");
-		string shellname = (String)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
+		string shellname = XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue;
 		GameObject ShellPart = GameObject.FindWithTag (shellname);
 		
 		Shoot_Gun [] guns = ShellPart.GetComponentsInChildren<Shoot_Gun>();
@@ -502,13 +502,13 @@ public partial class iGUICode_World : MonoBehaviour
 	public float Get_VAR_DFS(string strVar, int nSeq)
 	{
 		float fReturn = 0.5f;
-		float _n_Ration = (float)Screen.width / (float)Screen.height ;	//calculate ration
-		_n_Ration = _n_Ration / 1.777f;
+		float f_Ratio = (float)Screen.width / (float)Screen.height ;	//calculate ratio
+		f_Ratio = f_Ratio / 1.777f;
 		for(int n=0; n< g_lis_Lang.Count; n++)
 		{
 			if(g_lis_Lang[n].VAR == strVar && g_lis_Lang[n].SEQ == nSeq)
 			{
-				return g_lis_Lang[n].fDFS * _n_Ration;
+				return g_lis_Lang[n].fDFS * f_Ratio;
 			}
 		}
 		return fReturn;

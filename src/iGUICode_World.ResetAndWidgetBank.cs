@@ -4,7 +4,7 @@
  * Car_Color_Action reads the selected car's price string from the same tables, first to label and
  * enable button95 and then to charge for the colour and store it. Positions in g_lis_igui_lbl,
  * g_lis_igui_btn and g_lis_igui_Container follow the order of the Add calls in Add_Label_To_Bank.
- * DataReset and Car_Color_Action both end by calling Update_Label_moeny_now, but only a completed
+ * DataReset and Car_Color_Action both end by calling Update_Label_money_now, but only a completed
  * purchase calls XML_DB.GV_Save.
  */
 using UnityEngine;
@@ -35,7 +35,7 @@ public partial class iGUICode_World : MonoBehaviour
     private string g_s_InstallVersion = "0.0.0";
 
     /// <summary>
-    /// Prefix string kept with the other menu settings; the code shown here never reads it.
+    /// Prefix of the language table's resource name: SQL_2_LANG loads "xml/" + this + XML_DB.g_str_Lang.
     /// </summary>
     private string g_lang_table_name = "Language_world_";
 
@@ -165,7 +165,7 @@ public partial class iGUICode_World : MonoBehaviour
         XML_DB.g_lis_GV_I[31].nValue = (ObscuredInt)0;
 
         // Runs after all the values are zeroed, so whatever it reads matches the reset state.
-        Update_Label_moeny_now();
+        Update_Label_money_now();
     }
     
     public string g_str_Lang = "ENG";
@@ -177,8 +177,8 @@ public partial class iGUICode_World : MonoBehaviour
     public string g_str_4_ver_platform_amazon = "1.1.5";
 
     /// <summary>
-    /// ObscuredString fields, all starting empty. None of the code shown here reads or assigns
-    /// them.
+    /// ObscuredString fields, all starting empty. OneByFrame_Start fills them with the server
+    /// addresses from XML_DB.g_lis_BaseValue_S.
     /// </summary>
     private ObscuredString g_PostScoreT3Url = (ObscuredString)string.Empty;
     private ObscuredString g_PostOtherT3Url = (ObscuredString)string.Empty;
@@ -190,9 +190,9 @@ public partial class iGUICode_World : MonoBehaviour
     private ObscuredString g_GetIndvDailyTotalUrl = (ObscuredString)string.Empty;
     private ObscuredString g_PostDeviceFileUDID_Url_T2 = (ObscuredString)string.Empty;
     /// <summary>
-    /// Plain integer 10. None of the code shown here reads it.
+    /// Plain integer 10: the number of rows on the ranking board, also sent with the daily total request.
     /// </summary>
-    private int getLimitScore = 10;
+    private int g_n_LimitScore = 10;
 
     private string g_str_AddCoins_PrevMenu = string.Empty;
 
@@ -202,7 +202,7 @@ public partial class iGUICode_World : MonoBehaviour
     private string g_str_facebook_3 = "The best battle racing game in the world.";
 
     /// <summary>
-    /// Float value 2, kept as a field; nothing in the code shown here reads it.
+    /// Float value 2; Opening_Show counts it down to fade container1 out.
     /// </summary>
     private float g_f_Open_FadeOutRate = 2f;
     private string g_str_Version_Status = "normal";
@@ -711,7 +711,7 @@ public partial class iGUICode_World : MonoBehaviour
             }
             // Runs whether or not the purchase went through, so the money display is refreshed
             // even when nothing was charged.
-            Update_Label_moeny_now();
+            Update_Label_money_now();
         }
     }
 }

@@ -9,7 +9,7 @@ public partial class iGUICode_World : MonoBehaviour
 	public void image76_Click(iGUIImage caller)
 	{
 		XML_DB.SndEffect_Play(0);
-		Select_Flag_Lange("JAP");
+		Select_Flag_Lang("JAP");
 	}
 	
 	
@@ -130,7 +130,7 @@ public partial class iGUICode_World : MonoBehaviour
 		container27.setEnabled(false);
 		container29.passive=false;
 		
-		if((DateTime.Now.Ticks/10000000)-(long)XML_DB.g_lis_GV_LG[0].lValue<1800)
+		if((DateTime.Now.Ticks/10000000)-XML_DB.g_lis_GV_LG[0].lValue<1800)
 		{
 			g_n_InterAdv_Stage=2;
 		}
@@ -277,7 +277,7 @@ public partial class iGUICode_World : MonoBehaviour
 			XML_DB.g_lis_GV_I[23].nValue=(int)((int)XML_DB.g_lis_GV_I[23].nValue-ni);
 		}
 		
-		Update_Label_moeny_now();
+		Update_Label_money_now();
 		XML_DB.GV_Save();
 		
 		label136.setEnabled(true);
@@ -494,7 +494,7 @@ public partial class iGUICode_World : MonoBehaviour
 			
 			long lt= DateTime.Now.Ticks/10000000;
 			
-			if(lt>((long)XML_DB.g_lis_GV_LG[1].lValue+86400))
+			if(lt>(XML_DB.g_lis_GV_LG[1].lValue+86400))
 			{
 				XML_DB.g_lis_GV_LG[1].lValue=lt;
 				
@@ -530,17 +530,17 @@ public partial class iGUICode_World : MonoBehaviour
 				container30.passive=false;
 				
 				//Add GV
-				XML_DB.g_lis_GV_I[2].nValue=(int)((int)XML_DB.g_lis_GV_I[2].nValue+n1);
-				XML_DB.g_lis_GV_I[1].nValue=(int)((int)XML_DB.g_lis_GV_I[1].nValue+n4);
-				XML_DB.g_lis_GV_I[3].nValue=(int)((int)XML_DB.g_lis_GV_I[3].nValue+n3);
-				XML_DB.g_lis_GV_I[4].nValue=(int)((int)XML_DB.g_lis_GV_I[4].nValue+n2);
+				XML_DB.g_lis_GV_I[2].nValue=(int)XML_DB.g_lis_GV_I[2].nValue+n1;
+				XML_DB.g_lis_GV_I[1].nValue=(int)XML_DB.g_lis_GV_I[1].nValue+n4;
+				XML_DB.g_lis_GV_I[3].nValue=(int)XML_DB.g_lis_GV_I[3].nValue+n3;
+				XML_DB.g_lis_GV_I[4].nValue=(int)XML_DB.g_lis_GV_I[4].nValue+n2;
 				XML_DB.GV_Save();
 			}
 		}
 		else if(g_n_DailyReward_Stage==1)
 		{
 			long lt= DateTime.Now.Ticks/10000000;
-			if(lt>((long)XML_DB.g_lis_GV_LG[1].lValue+86400))
+			if(lt>(XML_DB.g_lis_GV_LG[1].lValue+86400))
 			{
 				g_n_DailyReward_Stage=0;
 				if(container30.enabled)
@@ -549,7 +549,7 @@ public partial class iGUICode_World : MonoBehaviour
 			else 
 			if(container30.enabled)
 			{
-				int ltl=(int)(((long)XML_DB.g_lis_GV_LG[1].lValue+86400)-lt);
+				int ltl=(int)((XML_DB.g_lis_GV_LG[1].lValue+86400)-lt);
 				int nH=ltl/3600;
 				int nH1=ltl%3600;
 				int nM=nH1/60;

@@ -39,14 +39,14 @@ public partial class iGUICode_World : MonoBehaviour
                 g_bank_igui_label = new iGUI.iGUILabel[140];
                 g_bank_igui_btn = new iGUI.iGUIButton[95];
                 lis_RankData = new List<clsRankData>();
-                g_rank_iGUImage = new iGUI.iGUIImage[getLimitScore];
-                g_rank_iGUI_Num = new iGUI.iGUILabel[getLimitScore];
-                g_rank_iGUI_Name = new iGUI.iGUILabel[getLimitScore];
-                g_rank_iGUI_Value = new iGUI.iGUILabel[getLimitScore];
+                g_rank_iGUImage = new iGUI.iGUIImage[g_n_LimitScore];
+                g_rank_iGUI_Num = new iGUI.iGUILabel[g_n_LimitScore];
+                g_rank_iGUI_Name = new iGUI.iGUILabel[g_n_LimitScore];
+                g_rank_iGUI_Value = new iGUI.iGUILabel[g_n_LimitScore];
                 IGUI_ITEM_Binding();
 
                 int i;
-                for (i = 0; i < getLimitScore; i++)
+                for (i = 0; i < g_n_LimitScore; i++)
                 {
                     clsRankData rankData;
                     rankData = new clsRankData();
@@ -358,7 +358,7 @@ public partial class iGUICode_World : MonoBehaviour
         label46.label.text = strRow7 + "   " + strRow5 + "   " + strRow6 + "   " + strRow1 + "   " + strRow7;
     }
 
-    private void Update_Label_moeny_now()
+    private void Update_Label_money_now()
     {
         int nMon1, nMon2, nMon_Tong_Cong;
         nMon1 = (int)XML_DB.g_lis_GV_I[0].nValue;
@@ -401,7 +401,7 @@ public partial class iGUICode_World : MonoBehaviour
         int nEventCoin;
         nEventCoin = (int)XML_DB.g_lis_GV_I[0].nValue;
 
-        Update_Label_moeny_now();
+        Update_Label_money_now();
         Update_RankShow_Total_Daily_Remain_Text();
 
         label45.label.text = XML_DB.g_lis_BaseValue_S[178].sValue + XML_DB.g_lis_GV_I[19].nValue;
@@ -548,7 +548,7 @@ public partial class iGUICode_World : MonoBehaviour
             }
         }
         XML_DB.GV_Save();
-        Update_Label_moeny_now();
+        Update_Label_money_now();
     }
 
 
