@@ -743,10 +743,10 @@ print("xml/Language_game_"+XML_DB.g_str_Lang);
 
 	//========== LANG
 	private void Language_Update() {
-		SQL_2_LANG();
+		XML_2_LANG();
 	}
 	
-	private void SQL_2_LANG() {
+	private void XML_2_LANG() {
 		g_lis_Lang.Clear();
 		
 		var xmlAsset = (TextAsset)Resources.Load("xml/"+g_lang_table_name+XML_DB.g_str_Lang, typeof(TextAsset));

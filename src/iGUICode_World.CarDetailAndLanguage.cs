@@ -429,7 +429,7 @@ public partial class iGUICode_World : MonoBehaviour
 		g_n_Go2_MultiMode = 25;
 	}
 
-	private void SQL_2_LANG()
+	private void XML_2_LANG()
 	{
 		g_lis_Lang.Clear();
 		

@@ -225,7 +225,7 @@ public partial class iGUICode_World : MonoBehaviour
 	private void Language_Update ()
 	{
 		g_lis_Lang.Clear ();
-		SQL_2_LANG ();
+		XML_2_LANG ();
 		float fFontSize;
 		for (int i = 0; i < g_lis_igui_btn.Count; i++) {
 			if (g_lis_igui_btn[i] && CHK_VAR_Exist(g_lis_igui_btn[i].variableName, 0))

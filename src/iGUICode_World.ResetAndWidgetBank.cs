@@ -35,7 +35,7 @@ public partial class iGUICode_World : MonoBehaviour
     private string g_s_InstallVersion = "0.0.0";
 
     /// <summary>
-    /// Prefix of the language table's resource name: SQL_2_LANG loads "xml/" + this + XML_DB.g_str_Lang.
+    /// Prefix of the language table's resource name: XML_2_LANG loads "xml/" + this + XML_DB.g_str_Lang.
     /// </summary>
     private string g_lang_table_name = "Language_world_";
 

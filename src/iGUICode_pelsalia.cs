@@ -1572,10 +1572,10 @@ public class iGUICode_pelsalia : MonoBehaviour {
 	}
 	
 	private void Language_Update(){
-		SQL_2_LANG();
+		XML_2_LANG();
 	}
 	
-	private void SQL_2_LANG(){   // XML version 
+	private void XML_2_LANG(){   // XML version 
 		g_lis_Lang.Clear();                
 		TextAsset resource      = (TextAsset)Resources.Load("xml/" + g_lang_table_name + XML_DB.g_str_Lang, typeof(TextAsset));
 		
